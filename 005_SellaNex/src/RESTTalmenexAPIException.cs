@@ -1,0 +1,33 @@
+using Newtonsoft.Json;
+using Newtonsoft.Json.Linq;
+
+namespace SellaNex
+{
+    public class RESTTalmenexAPIException : TalmenexAPIEXception
+    {
+        public string APIMessage { get; private set; } 
+        public ErrorCode ErrorCode { get; private set; }
+        
+        public RESTTalmenexAPIException(JObject result = null) 
+        {
+            if (result != null)
+            {
+                // Unlike ReplyHeader, the full Status value is cast without masking, and a missing
+                // Status token throws.
+                this.APIMessage = (string)result.SelectToken("ErrMsg");
+                this.ErrorCode = (ErrorCode)(int)result.SelectToken("Status");
+            }
+            else
+            {
+                // Without a reply body there is no service code, so UNIMPLEMENTED stands in.
+                this.APIMessage = string.Empty;
+                this.ErrorCode = ErrorCode.UNIMPLEMENTED;
+            }
+        }
+
+        /// <summary>
+        /// Built on every read from the code and service text; any base message is ignored.
+        /// </summary>
+        public override string Message => ErrorCode.ToString() + ": " + APIMessage;
+    }
+}
