@@ -224,7 +224,7 @@ namespace SellaNex
             return ((loopType == 132 ? 0 : loopType) * 100 + loopIdx);
         }
 
-        public static (uint, uint) DecomposeLoopTypeIdx(uint loopTypeIdx)
+        public static (uint ift, uint loopIdx) DecomposeLoopTypeIdx(uint loopTypeIdx)
         {
             // Type 132 comes back as 0, because ComposeLoopTypeIdx stored it that way.
             return (loopTypeIdx / 100, loopTypeIdx % 100);
@@ -252,7 +252,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="pointUId"></param>
         /// <returns>(systemId, panelId, loopTypeId, pointId)</returns>
-        public static (ulong, uint, uint, uint) DecomposePointUId(ulong pointUId)
+        public static (ulong systemId, uint panelId, uint fireItemRelativeIdx, uint pointRelativeId) DecomposePointUId(ulong pointUId)
         {
             // The system part is cast to uint, so a systemId of 2^32 or more will not round-trip
             // through compose and decompose.
@@ -400,7 +400,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="groupUId"></param>
         /// <returns>(systemId, panelId, groupId)</returns>
-        public static (ulong, uint, uint) DecomposeGroupUId(ulong groupUId)
+        public static (ulong systemId, uint panelId, uint relativeId) DecomposeGroupUId(ulong groupUId)
         {
             return ((uint)(groupUId / 1000000), (uint)((groupUId % 1000000) / 1000), (uint)(groupUId % 1000));
         }
@@ -424,7 +424,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="timerUId"></param>
         /// <returns>(systemId, panelId, timerId)</returns>
-        public static (ulong, uint, uint) DecomposeTimerUId(ulong timerUId)
+        public static (ulong systemId, uint panelId, uint relativeId) DecomposeTimerUId(ulong timerUId)
         {
             return ((uint)(timerUId / 100000), (uint)((timerUId % 100000) / 100), (uint)(timerUId % 100));
         }
@@ -449,7 +449,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="extinguisherUId"></param>
         /// <returns></returns>
-        public static (ulong, uint, uint) DecomposeExtinguisherUId(ulong extinguisherUId)
+        public static (ulong systemId, uint panelId, uint relativeId) DecomposeExtinguisherUId(ulong extinguisherUId)
         {
             return ((uint)(extinguisherUId / 100000), (uint)((extinguisherUId % 100000) / 100), (uint)(extinguisherUId % 100));
         }
@@ -518,7 +518,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="audioZoneUId"></param>
         /// <returns>(systemId, audioZoneId)</returns>
-        public static (ulong, uint) DecomposeAudioZoneUId(ulong audioZoneUId)
+        public static (ulong systemId, uint zone) DecomposeAudioZoneUId(ulong audioZoneUId)
         {
             return ((uint)(audioZoneUId / 10000), (uint)(audioZoneUId % 10000));
         }
@@ -539,7 +539,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="audioSectorUId"></param>
         /// <returns>(systemId, audioSectorId)</returns>
-        public static (ulong, uint) DecomposeAudioSectorUId(ulong audioSectorUId)
+        public static (ulong systemId, uint sectorOrGroup) DecomposeAudioSectorUId(ulong audioSectorUId)
         {
             return ((uint)(audioSectorUId / 1000), (uint)(audioSectorUId % 1000));
         }
@@ -561,7 +561,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="audioGroupUId"></param>
         /// <returns>(systemId, panelId, audioGroupId)</returns>
-        public static (ulong, uint, uint) DecomposeAudioGroupUId(ulong audioGroupUId)
+        public static (ulong systemId, uint panelId, uint sectorOrGroup) DecomposeAudioGroupUId(ulong audioGroupUId)
         {
             return ((uint)(audioGroupUId / 1000000), (uint)((audioGroupUId % 1000000) / 1000), (uint)(audioGroupUId % 1000));
         }
@@ -583,7 +583,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="audioTimerUId"></param>
         /// <returns></returns>
-        public static (ulong, uint, uint) DecomposeAudioTimerUId(ulong audioTimerUId)
+        public static (ulong systemId, uint panelId, uint sectorOrGroup) DecomposeAudioTimerUId(ulong audioTimerUId)
         {
             return ((uint)(audioTimerUId / 100000), (uint)((audioTimerUId % 100000) / 100), (uint)(audioTimerUId % 100));
         }
@@ -605,7 +605,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="audioAmpId"></param>
         /// <returns></returns>
-        public static (ulong, uint, uint) DecomposeAudioAmpUId(ulong audioAmpId)
+        public static (ulong systemId, uint panelId, uint amp) DecomposeAudioAmpUId(ulong audioAmpId)
         {
             return ((uint)(audioAmpId / 1000000), (uint)((audioAmpId % 1000000) / 1000), (uint)(audioAmpId % 1000));
         }
@@ -627,7 +627,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="audioSourceUId"></param>
         /// <returns></returns>
-        public static (ulong, uint, uint) DecomposeAudioSourceUId(ulong audioSourceUId)
+        public static (ulong systemId, uint panelId, uint source) DecomposeAudioSourceUId(ulong audioSourceUId)
         {
             return ((uint)(audioSourceUId / 100000), (uint)((audioSourceUId % 100000) / 100), (uint)(audioSourceUId % 100));
         }
@@ -831,7 +831,7 @@ namespace SellaNex
 
         /* TestReport helpers */
 
-        internal static JArray ToNestedJArray<T>(T[][] array)
+        internal static JArray ToNestedJArray<T>(this T[][] array)
         {
             if(array == null)
             {

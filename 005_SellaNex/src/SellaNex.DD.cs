@@ -31,9 +31,10 @@ namespace SellaNex
         SCHEDULERS          = 0x10000,
         NVR                 = 0x20000,
         NVR_INSPECTIONS     = 0x40000,
+        POLLED_ATS          = 0x80000,
 
         /// <summary>
-        /// Bits 0x80000 to 0x800000 are unused, and USER and SIM sit higher up, so any combined
+        /// Bits 0x100000 to 0x800000 are unused, and USER and SIM sit higher up, so any combined
         /// mask needs the ulong base type.
         /// </summary>
         USER                = 0x1000000,

@@ -34,7 +34,9 @@ namespace SellaNex
     public enum CloudContext
     {
         INTRUSION = 0,
-        FIRE = 1
+        FIRE = 1,
+        AUDIO = 2,
+        EVAC = 3
     };
 
     public enum Endpoint
@@ -168,6 +170,16 @@ namespace SellaNex
 
         // Account Service
         CUSTOMEREXISTS             = 128     // Customer already exists
+    }
+
+    /// <summary>
+    /// Alarm level of a zone as the service sends it in AlarmStatus (the points use the same values).
+    /// </summary>
+    public enum FireAlarmStatus
+    {
+        ZONE_STATUS_EARLY_WARNING = 1,
+        ZONE_STATUS_PRE_ALARM = 2,
+        ZONE_STATUS_ALARM = 3
     }
 
     public enum FireItemState

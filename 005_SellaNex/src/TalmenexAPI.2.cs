@@ -69,7 +69,7 @@ namespace SellaNex
 			if (!header)
 			{
                 SetInitialized(false, "InitAPIAsync_2 " + clientId);
-				return (header, null);
+				return (header, default);
 			}
 
 			// The token is replaced only after the header reports success.
@@ -135,14 +135,14 @@ namespace SellaNex
                 var (header, data) = await FetchData<RegistrationData>("Authenticate");
 
 				if (!header)
-					return (header, null);
+					return (header, default);
 
 				return (header, data);
 			}catch(Exception ex)
 			{
 				// Exceptions are reported with the UNIMPLEMENTED code and their message, not with
 				// a code of their own.
-				return (ReplyHeader.ConstructReplyHeader(MakeJObjectHeader(ErrorCode.UNIMPLEMENTED, ex.Message)), null);
+				return (ReplyHeader.ConstructReplyHeader(MakeJObjectHeader(ErrorCode.UNIMPLEMENTED, ex.Message)), default);
 			}
 		}
 
@@ -164,9 +164,9 @@ namespace SellaNex
 				["Brand"] = brand
 			};
 
-			// useMethodReturnType makes the reply be read as the declared return type (string),
+			// immediate makes the reply be read as the declared return type (string),
 			// not as a data object.
-			return await FetchData<string>("AuthenticateUser", extra_data, false, useMethodReturnType: true);
+			return await FetchData<string>("AuthenticateUser", extra_data, false, immediate: true);
 		}
 
 		public bool RenewToken()

@@ -217,7 +217,7 @@ namespace SellaNex
             // ConfigurationHead, read from the reply's "Data" key.
             return await FetchData<ConfigurationHead>("GetConfiguration", new JObject() {
             { "Id",       id},
-            { "Mode",     2 }}, false, jTokenKey:"Data").ConfigureAwait(false);
+            { "Mode",     2 }}, false, dataRootToken:"Data").ConfigureAwait(false);
          }
         /// <summary>
         /// synchronous equivalent of <see cref="GetFileAsync">GetFileAsync</see> 
@@ -246,7 +246,7 @@ namespace SellaNex
             // Mode 2 returns the ConfigurationHead from the reply's "Data" key, not the content.
             return await FetchData<ConfigurationHead>("GetFile", new JObject() {
             { "Id",       id},
-            {"Mode",      2 }}, false, jTokenKey:"Data").ConfigureAwait(false);
+            {"Mode",      2 }}, false, dataRootToken:"Data").ConfigureAwait(false);
         }
         /// <summary> Synchronous equivalent of <see cref="RenameConfigurationAsync"> RenameConfigurationAsync</see></summary>
         public ReplyHeader RenameConfiguration (ulong id, string newName, string newInfo)
@@ -323,7 +323,7 @@ namespace SellaNex
         public async Task<(ReplyHeader, ConfigurationQuota)> GetConfigurationQuotaUsageAsync() {
             // The command takes no parameters, so null is passed and the quota is read from the
             // reply's "Data" key.
-            return await FetchData<ConfigurationQuota>("GetConfigurationQuotaUsage", null, false, jTokenKey:"Data").ConfigureAwait(false);
+            return await FetchData<ConfigurationQuota>("GetConfigurationQuotaUsage", null, false, dataRootToken:"Data").ConfigureAwait(false);
         }
         /// <summary>Synchronous equivalent of <see cref="GetFileQuotaUsageAsync">GetFileQuotaUsageAsync</see></summary>
         public (ReplyHeader, ConfigurationQuota) GetFileQuotaUsage() 
@@ -333,7 +333,7 @@ namespace SellaNex
         /// </summary><returns>ConfigurationQuota</returns>
         public async Task<(ReplyHeader, ConfigurationQuota)> GetFileQuotaUsageAsync() {
             // Same shape as the configuration quota call, but it reads the file-storage quota.
-            return await FetchData<ConfigurationQuota>("GetFileQuotaUsage", null, false, jTokenKey:"Data").ConfigureAwait(false);
+            return await FetchData<ConfigurationQuota>("GetFileQuotaUsage", null, false, dataRootToken:"Data").ConfigureAwait(false);
         }
         /// <summary>
         /// Synchronous equivalent of GetAvatarAsync.
@@ -409,7 +409,7 @@ namespace SellaNex
             // created.
             return await FetchData<bool>("FtpMakeDir", new JObject() {
                 { "DeviceId", systemId },
-                { "Path",     path   }}, false, true, jTokenKey:"Data").ConfigureAwait(false);
+                { "Path",     path   }}, false, true, dataRootToken:"Data").ConfigureAwait(false);
         }
         /// <summary>
         /// Synchronous equivalent of FtpDeleteDirAsync.
@@ -423,7 +423,7 @@ namespace SellaNex
             return await FetchData<bool>("FtpDeleteDir", new JObject() {
                 { "DeviceId", systemId },
                 { "Path", path},
-                }, false, true, jTokenKey:"Data").ConfigureAwait(false);
+                }, false, true, dataRootToken:"Data").ConfigureAwait(false);
         }
         /// <summary>
         /// Synchronous equivalent of FtpRenameAsync.
@@ -438,7 +438,7 @@ namespace SellaNex
             return await FetchData<bool>("FtpRename", new JObject() {
                 { "DeviceId", systemId },
                 { "Path",     path   },
-                { "NewPath",  newPath}}, false, true, jTokenKey:"Data").ConfigureAwait(false);
+                { "NewPath",  newPath}}, false, true, dataRootToken:"Data").ConfigureAwait(false);
         }
         /// <summary>
         /// Synchronous equivalent of FtpShellCmdAsync.
@@ -451,7 +451,7 @@ namespace SellaNex
             // from the reply's "Data" key.
             return await FetchData<string>("FtpShellCmd", new JObject() {
                 { "DeviceId", systemId },
-                { "Cmd",      command }}, false, true, jTokenKey:"Data").ConfigureAwait(false);
+                { "Cmd",      command }}, false, true, dataRootToken:"Data").ConfigureAwait(false);
         }
         /// <summary>
         /// Synchronous equivalent of CreateOTPAsync.
@@ -491,13 +491,11 @@ namespace SellaNex
                 { "username",   ClientId },
                 { "password",   UserToken }
             });
-            // The form goes to the PUSH endpoint in the url argument with no JSON parameters, and
+            // The form is posted to the PUSH endpoint as the content, with no JSON parameters, and
             // only the reply header is returned.
-            return (await FetchJData("activate", null,
-                            requireUserToken: true, 
-                            endpointSet: Endpoint.PUSH,
-                            restToken: false,
-                            url: content)).Item1;
+            return (await FetchJData("activate", null, 
+                            endPoint: Endpoint.PUSH,
+                            httpContent: content, isGet: false)).Item1;
         }
         /// <summary>
         /// Synchronous equivalent of DeactivatePushAsync.
@@ -525,10 +523,8 @@ namespace SellaNex
             // Sent to the same "activate" command as ActivatePushAsync. Only the empty username
             // and password in the form tell the two requests apart.
             return (await FetchJData("activate", null,
-                       requireUserToken: true,
-                       endpointSet: Endpoint.PUSH,
-                       restToken: false,
-                       url: content)).Item1;
+                       endPoint: Endpoint.PUSH,
+                       httpContent: content, isGet: false)).Item1;
         }
         /// <summary>
         /// Synchronous equivalent of ResetPushBadgeAsync.
@@ -541,9 +537,7 @@ namespace SellaNex
             // Sends no form and does not require the user token, so it resets the badge without
             // sending credentials.
             return (await FetchJData("resetbadge", null,
-                      requireUserToken:false,
-                      endpointSet: Endpoint.PUSH,
-                      restToken: false)).Item1;
+                      endPoint: Endpoint.PUSH)).Item1;
         }
         /// <summary>
         /// Synchronous equivalent of SetPushBadgeAsync.
@@ -560,11 +554,9 @@ namespace SellaNex
                  {{ "badge", count.ToString() }});
             // The badge count goes as a form field to the PUSH endpoint without requiring the user
             // token.
-            return (await FetchJData("setbadge", null, 
-                              requireUserToken: false,
-                              endpointSet: Endpoint.PUSH, 
-                              restToken: false,
-                              url: content)).Item1;
+            return (await FetchJData("setbadge", null,
+                              endPoint: Endpoint.PUSH,
+                              httpContent: content, isGet: false)).Item1;
         }
     }
 }

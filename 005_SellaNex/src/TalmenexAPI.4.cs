@@ -56,8 +56,8 @@ namespace SellaNex {
                     {"AudioTimerIds", audioTimerIds != null ? new JArray(audioTimerIds) : null}
                     },
                     false, false, Endpoint.REST, true, null, true,
-                    rekeying: gdeRekeys,
-                    arrayField: "Data.Devices").ConfigureAwait(false);
+                    rekeys: gdeRekeys,
+                    dataRootToken: "Data.Devices").ConfigureAwait(false);
         }
 
         public ReplyHeader Fire_RequestPoll(ulong systemId, PollType type, uint? panelId = default, FireItem? item = default) {
@@ -145,7 +145,7 @@ namespace SellaNex {
                     {"EventId", (int)eventType }
                     },
                     false, true,
-                    arrayField: "Data"
+                    dataRootToken: "Data"
                     ).ConfigureAwait(false));
         }
 
@@ -175,7 +175,7 @@ namespace SellaNex {
                 {"Dev", (int)target }
                 },
                 false, true,
-                arrayField: "Data"
+                dataRootToken: "Data"
             ).ConfigureAwait(false);
             return ret;
         }
@@ -203,7 +203,7 @@ namespace SellaNex {
                 {"Option",  option }
                 },
                 false, true,
-                arrayField: "Data"
+                dataRootToken: "Data"
             ).ConfigureAwait(false);
             return ret;
         }
@@ -232,7 +232,7 @@ namespace SellaNex {
                 {"Option",  option }
                 },
                 false, true,
-                arrayField: "Data"
+                dataRootToken: "Data"
             ).ConfigureAwait(false);
             return ret;
         }
@@ -245,9 +245,8 @@ namespace SellaNex {
 
         public async Task<(ReplyHeader, FireCounters[])> Fire_CountNewDeviceEventsAsync(ulong? systemId = null) {
             var ret = await FetchDataArray<FireCounters>(
-                name: "CountNewDeviceEvents",
-                body: new JObject { { "DeviceId", systemId } },
-                header: false).ConfigureAwait(false);
+                method: "CountNewDeviceEvents",
+                parameters: new JObject { { "DeviceId", systemId } }).ConfigureAwait(false);
             // The tuple is rebuilt from the fetch result. A null systemId is sent as a JSON null
             // in DeviceId rather than being omitted.
             return (ret.Item1, ret.Item2);
@@ -259,7 +258,7 @@ namespace SellaNex {
 
         public async Task<(ReplyHeader, FireCounters)> Fire_CountNewEventsAsync() {
             var ret = await FetchData<FireCounters>(
-                name: "CountNewEvents").ConfigureAwait(false);
+                method: "CountNewEvents").ConfigureAwait(false);
             return (ret.Item1, ret.Item2);
         }
 
@@ -272,8 +271,8 @@ namespace SellaNex {
         public async Task<(ReplyHeader, FirePointScale)> FireReadPointScaleAsync(ulong systemId, uint panelId,
             uint pointLoopAddress) {
             var ret = await FetchData<FirePointScale>(
-                name: "FireReadPointScale",
-                body: new JObject {
+                method: "FireReadPointScale",
+                parameters: new JObject {
                     { "DeviceId", systemId },
                     { "PanelId", panelId },
                     { "Address", pointLoopAddress }
@@ -290,8 +289,8 @@ namespace SellaNex {
         public async Task<(ReplyHeader, FirePointRealTime)> FireReadPointRealTimeAsync(ulong systemId, uint panelId,
             uint pointLoopAddress) {
             var ret = await FetchData<FirePointRealTime>(
-                name: "FireReadPointRealTime",
-                body: new JObject {
+                method: "FireReadPointRealTime",
+                parameters: new JObject {
                     { "DeviceId", systemId },
                     { "PanelId", panelId },
                     { "Address", pointLoopAddress }
@@ -316,8 +315,8 @@ namespace SellaNex {
             // The counts come back as a bare uint array, not a named object, which is why they are
             // mapped by index below.
             var retArr = await FetchDataArray<uint>(
-                name: "CountActiveEvents",
-                body: new JObject {
+                method: "CountActiveEvents",
+                parameters: new JObject {
                     {"DeviceIds", systemIds != null ? new JArray(systemIds) : null },
                     {"StartDate", startDate.ToCloudUTCTimeString() },
                     {"EndDate", endDate.ToCloudUTCTimeString() },
@@ -366,8 +365,8 @@ namespace SellaNex {
             Tristate signable = Tristate.UNDEFINED, Tristate signed = Tristate.UNDEFINED, Tristate notes = Tristate.UNDEFINED,
             uint limit = 100, Tristate evac = Tristate.UNDEFINED, Tristate cmd = Tristate.UNDEFINED) {
             var ret = await FetchDataArray<FireDeviceEvent>(
-                name: "GetDeviceEvents",
-                body: new JObject {
+                method: "GetDeviceEvents",
+                parameters: new JObject {
                     {"DeviceId", systemId },
                     {"StartDate", startDate.ToCloudUTCTimeString() },
                     {"EndDate", endDate.ToCloudUTCTimeString() },
@@ -404,8 +403,8 @@ namespace SellaNex {
             // This overload sends DeviceIds as an array, while the single-system overload sends
             // DeviceId. A null array is sent as a JSON null.
             var ret = await FetchDataArray<FireDeviceEvent>(
-                name: "GetDeviceEvents",
-                body: new JObject {
+                method: "GetDeviceEvents",
+                parameters: new JObject {
                     {"DeviceIds", systemIds != null ? new JArray(systemIds) : null },
                     {"StartDate", startDate.ToCloudUTCTimeString() },
                     {"EndDate", endDate.ToCloudUTCTimeString() },

@@ -36,20 +36,20 @@ namespace SellaNex {
 					["Lat"] = latitude,
 					["Lng"] = longitude
 				}
-			)).reply;
+			)).header;
 
 		/// <summary>
 		///     Resolve address into GPS coordinates
 		/// </summary>
 		/// <returns>Reply information</returns>
-		public (ReplyHeader reply, GeoInfo info) ResolveAddress(string address) =>
+		public (ReplyHeader retVal, GeoInfo geoInfo) ResolveAddress(string address) =>
 			Task.Run(() => ResolveAddressAsync(address)).GetAwaiter().GetResult();
 
 		/// <summary>
 		///     Resolve address into GPS coordinates
 		/// </summary>
 		/// <returns>Reply information</returns>
-		public async Task<(ReplyHeader reply, GeoInfo info)> ResolveAddressAsync(string address) =>
+		public async Task<(ReplyHeader retVal, GeoInfo geoInfo)> ResolveAddressAsync(string address) =>
 			await FetchData<GeoInfo>("ResolveAddress",
 				new JObject { ["Address"] = address });
 
@@ -70,7 +70,7 @@ namespace SellaNex {
 		/// <returns>Reply information</returns>
 		public async Task<ReplyHeader> FireSetCoilAsync(ulong systemId, int coil) =>
 			(await FetchData<object>("FireSetCoil",
-				new JObject {["DeviceId"] = systemId, ["Coil"] = coil})).reply;
+				new JObject {["DeviceId"] = systemId, ["Coil"] = coil})).header;
 
 		/// <summary>
 		///     Request report for device (generate report by physical device)
@@ -85,20 +85,20 @@ namespace SellaNex {
 		/// <returns>Reply information</returns>
 		public async Task<ReplyHeader> RequestReportAsync(ulong systemId) =>
 			(await FetchData<object>("RequestReport",
-				new JObject {["DeviceId"] = systemId})).reply;
+				new JObject {["DeviceId"] = systemId})).header;
 
 		/// <summary>
 		///     Get PDF or XLS format maintenance report
 		/// </summary>
 		/// <returns>Reply information and binary stream</returns>
-		public (ReplyHeader reply, Stream stream) GetMaintenanceReport(ulong systemId, FileType type) =>
+		public (ReplyHeader retVal, Stream report) GetMaintenanceReport(ulong systemId, FileType type) =>
 			Task.Run(() => GetMaintenanceReportAsync(systemId, type)).GetAwaiter().GetResult();
 
 		/// <summary>
 		///     Get PDF or XLS format maintenance report
 		/// </summary>
 		/// <returns>Reply information and binary stream</returns>
-		public async Task<(ReplyHeader reply, Stream stream)> GetMaintenanceReportAsync(ulong systemId, FileType type) =>
+		public async Task<(ReplyHeader retVal, Stream report)> GetMaintenanceReportAsync(ulong systemId, FileType type) =>
 			await FetchBinary<object>("GetMaintenanceReport",
 				new JObject {["DeviceId"] = systemId, ["Type"] = type == FileType.XLS ? "xls" : "pdf", ["Mode"] = 1});
 
@@ -119,20 +119,20 @@ namespace SellaNex {
 		/// <returns>Reply information</returns>
 		public async Task<ReplyHeader> TestPushAsync(string title, string body) =>
 			(await FetchData<object>("TestPush",
-				new JObject {["Title"] = title, ["Body"] = body})).reply;
+				new JObject {["Title"] = title, ["Body"] = body})).header;
 
 		/// <summary>
 		///     Get user notification counters
 		/// </summary>
 		/// <returns>Reply information and counter object</returns>
-		public (ReplyHeader reply, UserNotificationCounter counter) GetUserNotificationCounters() =>
+		public (ReplyHeader retVal, UserNotificationCounter counters) GetUserNotificationCounters() =>
 			Task.Run(GetUserNotificationCountersAsync).GetAwaiter().GetResult();
 
 		/// <summary>
 		///     Get user notification counters
 		/// </summary>
 		/// <returns>Reply information and counter object</returns>
-		public async Task<(ReplyHeader reply, UserNotificationCounter counter)> GetUserNotificationCountersAsync() =>
+		public async Task<(ReplyHeader retVal, UserNotificationCounter counters)> GetUserNotificationCountersAsync() =>
 			await FetchData<UserNotificationCounter>("GetUserNotificationCounters");
 
 		/// <summary>
@@ -153,18 +153,18 @@ namespace SellaNex {
 			ulong? endId = null, DateTime? startDate = null, DateTime? endDate = null) =>
 			(await FetchData<object>("SetUserNotificationRead",
 				new JObject {
-					["Platform"] = platform == DeviceType.Android ? "android" : platform == DeviceType.IOS ? "ios" : "",
+					["Platform"] = platform == DeviceType.ANDROID ? "android" : platform == DeviceType.IOS ? "ios" : "",
 					["StartId"] = startId,
 					["EndId"] = endId,
 					["StartDate"] = startDate?.ToUniversalTime().ToCloudUTCTimeString(),
 					["EndDate"] = endDate?.ToUniversalTime().ToCloudUTCTimeString()
-				})).reply;
+				})).header;
 
 		/// <summary>
 		///     Get user notifications
 		/// </summary>
 		/// <returns>Reply information and notifications array</returns>
-		public (ReplyHeader reply, UserNotification[] notification) GetUserNotifications(DeviceType platform,
+		public (ReplyHeader retVal, UserNotification[] notes) GetUserNotifications(DeviceType platform,
 			ulong? startId = null,
 			DateTime? startDate = null, DateTime? endDate = null, bool reverse = false, bool read = false,
 			uint limit = 50) =>
@@ -176,14 +176,14 @@ namespace SellaNex {
 		///     Get user notifications
 		/// </summary>
 		/// <returns>Reply information and notifications array</returns>
-		public async Task<(ReplyHeader reply, UserNotification[] notification)> GetUserNotificationsAsync(
+		public async Task<(ReplyHeader retVal, UserNotification[] notes)> GetUserNotificationsAsync(
 			DeviceType platform,
 			ulong? startId = null,
 			DateTime? startDate = null, DateTime? endDate = null, bool reverse = false, bool read = false,
 			uint limit = 50) =>
 			await FetchDataArray<UserNotification>("GetUserNotifications",
 				new JObject {
-					["Platform"] = platform == DeviceType.Android ? "android" : platform == DeviceType.IOS ? "ios" : "",
+					["Platform"] = platform == DeviceType.ANDROID ? "android" : platform == DeviceType.IOS ? "ios" : "",
 					["StartId"] = startId,
 					["StartDate"] = startDate?.ToCloudUTCTimeString(),
 					["EndDate"] = endDate?.ToCloudUTCTimeString(),
@@ -196,7 +196,7 @@ namespace SellaNex {
 		///     Get user notifications image inside JSON
 		/// </summary>
 		/// <returns>Reply information and notification image</returns>
-		public (ReplyHeader reply, UserNotificationImage info)
+		public (ReplyHeader retVal, UserNotificationImage image)
 			GetUserNotificationImage(ulong id) => Task.Run(() => GetUserNotificationImageAsync(id)).GetAwaiter()
 			.GetResult();
 
@@ -204,7 +204,7 @@ namespace SellaNex {
 		///     Get user notifications image inside JSON
 		/// </summary>
 		/// <returns>Reply information and notification image</returns>
-		public async Task<(ReplyHeader reply, UserNotificationImage info)>
+		public async Task<(ReplyHeader retVal, UserNotificationImage image)>
 			GetUserNotificationImageAsync(ulong id) => await FetchData<UserNotificationImage>("GetUserNotificationImage",
 			new JObject {["NotificationId"] = id});
 
@@ -247,13 +247,13 @@ namespace SellaNex {
 					["Bass"] = bass,
 					["Local"] = localAudio ? 1 : 0,
 					["Bypass"] = bypass ? 1 : 0
-				})).reply;
+				})).header;
 
 		/// <summary>
 		///     Read FDCIO audio settings
 		/// </summary>
 		/// <returns>Reply information and audio settings</returns>
-		public (ReplyHeader reply, FireAudioSettings audio) FireReadAudioSettings(ulong systemId, uint panelId,
+		public (ReplyHeader retVal, FireAudioSettings settings) FireReadAudioSettings(ulong systemId, uint panelId,
 			FireItem item,
 			uint address, AudioSettingsType type) =>
 			Task.Run(() => FireReadAudioSettingsAsync(systemId, panelId, item, address,
@@ -264,7 +264,7 @@ namespace SellaNex {
 		///     Read FDCIO audio settings
 		/// </summary>
 		/// <returns>Reply information and audio settings</returns>
-		public async Task<(ReplyHeader reply, FireAudioSettings audio)> FireReadAudioSettingsAsync(ulong systemId,
+		public async Task<(ReplyHeader retVal, FireAudioSettings settings)> FireReadAudioSettingsAsync(ulong systemId,
 			uint panelId, FireItem item,
 			uint address,
 			AudioSettingsType type) =>
@@ -281,7 +281,7 @@ namespace SellaNex {
 		///     Read FDCIO audio amp diagnostics
 		/// </summary>
 		/// <returns>Reply information and amp diagnostics</returns>
-		public (ReplyHeader reply, FireAmpDiagnostics diag) FireReadAmpDiagnostics(ulong systemId,
+		public (ReplyHeader retVal, FireAmpDiagnostics ampDiagnostics) FireReadAmpDiagnostics(ulong systemId,
 			uint panelId,
 			uint address) => Task.Run(() => FireReadAmpDiagnosticsAsync(systemId, panelId, address))
 			.GetAwaiter().GetResult();
@@ -290,7 +290,7 @@ namespace SellaNex {
 		///     Read FDCIO audio amp diagnostics
 		/// </summary>
 		/// <returns>Reply information and amp diagnostics</returns>
-		public async Task<(ReplyHeader reply, FireAmpDiagnostics audio)> FireReadAmpDiagnosticsAsync(
+		public async Task<(ReplyHeader retVal, FireAmpDiagnostics ampDiagnostics)> FireReadAmpDiagnosticsAsync(
 			ulong systemId,
 			uint panelId, uint address) =>
 			await FetchData<FireAmpDiagnostics>("FireReadAmpDiagnostics",
@@ -304,7 +304,7 @@ namespace SellaNex {
 		///     Sets FDCIO audio STIPA FAIL message
 		/// </summary>
 		/// <returns>Reply information and state</returns>
-		public (ReplyHeader reply, bool state) FireAudioEvacStipa(ulong systemId,
+		public (ReplyHeader retVal, bool done) FireAudioEvacStipa(ulong systemId,
 			uint panelId,
 			uint address,
 			uint[] zones) => Task.Run(() => FireAudioEvacStipaAsync(systemId, panelId, address, zones))
@@ -314,7 +314,7 @@ namespace SellaNex {
 		///     Sets FDCIO audio STIPA FAIL message
 		/// </summary>
 		/// <returns>Reply information and state</returns>
-		public async Task<(ReplyHeader reply, bool state)> FireAudioEvacStipaAsync(ulong systemId,
+		public async Task<(ReplyHeader retVal, bool done)> FireAudioEvacStipaAsync(ulong systemId,
 			uint panelId,
 			uint address, uint[] zones) =>
 			await FetchData<bool>("FireAudioEvacStipa",
@@ -329,7 +329,7 @@ namespace SellaNex {
 		///     Sets EVAC/STIPA testing or Alarm/EVAC emergency for audio zones
 		/// </summary>
 		/// <returns>Reply information and status</returns>
-		public (ReplyHeader reply, Dictionary<uint, EmergencyResult> status) FireAudioZonesToEmergency(ulong systemId,
+		public (ReplyHeader retVal, Dictionary<uint, EmergencyResult> assignationResult) FireAudioZonesToEmergency(ulong systemId,
 			uint? panelId, EmergencyLevel level, uint[] zones) =>
 			Task.Run(() => FireAudioZonesToEmergencyAsync(systemId, panelId, level, zones))
 				.GetAwaiter().GetResult();
@@ -338,7 +338,7 @@ namespace SellaNex {
 		///     Sets EVAC/STIPA testing or Alarm/EVAC emergency for audio zones
 		/// </summary>
 		/// <returns>Reply information and status</returns>
-		public async Task<(ReplyHeader reply, Dictionary<uint, EmergencyResult> status)>
+		public async Task<(ReplyHeader retVal, Dictionary<uint, EmergencyResult> assignationResult)>
 			FireAudioZonesToEmergencyAsync(ulong systemId,
 				uint? panelId, EmergencyLevel level,
 				uint[] zones) =>
@@ -355,7 +355,7 @@ namespace SellaNex {
 		///     Sends ACR request to FDCIO for assigned audio zones
 		/// </summary>
 		/// <returns>Reply information and result</returns>
-		public (ReplyHeader reply, bool result) FireAudioChannelRequest(ulong systemId,
+		public (ReplyHeader retVal, bool done) FireAudioChannelRequest(ulong systemId,
 			uint panelId, uint sourceId,
 			uint[] zones, ACROperation operation) =>
 			Task.Run(() => FireAudioChannelRequestAsync(systemId, panelId, sourceId, zones,
@@ -366,7 +366,7 @@ namespace SellaNex {
 		///     Sends ACR request to FDCIO for assigned audio zones
 		/// </summary>
 		/// <returns>Reply information and result</returns>
-		public async Task<(ReplyHeader reply, bool result)> FireAudioChannelRequestAsync(ulong systemId,
+		public async Task<(ReplyHeader retVal, bool done)> FireAudioChannelRequestAsync(ulong systemId,
 			uint panelId, uint sourceId,
 			uint[] zones, ACROperation operation) =>
 			await FetchData<bool>("FireAudioChannelRequest",
@@ -382,7 +382,7 @@ namespace SellaNex {
 		///     Creates new STIPA test record
 		/// </summary>
 		/// <returns>List of created test IDs values</returns>
-		public (ReplyHeader reply, ulong[] status) CreateStipaTest(ulong systemId, StipaRecord[] record) =>
+		public (ReplyHeader retVal, ulong[] recordIds) CreateStipaTest(ulong systemId, StipaRecord[] record) =>
 			Task.Run(() => CreateStipaTestAsync(systemId, record))
 				.GetAwaiter().GetResult();
 
@@ -390,7 +390,7 @@ namespace SellaNex {
 		///     Creates new STIPA test record
 		/// </summary>
 		/// <returns>List of created test IDs values</returns>
-		public async Task<(ReplyHeader reply, ulong[] status)>
+		public async Task<(ReplyHeader retVal, ulong[] recordIds)>
 			CreateStipaTestAsync(ulong systemId, StipaRecord[] record) =>
 			await FetchDataArray<ulong>(
 				"CreateStipaTest",
@@ -403,14 +403,14 @@ namespace SellaNex {
 		///     Deletes STIPA test records
 		/// </summary>
 		/// <returns>List of deleted test IDs</returns>
-		public (ReplyHeader reply, DeleteStipaResult status) DeleteStipaTests(ulong[] testIds) =>
+		public (ReplyHeader retVal, DeleteStipaResult result) DeleteStipaTests(ulong[] testIds) =>
 			Task.Run(() => DeleteStipaTestsAsync(testIds)).GetAwaiter().GetResult();
 
 		/// <summary>
 		///     Deletes STIPA test records
 		/// </summary>
 		/// <returns>List of deleted test IDs</returns>
-		public async Task<(ReplyHeader reply, DeleteStipaResult status)>
+		public async Task<(ReplyHeader retVal, DeleteStipaResult result)>
 			DeleteStipaTestsAsync(ulong[] testIds) =>
 			await FetchData<DeleteStipaResult>(
 				"DeleteStipaTests",
@@ -422,7 +422,7 @@ namespace SellaNex {
 		///     Get all system STIPA test records, sorted by date
 		/// </summary>
 		/// <returns>List of STIPA test records</returns>
-		public (ReplyHeader reply, StipaRecord[] record) GetStipaTests(ulong systemId, bool reverse,
+		public (ReplyHeader retVal, StipaRecord[] records) GetStipaTests(ulong systemId, bool reverse,
 			Tristate @readonly = Tristate.UNDEFINED) =>
 			Task.Run(() => GetStipaTestsAsync(systemId, reverse, @readonly))
 				.GetAwaiter().GetResult();
@@ -431,7 +431,7 @@ namespace SellaNex {
 		///     Get all system STIPA test records, sorted by date
 		/// </summary>
 		/// <returns>List of STIPA test records</returns>
-		public async Task<(ReplyHeader reply, StipaRecord[] record)>
+		public async Task<(ReplyHeader retVal, StipaRecord[] records)>
 			GetStipaTestsAsync(ulong systemId, bool reverse, Tristate @readonly = Tristate.UNDEFINED) =>
 			await FetchDataArray<StipaRecord>(
 				"GetStipaTests",
@@ -449,7 +449,7 @@ namespace SellaNex {
 		///     Get microPoint fire point or zone configuration
 		/// </summary>
 		/// <returns>Reply information and configuration</returns>
-		public (ReplyHeader reply, FirePointConfig config) FireReadMicroPointConfig(ulong systemId, uint panelId,
+		public (ReplyHeader retVal, FirePointConfig pointConfig) FireReadMicroPointConfig(ulong systemId, uint panelId,
 			uint address, bool isZone) =>
 			Task.Run(() => FireReadMicroPointConfigAsync(systemId, panelId, address, isZone))
 				.GetAwaiter().GetResult();
@@ -458,7 +458,7 @@ namespace SellaNex {
 		///     Get microPoint fire point or zone configuration
 		/// </summary>
 		/// <returns>Reply information and configuration</returns>
-		public async Task<(ReplyHeader reply, FirePointConfig config)> FireReadMicroPointConfigAsync(ulong systemId,
+		public async Task<(ReplyHeader retVal, FirePointConfig pointConfig)> FireReadMicroPointConfigAsync(ulong systemId,
 			uint panelId, uint address, bool isZone) =>
 			await FetchData<FirePointConfig>("FireReadMicroPointConfig",
 				new JObject {
@@ -472,7 +472,7 @@ namespace SellaNex {
 		///     Get microPoint fire point or zone real time data
 		/// </summary>
 		/// <returns>Reply information and real time data</returns>
-		public (ReplyHeader reply, FireMicroPointRealTime data) FireReadMicroPointRealTime(ulong systemId, uint panelId,
+		public (ReplyHeader retVal, FireMicroPointRealTime mPointData) FireReadMicroPointRealTime(ulong systemId, uint panelId,
 			uint address, bool isZone) =>
 			Task.Run(() => FireReadMicroPointRealTimeAsync(systemId, panelId, address, isZone))
 				.GetAwaiter().GetResult();
@@ -481,7 +481,7 @@ namespace SellaNex {
 		///     Get microPoint fire point or zone real time data
 		/// </summary>
 		/// <returns>Reply information and real time data</returns>
-		public async Task<(ReplyHeader reply, FireMicroPointRealTime data)> FireReadMicroPointRealTimeAsync(
+		public async Task<(ReplyHeader retVal, FireMicroPointRealTime mPointData)> FireReadMicroPointRealTimeAsync(
 			ulong systemId,
 			uint panelId, uint address, bool isZone) =>
 			await FetchData<FireMicroPointRealTime>("FireReadMicroPointRealTime",
@@ -500,14 +500,14 @@ namespace SellaNex {
 		///     Get user all notification settings from cloud
 		/// </summary>
 		/// <returns>Reply information and settings</returns>
-		public (ReplyHeader reply, NotificationSettings settings) GetNotificationSettings() =>
+		public (ReplyHeader retVal, NotificationSettings settings) GetNotificationSettings() =>
 			Task.Run(GetNotificationSettingsAsync).GetAwaiter().GetResult();
 
 		/// <summary>
 		///     Get user all notification settings from cloud
 		/// </summary>
 		/// <returns>Reply information and settings</returns>
-		public async Task<(ReplyHeader reply, NotificationSettings settings)> GetNotificationSettingsAsync() =>
+		public async Task<(ReplyHeader retVal, NotificationSettings settings)> GetNotificationSettingsAsync() =>
 			await FetchData<NotificationSettings>("GetNotificationSettings", null, false, false, false,
 				Endpoint.REST, true, null, "Data.Settings");
 
@@ -526,7 +526,7 @@ namespace SellaNex {
 			(await FetchJData("SetNotificationSettings",
 				new JObject {
 					["Settings"] = JObject.FromObject(notificationSettings)
-				})).reply;
+				})).header;
 
 		#endregion
 
@@ -536,7 +536,7 @@ namespace SellaNex {
 		///  Call with device Id that utilizes /stream/onvif (for example RTSP) video source media.
 		/// </summary>
 		/// <returns>Reply information and media stream</returns>
-		public (ReplyHeader reply, Stream stream) GetDeviceOnvif(ulong deviceId) =>
+		public (ReplyHeader retVal, Stream data) GetDeviceOnvif(ulong deviceId) =>
 			Task.Run(() => GetDeviceOnvifAsync(deviceId)).GetAwaiter().GetResult();
 
 		/// <summary>
@@ -544,7 +544,7 @@ namespace SellaNex {
 		///  Call with device Id that utilizes /stream/onvif (for example RTSP) video source media.
 		/// </summary>
 		/// <returns>Reply information and media stream</returns>
-		public async Task<(ReplyHeader reply, Stream stream)> GetDeviceOnvifAsync(ulong deviceId) =>
+		public async Task<(ReplyHeader retVal, Stream data)> GetDeviceOnvifAsync(ulong deviceId) =>
 			await FetchBinary<object>(
 				"GetDeviceOnvif",
 				new JObject {

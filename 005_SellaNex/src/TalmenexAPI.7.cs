@@ -25,7 +25,7 @@ namespace SellaNex
         /// <param name="endDate">Retrieve reports until the specified timestamp. The default is the current time.</param>
         /// <param name="readonly">If false, only shows reports that can be deleted.</param>
         /// <param name="reverse">If false, sorting is from the oldest to the latest item.</param>
-        public async Task<(ReplyHeader Header, GenericReport[] TestReports)> GetTestReportsAsync(ulong deviceId, ReportType? type = null, DateTime? startDate = null, DateTime? endDate = null, Tristate @readonly = Tristate.UNDEFINED, bool reverse = false)
+        public async Task<(ReplyHeader retVal, GenericReport[] reports)> GetTestReportsAsync(ulong deviceId, ReportType? type = null, DateTime? startDate = null, DateTime? endDate = null, Tristate @readonly = Tristate.UNDEFINED, bool reverse = false)
         {
             // Test reports are read from the REST endpoint without encryption. Only the device
             // calls below switch to the DATA endpoint.
@@ -50,7 +50,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="reportId"></param>
         /// <returns></returns>
-        public (ReplyHeader Header, GenericReport TestReport) GetTestReport(ulong reportId)
+        public (ReplyHeader retVal, GenericReport report) GetTestReport(ulong reportId)
         {
             // The sync wrappers run the async call on the thread pool and block on it.
             // GetAwaiter().GetResult() rethrows the original exception instead of an
@@ -63,7 +63,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="reportId"></param>
         /// <returns></returns>
-        public async Task<(ReplyHeader Header, GenericReport TestReport)> GetTestReportAsync(ulong reportId)
+        public async Task<(ReplyHeader retVal, GenericReport report)> GetTestReportAsync(ulong reportId)
         {
             return await this.FetchData<GenericReport>("GetTestReport", new JObject
             {
@@ -76,7 +76,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="reportId"></param>
         /// <returns></returns>
-        public (ReplyHeader Header, Stream PdfStream) PrintTestReport(ulong reportId)
+        public (ReplyHeader retVal, Stream report) PrintTestReport(ulong reportId)
         {
             return Task.Run(async () => await PrintTestReportAsync(reportId)).GetAwaiter().GetResult();
         }
@@ -86,14 +86,14 @@ namespace SellaNex
         /// </summary>
         /// <param name="reportId"></param>
         /// <returns></returns>
-        public async Task<(ReplyHeader Header, Stream PdfStream)> PrintTestReportAsync(ulong reportId)
+        public async Task<(ReplyHeader retVal, Stream report)> PrintTestReportAsync(ulong reportId)
         {
             // A PDF render can take longer than a normal call, so this call passes its own
-            // boundTimeout of 30 and timeout of 120 instead of the defaults.
+            // request timeout of 30 and download timeout of 120 instead of the defaults.
             return await FetchBinary<Stream>("PrintTestReport", new JObject
             {
                 ["ReportId"] = reportId
-            },boundTimeout: 30, timeout: 120);
+            },alternativeTimeout: 30, downloadTimeout: 120);
         }
 
         /// <summary>
@@ -101,7 +101,7 @@ namespace SellaNex
         /// </summary>
         /// <param name="systemId"></param>
         /// <returns></returns>
-        public (ReplyHeader Header, string Handle) DirectOpen(ulong systemId)
+        public (ReplyHeader retVal, string handle) DirectOpen(ulong systemId)
         {
             return Task.Run(async () => await DirectOpenAsync(systemId)).GetAwaiter().GetResult();
         }
@@ -111,14 +111,14 @@ namespace SellaNex
         /// </summary>
         /// <param name="systemId"></param>
         /// <returns></returns>
-        public async Task<(ReplyHeader Header, string Handle)> DirectOpenAsync(ulong systemId)
+        public async Task<(ReplyHeader retVal, string handle)> DirectOpenAsync(ulong systemId)
         {
-            // Opening a handle goes to the DATA endpoint and is encrypted. The returned handle is
+            // Opening a handle goes to the DATA endpoint. The returned handle is
             // what DirectClose and DirectFA100SendCommand expect.
             return await this.FetchData<string>("DirectOpen", new JObject
             {
                 ["DeviceId"] = systemId
-            }, isEncrypted:true, endpoint:Endpoint.DATA);
+            }, endPoint:Endpoint.DATA);
         }
 
         /// <summary>
@@ -141,7 +141,7 @@ namespace SellaNex
             return (await FetchJData("DirectClose", new JObject
             {
                 ["Handle"] = handle
-            }, endpoint:Endpoint.DATA)).Header;
+            }, endPoint:Endpoint.DATA)).header;
         }
 
         /// <summary>
@@ -161,7 +161,7 @@ namespace SellaNex
         {
             // Passing null sends no parameters. Only the reply header is kept, because the call
             // returns no payload.
-            return (await FetchJData("DirectCloseAllHandles", null, endpoint:Endpoint.DATA)).Header;
+            return (await FetchJData("DirectCloseAllHandles", null, endPoint:Endpoint.DATA)).header;
         }
 
         /// <summary>
@@ -172,7 +172,7 @@ namespace SellaNex
         /// <param name="command"></param>
         /// <param name="payload"></param>
         /// <returns></returns>
-        public (ReplyHeader Header, byte[] Response) DirectFA100SendCommand(string handle, FSD_Address address, FSD_CommandType command, byte[] payload)
+        public (ReplyHeader retVal, byte[] serialOutput) DirectFA100SendCommand(string handle, FSD_Address address, FSD_CommandType command, byte[] payload)
         {
             return Task.Run(async () => await DirectFA100SendCommandAsync(handle, address, command, payload)).GetAwaiter().GetResult();
         }
@@ -185,17 +185,16 @@ namespace SellaNex
         /// <param name="command"></param>
         /// <param name="payload"></param>
         /// <returns></returns>
-        public async Task<(ReplyHeader Header, byte[] Response)> DirectFA100SendCommandAsync(string handle, FSD_Address address, FSD_CommandType command, byte[] payload)
+        public async Task<(ReplyHeader retVal, byte[] serialOutput)> DirectFA100SendCommandAsync(string handle, FSD_Address address, FSD_CommandType command, byte[] payload)
         {
-            // A null payload is sent as an empty Base64 string rather than null. This call alone
-            // sets redirectApi.
+            // A null payload is sent as an empty Base64 string rather than null.
             var to = await this.FetchData<string>("DirectFA100SendCommand", new JObject
             {
                 ["Handle"] = handle,
                 ["Address"] = (int) address,
                 ["Command"] = (int) command,
                 ["Data"] = Convert.ToBase64String(payload ?? Array.Empty<byte>())
-            }, isEncrypted: true, endpoint:Endpoint.DATA, redirectApi:true);
+            }, endPoint:Endpoint.DATA);
             // The reply data is a Base64 string, and ConvertB64ToByteReply turns it into raw
             // response bytes next to the header.
             return ConvertB64ToByteReply(to);
@@ -207,7 +206,7 @@ namespace SellaNex
         /// <param name="handle"></param>
         /// <param name="command"></param>
         /// <returns></returns>
-        public (ReplyHeader Header, byte[] Response) DirectFA100SendCommand(string handle, IFSD_Command command)
+        public (ReplyHeader retVal, byte[] serialOutput) DirectFA100SendCommand(string handle, IFSD_Command command)
         {
             return Task.Run(async () => await DirectFA100SendCommandAsync(handle, command.Address, command.Command, command.Serialize())).GetAwaiter().GetResult();
         }
@@ -218,7 +217,7 @@ namespace SellaNex
         /// <param name="handle"></param>
         /// <param name="command"></param>
         /// <returns></returns>
-        public async Task<(ReplyHeader Header, byte[] Response)> DirectFA100SendCommandAsync(string handle, IFSD_Command command)
+        public async Task<(ReplyHeader retVal, byte[] serialOutput)> DirectFA100SendCommandAsync(string handle, IFSD_Command command)
         {
             // The Address and Command to use come from the command object, and Serialize()
             // supplies its payload.
@@ -231,7 +230,7 @@ namespace SellaNex
         /// <param name="filter">Extended info to retrieve</param>
         /// <param name="systemIds"></param>
         /// <returns>List of devices</returns>
-        public (ReplyHeader Header, IntrusionDevice[] NeoDevice) Intrusion_GetDevicesExtended(IntrusionDeviceFilter filter, ulong[] systemIds = null)
+        public (ReplyHeader retVal, IntrusionDevice[] devices) Intrusion_GetDevicesExtended(IntrusionDeviceFilter filter, ulong[] systemIds = null)
         {
             return Task.Run(async () => await Intrusion_GetDevicesExtendedAsync(filter, systemIds)).GetAwaiter().GetResult();
         }
@@ -242,7 +241,7 @@ namespace SellaNex
         /// <param name="filter">Extended info to retrieve</param>
         /// <param name="systemIds"></param>
         /// <returns>List of devices</returns>
-        public async Task<(ReplyHeader Header, IntrusionDevice[] NeoDevice)> Intrusion_GetDevicesExtendedAsync(IntrusionDeviceFilter filter, ulong[] systemIds = null)
+        public async Task<(ReplyHeader retVal, IntrusionDevice[] devices)> Intrusion_GetDevicesExtendedAsync(IntrusionDeviceFilter filter, ulong[] systemIds = null)
         {
             // POLLED_ATS is always OR-ed into the filter, so it is requested even when the caller
             // leaves it out. A null systemIds sends null DeviceIds, which does not restrict the
@@ -279,7 +278,7 @@ namespace SellaNex
             // as a nested object.
             var reply = await FetchJData("PostWSMessage",
                 new JObject {["Category"] = category, ["Data"] = JsonConvert.SerializeObject(data)});
-            return reply.Header;
+            return reply.header;
         }
         
         /// <summary>

@@ -336,7 +336,7 @@ namespace SellaNex
         /// <para>Consider using <see cref="GetFireDocTemplate_WithPath"/></para>
         /// </remarks>
         [Obsolete("Use GetFireDocTemplate_WithPath instead")]
-        public (ReplyHeader header, Stream binary) GetFireDocTemplate(string template)
+        public (ReplyHeader retVal, Stream template) GetFireDocTemplate(string template)
             => Task.Run(async () =>
                 {
                     return await GetFireDocTemplateAsync(template);
@@ -345,7 +345,7 @@ namespace SellaNex
         /// <para>Consider using <see cref="GetFireDocTemplate_WithPathAsync"/></para>
         /// </remarks>
         [Obsolete("Use GetFireDocTemplate_WithPathAsync instead")]
-        public async Task<(ReplyHeader header, Stream binary)> GetFireDocTemplateAsync(string template)
+        public async Task<(ReplyHeader retVal, Stream template)> GetFireDocTemplateAsync(string template)
             => await FetchBinary<object>("GetFireDocTemplate", new JObject
             {
                 ["Template"] = template,
@@ -355,7 +355,7 @@ namespace SellaNex
         /// <summary>
         /// Blocks on the async call; the template string is passed through unchanged.
         /// </summary>
-        public (ReplyHeader header, Stream binary) GetFireDocTemplate_WithPath(string template)
+        public (ReplyHeader retVal, Stream template) GetFireDocTemplate_WithPath(string template)
             => Task.Run(async () =>
             {
                 return await GetFireDocTemplate_WithPathAsync(template);
@@ -364,7 +364,7 @@ namespace SellaNex
         /// Mode 2 is the only difference from the obsolete GetFireDocTemplateAsync, which sends
         /// Mode 1.
         /// </summary>
-        public async Task<(ReplyHeader header, Stream binary)> GetFireDocTemplate_WithPathAsync(string template)
+        public async Task<(ReplyHeader retVal, Stream template)> GetFireDocTemplate_WithPathAsync(string template)
             => await FetchBinary<object>("GetFireDocTemplate", new JObject
             {
                 ["Template"] = template,
@@ -403,7 +403,7 @@ namespace SellaNex
         /// <summary>
         /// Blocks the caller until the checklist download completes.
         /// </summary>
-        public (ReplyHeader header, Stream binary) GetDeviceCheckList(ulong checkListId)
+        public (ReplyHeader retVal, Stream content) GetDeviceCheckList(ulong checkListId)
             => Task.Run(async () =>
                 {
                     return await GetDeviceCheckListAsync(checkListId);
@@ -411,7 +411,7 @@ namespace SellaNex
         /// <summary>
         /// Mode is always 1 here; the result is returned as a stream.
         /// </summary>
-        public async Task<(ReplyHeader header, Stream binary)> GetDeviceCheckListAsync(ulong checkListId)
+        public async Task<(ReplyHeader retVal, Stream content)> GetDeviceCheckListAsync(ulong checkListId)
             => await FetchBinary<object>("GetDeviceCheckList", new JObject
             {
                 ["CheckListId"] = checkListId,

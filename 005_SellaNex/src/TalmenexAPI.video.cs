@@ -11,7 +11,7 @@ namespace SellaNex
         /// <summary>
         /// Blocks the caller; the async call allows up to 30 s, or 120 s when blocked.
         /// </summary>
-        public (ReplyHeader header, Stream binary) GetDeviceMaps(ulong systemId)
+        public (ReplyHeader retVal, Stream map) GetDeviceMaps(ulong systemId)
             => Task.Run(async () =>
                 {
                     return await GetDeviceMapsAsync(systemId);
@@ -20,12 +20,12 @@ namespace SellaNex
         /// <summary>
         /// Uses longer timeouts than the default for this request.
         /// </summary>
-        public async Task<(ReplyHeader header, Stream binary)> GetDeviceMapsAsync(ulong systemId)
+        public async Task<(ReplyHeader retVal, Stream map)> GetDeviceMapsAsync(ulong systemId)
             => await FetchBinary<object>("GetDeviceMaps", new JObject
             {
                 ["DeviceId"] = systemId
-            }, timeoutInSec: 30,
-            blockedTimeout: 120);
+            }, alternativeTimeout: 30,
+            downloadTimeout: 120);
         #endregion
 
         #region RequestSnapshot
@@ -33,7 +33,7 @@ namespace SellaNex
         /// <summary>
         /// Blocks the caller; the async call allows up to 60 s.
         /// </summary>
-        public (ReplyHeader header, Stream binary) RequestSnapshot(ulong systemId,
+        public (ReplyHeader retVal, Stream snapshot) RequestSnapshot(ulong systemId,
             ulong? zoneUId = null,
             ulong? pointUId = null,
             string? ipAddress = null,
@@ -50,7 +50,7 @@ namespace SellaNex
         /// Optional camera selectors that are null are sent as JSON null. The request is given 60
         /// seconds.
         /// </summary>
-        public async Task<(ReplyHeader header, Stream binary)> RequestSnapshotAsync(ulong systemId,
+        public async Task<(ReplyHeader retVal, Stream snapshot)> RequestSnapshotAsync(ulong systemId,
             ulong? zoneUId = null,
             ulong? pointUId = null,
             string? ipAddress = null,
@@ -66,7 +66,7 @@ namespace SellaNex
                 ["Port"] = port,
                 ["Camera"] = cameraId,
                 ["Preset"] = preset
-            }, timeoutInSec: 60);
+            }, alternativeTimeout: 60);
         #endregion
 
     }

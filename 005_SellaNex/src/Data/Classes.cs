@@ -134,7 +134,7 @@ namespace SellaNex.Data
         /// Identificativo del punto nel contesto della zona/loop di appartenenza
         /// </summary>
         [JsonIgnore]
-        public UInt32 Id { get { return SellaNexHelper.DecomposePointUId(UId).relativeId; } }
+        public UInt32 Id { get { return SellaNexHelper.DecomposePointUId(UId).pointRelativeId; } }
 
         /// <summary>
         /// Nome del punto
@@ -371,75 +371,6 @@ namespace SellaNex.Data
                 }
             }
         }
-    }
-
-    /// <summary>
-    /// Permette di identificare la tipologia del punto
-    /// </summary>
-    public enum PointType
-    {
-        // point types
-        PSU,
-        MIMIC,
-        ARGUS_TRANSLATOR,
-        OUTPUT_MODULE,
-        OUTPUT,
-        SIREN,
-        LAMP,
-        RADIO_SIREN,
-        RADIO_OUTPUT,
-        INPUT_MODULE,
-        INPUT,
-        SENSOR,
-        BUTTON,
-        GAS_DETECTOR,
-        HUSH_BUTTON,
-        FA100,
-        RADIO_SENSOR,
-        RADIO_INPUT,
-        RADIO_BUTTON,
-        IO_MODULE,
-        SENSOR_IO,
-        RADIO_IO,
-
-        // mode points types
-        MODE_INPUT_FIRE,
-        MODE_INPUT_GAS_CURRENT,
-        MODE_INPUT_SUPERVISION,
-        MODE_INPUT_MONITOR,
-        MODE_INPUT_GAS_RELE,
-        MODE_INPUT_DISABLE,
-        MODE_INPUT_COMMAND,
-        MODE_INPUT_SILENT,
-        MODE_INPUT_TX_ALARM,
-        MODE_INPUT_TX_FAULT,
-        MODE_OUTPUT_GENERIC,
-        MODE_OUTPUT_ALARM,
-        MODE_OUTPUT_FAULT,
-        MODE_OUTPUT_EXTINGUISH,
-        MODE_OUTPUT_COM_ALARM,
-        MODE_OUTPUT_COM_FAULT,
-        MODE_OUTPUT_RESET,
-
-        /// <summary>
-        /// Its value is the count of the entries before it. Inserting a type earlier shifts this
-        /// count and every later integer value in the wire format.
-        /// </summary>
-        MODES_NUM,
-
-        UNDEFINED,
-        GENERIC,
-    }
-
-    /// <summary>
-    /// Permette di identificare la tipologia del punto
-    /// </summary>
-    public enum PointIOType
-    {
-        NONE,
-        INPUT,
-        OUTPUT,
-        INPUT_OUTPUT,
     }
 
     /// <summary>
