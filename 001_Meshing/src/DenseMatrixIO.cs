@@ -21,7 +21,7 @@ internal static class DenseMatrixIO
           continue;
         }
         if(buf.Contains("[")) {
-          buf = buf.Trim(']');
+          buf = buf.Replace('[', ' ').Trim(']');
         }
         if(buf.Contains("×")) {
           String[] dim = Regex.Split(buf, "×");
@@ -67,7 +67,7 @@ internal static class DenseMatrixIO
           continue;
         }
         if(buf.Contains("[")) {
-          buf = buf.Trim(']');
+          buf = buf.Replace('[', ' ').Trim(']');
           if(buf == String.Empty || Regex.IsMatch(buf, "^\r$")) {
             continue;
           }
@@ -119,6 +119,7 @@ internal static class DenseMatrixIO
   }
   public static void WriteDenseFormatted<T>(StreamWriter outfile, dense2D<T> a, string comment) where T:new() {
     UInt32 r = a.rows(), c = a.cols();
+    outfile.Write("\r" + comment + "\r");
     outfile.Write(c + "×" + r + "\r");
     if(comment == "//") {
       for (UInt32 j=0; j<c; ++j) {

@@ -1,3 +1,4 @@
+using devDept.Meshing;
 internal static partial class EdgeBuilder
 {
 static public int ApplyQuadStencil <T,V>( devDept.Meshing.dense2D<T> points, devDept.Meshing.dense1D<V> boundary, uint sideCount, int splitMode , devDept.Meshing.dense2D<V> triangles )

@@ -1,3 +1,4 @@
+using devDept.Meshing;
 internal static partial class EdgeBuilder {
     /// <summary>
     /// Swaps rows 0 and 2 of every column to reverse the node order. Returns 0 for an empty table

@@ -42,6 +42,8 @@ internal static class MatrixTextIO
 
                     if (words[1] == string.Empty)
                         size = 0;
+                    else
+                        size = Convert.ToInt32(words[1]);
 
                     if (s.Contains(']'))
                         break;
@@ -66,6 +68,9 @@ internal static class MatrixTextIO
                 if (vec.Count == size * cols)
                     break;
             }
+
+        foreach (T elem in vec)
+            dvector.push_back(elem);
 
         if (vec.Count != size * cols)
             return -1;

@@ -260,8 +260,8 @@ namespace devDept.Meshing
 			/// </summary>
 			public void get_elements_on_boundaries(dense1D<V> KBs, ref uint nbr_elfe_boundaries)
 			{
-				if (connectM.cols() > 4) connectM.resize(4, connectM.cols());
-				if (connectB.cols() > 3) connectB.resize(3, connectB.cols());
+				if (connectM.rows() > 4) connectM.resize(4, connectM.cols());
+				if (connectB.rows() > 3) connectB.resize(3, connectB.cols());
 
 				dense2D<V> EFELFEs_orig = new dense2D<V>();
 				mesh_utils3d.extract_EFELFEs<V>(connectM, element_type.CM2_TETRA4, false, EFELFEs_orig);

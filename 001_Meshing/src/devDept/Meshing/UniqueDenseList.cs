@@ -19,7 +19,7 @@ namespace devDept.Meshing
 
         public UniqueDenseList(uint first, uint last, devDept.Meshing.UniqueDenseList<T0> source) : this()
         {
-            var count = (uint)(first - last);
+            var count = (uint)(last - first);
             reserve(count, 1);
             devDept.Meshing.EdgeSorter.copy<T0>(first, last, source, begin(), this);
         }
