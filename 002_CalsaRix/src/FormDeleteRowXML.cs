@@ -56,7 +56,7 @@ namespace CalsaRix
                     XDocument doc = XDocument.Load(link_file_xml);
                     // Delete the XML element based on the key
 
-                    foreach (var el in doc.Root.Elements())
+                    foreach (var el in doc.Root.Elements().ToList())
                     {
                         foreach (var attr in el.Attributes())
                         {

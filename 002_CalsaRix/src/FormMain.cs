@@ -9,6 +9,7 @@ using System.Xml.Linq;
 namespace CalsaRix
 {
     using static TraductorUtils;
+    using SW_LANGUAGE = PipeStudio.PipeEnum.SW_LANGUAGE;
 
     public partial class FormMain : System.Windows.Forms.Form
     {
@@ -321,15 +322,14 @@ namespace CalsaRix
 
 
             // Copies the reference text for each key absent from the selected language, loading
-            // and saving the file once per missing key. Nothing here catches a load or save
-            // failure.
+            // and saving the file once per missing key. A missing file is started with an empty root.
             foreach (var row in this.reference_dictionary.Keys)
             {
 
                 if (!this.selected_dictionary.Keys.Contains(row))
                 {
                     string link_file_xml = FOLDER_LANGUAGE_DIR + selected_language.ToString().ToLower() + ".xml";
-                    XDocument doc = XDocument.Load(link_file_xml);
+                    XDocument doc = System.IO.File.Exists(link_file_xml) ? XDocument.Load(link_file_xml) : new XDocument(new XElement("options"));
                     XElement xe = new XElement("option");
                     xe.SetAttributeValue("name", row);
                     xe.SetAttributeValue("text", this.reference_dictionary[row]);
@@ -491,7 +491,9 @@ namespace CalsaRix
 
         private void btn_DelRow_Click(object sender, EventArgs e)
         {
-            // Throws if no cell is selected, and nothing catches it here.
+            // Nothing to delete when no cell is selected.
+            if (this.dgEvents.SelectedCells.Count == 0)
+                return;
             string key = this.dgEvents.SelectedCells[0].Value.ToString();
 
             FormDeleteRowXML r = new FormDeleteRowXML(key);

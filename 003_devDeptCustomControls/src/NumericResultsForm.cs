@@ -156,8 +156,10 @@ namespace devDept.CustomControls
 
             // Rows are collected in _items and added in one call after all columns exist.
             itemsListView.Items.AddRange(_items.ToArray());
-            // A width of -2 sizes the last column to its header or to the remaining space.
-            itemsListView.Columns[itemsListView.Columns.Count - 1].Width = -2;
+            // A width of -2 sizes the last column to its header or to the remaining space. With
+            // no rows there may be no column at all.
+            if (itemsListView.Columns.Count > 0)
+                itemsListView.Columns[itemsListView.Columns.Count - 1].Width = -2;
 
             totalRowLabel.Text = "Total rows: " + itemsListView.Items.Count.ToString(CultureInfo.InvariantCulture);
         }

@@ -1,10 +1,5 @@
 #region USING
-using devDept.CustomControls._3rdPartyControls;
-using LiveCharts;
-using LiveCharts.Wpf;
 using NLog;
-using Spire.Doc;
-using Spire.Xls;
 using System;
 using System.ComponentModel;
 using System.Data;

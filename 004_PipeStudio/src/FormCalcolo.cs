@@ -7,7 +7,6 @@ using NLog;
 using System.Linq.Expressions;
 using PipeStudio.Properties;
 using System.Runtime.InteropServices;
-using MetroFramework;
 using System.Globalization;
 using static PipeStudio.PipeEnum;
 using static PipeStudio.PipeStatic;
@@ -17,6 +16,9 @@ namespace PipeStudio
     public partial class FormCalcolo : Form
     {
         public System.ComponentModel.BackgroundWorker m_oWorker;
+
+        public delegate void EventHandlerUpdateHole(EventArgs args);
+        public delegate void EventHandlerUpdateSensor(EventArgs args);
 
         public event EventHandlerUpdateHole AggiornaHole = new EventHandlerUpdateHole(delegate (EventArgs a) { });
         public event EventHandlerUpdateSensor AggiornaSensor = new EventHandlerUpdateSensor(delegate (EventArgs a) { });

@@ -1,7 +1,4 @@
 using devDept.Geometry;
-using LiveCharts;
-using LiveCharts.Definitions.Charts;
-using LiveCharts.Wpf;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;

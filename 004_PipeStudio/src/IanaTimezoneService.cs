@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using NodaTime;
 using NodaTime.TimeZones;
-using PipeStudio.Source.BasicItem;
 
 namespace PipeStudio
 {

@@ -1,9 +1,4 @@
 using System;
-using LiveCharts;
-using LiveCharts.Geared;
-using LiveCharts.Defaults;
-using LiveCharts.Configurations;
-using LiveCharts.Wpf;
 
 namespace PipeStudio
 {

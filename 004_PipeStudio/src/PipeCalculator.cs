@@ -1,6 +1,6 @@
 namespace PipeStudio
 {
-    using PipeEnum;
+    using static PipeEnum;
     using System;
     using System.Collections.Generic;
     using System.Linq;

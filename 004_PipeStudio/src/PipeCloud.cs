@@ -416,11 +416,11 @@ namespace PipeStudio
                 }
 
                 // Send (usiamo l'handle corretto)
-                var res = await _api.DirectFA100SendCommandAsync(
+                (ReplyHeader header, byte[] respData) res = await _api.DirectFA100SendCommandAsync(
                     handle: handle,
                     address: (FSD_Address)address,
                     command: (FSD_CommandType)command,
-                    parameters: payload ?? Array.Empty<byte>()).ConfigureAwait(false);
+                    payload: payload ?? Array.Empty<byte>()).ConfigureAwait(false);
 
                 // Se l'handle è scaduto/invalidato, riapri e ritenta UNA volta
                 if (!res.header)
@@ -438,7 +438,7 @@ namespace PipeStudio
                         handle: handle,
                         address: (FSD_Address)address,
                         command: (FSD_CommandType)command,
-                        parameters: payload ?? Array.Empty<byte>()).ConfigureAwait(false);
+                        payload: payload ?? Array.Empty<byte>()).ConfigureAwait(false);
                 }
 
                 if (!res.header)
@@ -487,7 +487,7 @@ namespace PipeStudio
                     return new List<CloudDeviceItem>();
 
                 // 0 = ENTITY_ID_SELF (installazione corrente)
-                var (hdr, installation) = await _api.GetInstallationAsync(entityId: 0).ConfigureAwait(false);
+                var (hdr, installation) = await _api.GetInstallationAsync(installationId: 0).ConfigureAwait(false);
 
                 if (!hdr)
                 {
@@ -553,7 +553,7 @@ namespace PipeStudio
                 }
             }
 
-            var open = await _api.DirectOpenAsync(deviceId).ConfigureAwait(false);
+            (ReplyHeader header, string handle) open = await _api.DirectOpenAsync(deviceId).ConfigureAwait(false);
             if (!open.header)
             {
                 logger.Warn($"DirectOpen failed: {open.header.StatusCode} {open.header.ErrMsg}");
@@ -598,7 +598,7 @@ namespace PipeStudio
 
                 // InitAPI con token (no username/password)
                 var (hdr, _) = await _api.InitAPIAsync(
-                    client_id: clientId,
+                    clientId: clientId,
                     token: tokenLower).ConfigureAwait(false);
 
                 if (!hdr)
@@ -646,15 +646,13 @@ namespace PipeStudio
             var PUSH = PipeFunction.GET_STR_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "PUSH");
 
             return new TalmenexAPI(
-                REST: string.IsNullOrEmpty(REST) ? "https://api.sellanex.com" : REST,
-                WS: string.IsNullOrEmpty(WS) ? "wss://ws.sellanex.com/events" : WS,
-                DATA: string.IsNullOrEmpty(DATA) ? "https://data.sellanex.com" : DATA,
-                PUSH: string.IsNullOrEmpty(PUSH) ? "https://push.sellanex.com/api" : PUSH,
-                context: CloudContext.ALARM_RECEIVING_CENTER,
-                ospite_token: "",
-                client_name: PipeStatic.CLOUD_APP_NAME,
-                client_key: "",
-                app_id: PipeStatic.CLOUD_APP_ID
+                rest_url: string.IsNullOrEmpty(REST) ? "https://api.sellanex.com" : REST,
+                ws_url: string.IsNullOrEmpty(WS) ? "wss://ws.sellanex.com/events" : WS,
+                data_url: string.IsNullOrEmpty(DATA) ? "https://data.sellanex.com" : DATA,
+                push_url: string.IsNullOrEmpty(PUSH) ? "https://push.sellanex.com/api" : PUSH,
+                apiContext: CloudContext.FIRE,
+                name: PipeStatic.CLOUD_APP_NAME,
+                pushAppId: PipeStatic.CLOUD_APP_ID
             );
         }
 

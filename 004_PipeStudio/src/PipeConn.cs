@@ -1091,7 +1091,7 @@ namespace PipeStudio
 
 
                                     case "cloud_tz_region":
-                                        sensor.s_cloud_tzRegion = GetIntSafe(val, (int)PipeEnum.Timezones.Europe_Rome);
+                                        sensor.s_cloud_tzRegion = GetIntSafe(val, PipeStatic.TimezoneRepository.DefaultRegionIndex);
                                         hasTzRegion = (val != null && val != DBNull.Value);
                                         break;
 

@@ -21,11 +21,11 @@ namespace PipeStudio {
         /// NORTH is 6 and DOWN is 5 while UP takes 4 from the order, so FREE_XY at 7 is the highest
         /// value and 0 means no direction.
         /// </summary>
-        public enum Directions { none, EAST, SOUTH, WEST,UP,NORTH = 6,DOWN = 5, FREE_XY = 7};
+        public enum Directions { none, EAST, SOUTH, WEST,UP,NORTH = 6,DOWN = 5, FREE_XY = 7, NONE = none};
         public enum ClassWhy {HighSens, LowSens, LowTime, LowFlow, LowBalancing, HighFlow, HighDist, HighLen, HighHoleNum, ExLen };
         public enum FILTER { FABS, TRAP, CHAMBER };
         public enum TreeMeasureMode { Real, Compliance };
-        public enum CalcType { Standard, Flow, Speed };
+        public enum CalcType { Standard, Flow, Speed, MANUAL = Standard, AUTO_BALANCING = Flow, AUTO_EXCLUSIVE = Speed };
         /// <summary>
         /// Each delivery channel has a low-nibble bit and a matching "Odd" bit four places higher;
         /// for example Email is 0x01 and EmailOdd is 0x10. All eight bits of the byte are used, so
@@ -33,7 +33,7 @@ namespace PipeStudio {
         /// </summary>
         [Flags]
         public enum CloudEventMask : byte { None  = 0x00,Email=0x01,PushNotification=0x02,LogBook=0x04,FutureUse=0x08,EmailOdd=0x10,PushNotificationOdd=0x20,LogBookOdd=0x40,FutureUseOdd=0x80};
-        public enum AlertDialogType {ASK, ERROR, VERIFIED};
+        public enum AlertDialogType {ASK, ERROR, VERIFIED, Information = VERIFIED, Error = ERROR};
         public enum FiltersBilling{ALL, BYSENSOR, BYFLOOR, BYTREE};
         /// <summary>
         /// Codes fall into numbered groups: 0-4 and 100 for network nodes, 200s to 600s for
@@ -46,11 +46,13 @@ namespace PipeStudio {
             A_CLIP=700,A_GLUE250=701,A_LABELS=702,A_JOINT=703,A_SENSOR_FAD100=704,
             A_SLIDING=705,A_TEL_JOINT=706,A_FILTER_25=707,A_FILTER_10=708,A_FILTER_50=709,
             A_ELBOW_45=801,A_GLUE500=805,A_OPENJOINT=806,A_CLEARTUBE=807,A_REDTUBE=808,
-            A_3WVALVE=809,A_JOINT_M_F_1=810,A_JOINT_M_F_2=811
+            A_3WVALVE=809,A_JOINT_M_F_1=810,A_JOINT_M_F_2=811,
+            MANIFOLD_BRANCH=5,SINGLE_BRANCH=6,DOUBLE_BRANCH=7,ZERO_NODE=8,N_MAIN_PIPE=402,
+            N_TEST_HOLE=504,N_0_HOLE=505,HOLE_TO_DESIGN=506,N_TEST_TRAP=602,N_FIRE_TRAP=603
         };
         public enum Area { Africa, America, Antarctica, Asia, Atlantic, Australia, Etc, Europe, Indian, Pacific };
         public enum IOType { NAC, RELE };
-        public enum ConnectionKind { Unknown, UsbSerial, WifiIp, Cloud }
+        public enum ConnectionKind { Unknown, UsbSerial, WifiIp, Cloud, USB = UsbSerial, COM = WifiIp }
 
         #region HW_NAMESPACE
         /// <summary>

@@ -3,11 +3,6 @@ using System.Threading;
 using System.Threading.Tasks;
 using System.Collections.Generic;
 using System.Linq;
-using LiveCharts;
-using LiveCharts.Geared;
-using LiveCharts.Defaults;
-using LiveCharts.Configurations;
-using LiveCharts.Wpf;
 
 namespace PipeStudio
 {

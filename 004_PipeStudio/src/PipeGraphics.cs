@@ -1,4 +1,3 @@
-using LiveCharts;
 using NLog;
 using System;
 using System.Drawing;

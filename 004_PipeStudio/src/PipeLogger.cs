@@ -1,6 +1,4 @@
 using SellaNex;
-using LiveCharts;
-using LiveCharts.Configurations;
 using LiveCharts.Defaults;
 using LiveCharts.Geared;
 using System;
@@ -8,7 +6,6 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
-using System.Windows;
 
 namespace PipeStudio
 {

@@ -1,15 +1,8 @@
 using devDept.Eyeshot.Entities;
-using devDept.Heidi;
 using BeldenoCloudAPI.Calcoli;
-using BeldenoCloudAPI.Model;
-using MobileCloudAPI.Request;
 using Newtonsoft.Json;
 using NLog;
 using PipeStudio;
-using Spire.Doc;
-using Spire.Doc.Fields;
-using Spire.Doc.Fields.OMath;
-using Spire.Doc.Fields.Shapes;
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -20,7 +13,7 @@ using System.Security.Principal;
 using System.Windows.Forms;
 using static BeldenoCloudAPI.Calcoli.TalmenexCalcolo;
 using static PipeStudio.PipeEnum;
-using static ucDesigner;
+using static PipeStudio.ucDesigner;
 
 namespace PipeStudio
 {

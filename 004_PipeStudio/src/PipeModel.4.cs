@@ -1,17 +1,12 @@
 using System;
 using System.Drawing;
 using System.Windows.Forms;
-using PipeStudio.UIForm;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Graphics;
 using devDept.Geometry;
-using devDept.Serialization;
-using MetroFramework.Controls;
 using NLog;
-using SpireDocument = Spire.Doc.Document;
-using SpireFileFormat = Spire.Doc.FileFormat;
 
 namespace PipeStudio
 {

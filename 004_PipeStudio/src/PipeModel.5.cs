@@ -1,15 +1,11 @@
 using System;
 using System.Drawing;
-using devDept.CustomControls.Win;
 using devDept.Eyeshot;
-using devDept.Eyeshot.Control;
 using devDept.Eyeshot.Entities;
 using devDept.Geometry;
-using DXF = devDept.Eyeshot.Translators.DxfIn;
 using devDept.Graphics;
 using NLog;
-using PipeStudio.RAM_DATA_MODEL;
-using ucDesigner;
+using static PipeStudio.ucDesigner;
 
 namespace PipeStudio
 {
@@ -411,7 +407,7 @@ namespace PipeStudio
                         {
                             // The arc is added only when some case set it, and it goes on the
                             // frame layer, apart from the tube surface.
-                            Entities.Add(arc, PipeStatic.LAYER_FRAME, PipeGraphics.praesidia_btn_color_primary);
+                            Entities.Add(arc, PipeStatic.LAYER_FRAME, PipeGraphics.sydatro_btn_color_primary);
                             arc.EntityData = node.ID;
                         }
 
@@ -532,7 +528,7 @@ namespace PipeStudio
                         // font_size / 100, so a font_size of 12 gives 0.12.
                         var Label = new Text(new Point3D(node.position.X, node.position.Y + 0.1, node.position.Z + 0.1), node.INDEX.ToString(), _RAM_DESIGNER.font_size / 100)
                         {
-                            Alignment = Text.alignmentType.TopCenter
+                            Alignment = devDept.Eyeshot.Entities.Text.alignmentType.TopCenter
                         };
 
                         Entities.Add(Label, PipeStatic.LAYER_LABEL, Color.White);
@@ -610,7 +606,7 @@ namespace PipeStudio
                         meshCylinder.TransformBy(t2);
 
                         Circle circle = new Circle(node.position, 0.05);
-                        Entities.Add(circle, PipeStatic.LAYER_FRAME, PipeGraphics.praesidia_btn_color_primary);
+                        Entities.Add(circle, PipeStatic.LAYER_FRAME, PipeGraphics.sydatro_btn_color_primary);
                         circle.EntityData = node.ID;
                         Entities.Add(meshCylinder, PipeStatic.LAYER_STRUCT, element.TUBE_COLOR);
                         meshCylinder.EntityData = node.ID;
@@ -668,7 +664,7 @@ namespace PipeStudio
                         }
                         Transformation t2 = t * r;
                         Circle circle = new Circle(node.position, 0.05);
-                        Entities.Add(circle, PipeStatic.LAYER_FRAME, PipeGraphics.praesidia_btn_color_primary);
+                        Entities.Add(circle, PipeStatic.LAYER_FRAME, PipeGraphics.sydatro_btn_color_primary);
                         circle.EntityData = node.ID;
                         // EntityData is set before the transform. The tag does not depend on
                         // position, so the order does not matter here.

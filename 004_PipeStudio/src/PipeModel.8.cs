@@ -9,32 +9,17 @@ using System.Linq;
 using System.Management;
 using System.Windows.Forms;
 using System.Xml.Linq;
-using DevDept.CustomControls.Win.ColorStrip;
-using DevDept.CustomControls.Win.ColorStrip.Enums;
 using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Labels;
 using devDept.Eyeshot.Translators;
 using devDept.Geometry;
 using devDept.Graphics;
-using FA_Studio;
 using SellaNex;
-using LiveCharts;
-using LiveCharts.Configurations;
-using LiveCharts.Defaults;
-using LiveCharts.Geared;
-using LiveCharts.SeriesAlgorithms;
-using LiveCharts.Wpf;
-using MetroFramework;
 using Newtonsoft.Json;
 using NLog;
-using PipeStudio.ucDesigner;
-using Spire.Doc;
-using Spire.Doc.Documents;
-using Spire.XLS;
+using static PipeStudio.ucDesigner;
 using static System.Net.Mime.MediaTypeNames;
-using Document = Spire.Doc.Document;
-using Path = devDept.Geometry.Path;
 using Point = System.Drawing.Point;
 
 namespace PipeStudio
@@ -365,26 +350,5 @@ namespace PipeStudio
                 return false;
             }
         }
-
-        //*事情增加
-        public delegate void EventHandlerAddNodeTree(object sender, EventArgs args);
-
-        //*开启 CBM 管接头
-        public delegate void EventHandlerOpenCbmFitting(object sender, EventArgs args, Point point, PipeEnum.NodeType type);
-
-        //*开启 CBM 传感器
-        public delegate void EventHandlerOpenCbmSensor(object sender, EventArgs args, Point point);
-
-        //*比例尺校准
-        public delegate void EventHandlerScaleCalibration(object sender, EventArgs args, Point3D firstPoint, Point3D secondPoint);
-
-        //*展示提示
-        public delegate void EventHandlerShowTip(object sender, EventArgs args, string text);
-
-        //*更新B型设置
-        public delegate void EventHandlerUpdateB(object sender, EventArgs args);
-
-        //*更新输入
-        public delegate void EventHandlerUpdateInput(object sender, EventArgs args);
     }
 }

@@ -5,8 +5,6 @@ using System.Linq;
 
 using System.Drawing;
 using System.Windows.Forms;
-using devDept.Graphics;
-using devDept.Eyeshot;
 using NodaTime;
 using NodaTime.TimeZones;
 

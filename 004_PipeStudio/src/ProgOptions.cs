@@ -1,5 +1,3 @@
-using MetroFramework.Forms;
-using MetroFramework.Controls;
 using System;
 using System.Collections.Generic;
 using System.Data;

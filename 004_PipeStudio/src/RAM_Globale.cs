@@ -1,4 +1,3 @@
-using MetroFramework.Controls;
 using System;
 using System.Collections.Generic;
 using System.IO;

@@ -2,7 +2,7 @@ using NLog;
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using PipeStudio.ucDesigner;
+using static PipeStudio.ucDesigner;
 
 namespace PipeStudio
 {
@@ -180,7 +180,7 @@ namespace PipeStudio
         /// <param name="id"></param>
         /// <param name="ex"></param>
         /// <returns></returns>
-        public T_PipeTree GET_Tree_By_ID(Guid id, bool ex)
+        public T_PipeTree GET_Tree_By_ID(Guid id, bool ex = true)
         {
             T_PipeTree tree = null;
             try

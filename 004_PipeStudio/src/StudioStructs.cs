@@ -108,7 +108,14 @@ namespace PipeStudio
         /// <summary>
         /// Bit 13 is the highest bit defined; bits 14 and 15 of the ushort are not assigned.
         /// </summary>
-        TemperatureEvent = 1 << 13
+        TemperatureEvent = 1 << 13,
+        STATUS_ALARM = Alarm, STATUS_WARNING = Warning, STATUS_CUSTOM_EVENT = CustomEvent,
+        STATUS_FAULT_NOT_PRESENT = FaultNotPresent, STATUS_FAULT_NO_RESPONSE = FaultNoResponse,
+        STATUS_FAULT_OPTICS = FaultOptics, STATUS_FAULT_CONTAMINATION = FaultContamination,
+        STATUS_INIT_OPTICS = InitOptics, STATUS_INIT_QUICK_COMPENSATION = InitQuickCompensation,
+        STATUS_FAULT_HIGH_FLOWRATE = FaultHighFlowRate, STATUS_FAULT_LOW_FLOWRATE = FaultLowFlowRate,
+        STATUS_FAULT_FLOWMETER = FaultFlowMeter, STATUS_INIT_FLOWMETER = InitFlowMeter,
+        STATUS_TEMPERATURE_EVENT = TemperatureEvent
     }
 
     /// <summary>
@@ -212,7 +219,9 @@ namespace PipeStudio
     public enum HoleDialogMode
     {
         Number,
-        Distance
+        Distance,
+        ByNumber = Number,
+        ByDistance = Distance
     }
 
     public enum HoleInsertType
@@ -224,7 +233,9 @@ namespace PipeStudio
     public enum HoleNumberLayout
     {
         Centered,
-        FromStart
+        FromStart,
+        EquallySpaced,
+        Even = EquallySpaced
     }
 
     public enum HoleDistanceAlign

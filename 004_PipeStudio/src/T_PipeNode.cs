@@ -103,8 +103,8 @@ namespace PipeStudio
             }
             return null;
         }
-        public abstract double GET_NODE_LENGTH(int out_position_index);
-        public abstract PipeEnum.Directions GET_NODE_DIRECTION(int out_position_index);
+        public abstract double GET_NODE_LENGTH(int out_position_index = 0);
+        public abstract PipeEnum.Directions GET_NODE_DIRECTION(int out_position_index = 0);
         public abstract List<PipeEnum.Directions> GET_ALOWED_DIRECTION(int out_position_index);
     }
 }

@@ -567,7 +567,7 @@ namespace PipeStudio
             return new C_PipeCalcNode(nodeNum, arrID, arrDia, arrLen, arrSens, f_dp, t_node.TYPE, t_node.ID);
         }
 
-        public T_PipeNode GET_Node_By_GUID(System.Guid guid, bool ex)
+        public T_PipeNode GET_Node_By_GUID(System.Guid guid, bool ex = true)
         {
             try
             {

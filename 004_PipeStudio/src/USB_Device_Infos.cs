@@ -37,6 +37,11 @@ namespace PipeStudio
         /// </summary>
         public static List<USB_Device_Infos> Enumerate_Devices()
         {
+            // Mono has no WMI (the searcher's constructor throws NotImplementedException): the list
+            // is then empty, and callers fall back to SerialPort.GetPortNames() or "COM0".
+            if (Type.GetType("Mono.Runtime") != null)
+                return new List<USB_Device_Infos>();
+
             var searcher = new ManagementObjectSearcher("root\\CIMV2",
             "SELECT * FROM Win32_PnPEntity");
             ManagementObjectCollection collection = searcher.Get();

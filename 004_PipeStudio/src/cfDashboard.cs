@@ -1,4 +1,3 @@
-using LiveCharts;
 using LiveCharts.Defaults;
 using LiveCharts.Geared;
 using NLog;

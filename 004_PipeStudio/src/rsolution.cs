@@ -318,7 +318,7 @@ namespace PipeStudio
         /// <summary>
         /// ex is passed through to each tree's search; the first tree holding the node wins.
         /// </summary>
-        public T_PipeNode GET_Node_By_GUID(Guid GUID, bool ex)
+        public T_PipeNode GET_Node_By_GUID(Guid GUID, bool ex = true)
         {
             try
             {
@@ -336,7 +336,7 @@ namespace PipeStudio
             return null;
         }
 
-        public T_PipeTree GET_Tree_By_GUID(Guid GUID, bool ex)
+        public T_PipeTree GET_Tree_By_GUID(Guid GUID, bool ex = true)
         {
             try
             {

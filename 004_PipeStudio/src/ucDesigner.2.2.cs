@@ -7,25 +7,16 @@ using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Translators;
 using devDept.Geometry;
-using static PipeEnum;
+using static PipeStudio.PipeEnum;
 using System.Data.SQLite;
 using System.Management.Instrumentation;
 
 using System.Linq;
-using System.DirectoryServices.ActiveDirectory;
 using Label = System.Windows.Forms.Label;
-using Spire.Xls.Core.Spreadsheet;
 using System.Security.Cryptography;
-using static devDept.Eyeshot.Labels.DynamicTextDisplay;
 using devDept.Eyeshot.Labels;
-using System.Windows.Input;
-using Keyboard = System.Windows.Input.Keyboard;
 using Point = System.Drawing.Point;
 using MetroFramework.Controls;
-using System.Windows.Media.Media3D;
-using static PipeStudio.FormDialogImportLang;
-using Spire.Doc.Fields.OMath;
-using static PipeStudio.DXFCover;
 
 namespace PipeStudio
 {
@@ -601,7 +592,7 @@ namespace PipeStudio
                         if (hole_form.ResultInsertType == HoleInsertType.Capillary)
                             _RAM_DESIGNER.flex_size = hole_form.ResultCapillaryLengthM;
 
-                        if (hole_form.ResultMode == AutoAddHolesMode.Count)
+                        if (hole_form.ResultMode == HoleDialogMode.ByNumber)
                             placed = model1.AddHolesByCount(pipe_selected, hole_form.ResultHoleCount, hole_form.ResultNumberLayout, hole_form.ResultInsertType);
                         else
                             placed = model1.AddHolesByDistance(pipe_selected, hole_form.ResultDistanceM, hole_form.ResultDistanceAlign, hole_form.ResultInsertType);

@@ -6,7 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Drawing;
 using System.Net.Http;
-using static PipeEnum;
+using static PipeStudio.PipeEnum;
 
 namespace PipeStudio
 {
@@ -65,7 +65,7 @@ namespace PipeStudio
                     else
                     {
                         ReadPDF readFile = (ReadPDF)e.WorkUnit;
-                        FloorPlanLayer currentFloor = GetCurrentFloor();
+                        R_Floor currentFloor = GetCurrentFloor();
                         // A PDF import replaces the imported layers of the current floor instead
                         // of adding to them; with no current floor nothing is cleared.
                         if (currentFloor != null)

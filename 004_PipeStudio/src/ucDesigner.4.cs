@@ -8,7 +8,6 @@ using devDept.Eyeshot;
 using devDept.Eyeshot.Translators;
 using devDept.Eyeshot.Entities;
 using System.Globalization;
-using PipeStudio.Classe;
 using PipeStudio;
 using devDept.Graphics;
 using devDept.Geometry;
@@ -18,7 +17,7 @@ using NLog;
 
 namespace PipeStudio
 {
-    public partial class ucDesigner : UserControl
+    public partial class ucDesigner : System.Windows.Forms.UserControl
     {
         /// <summary>
         /// Mirrors the pipe tree into billingTree depth-first. A null parent TreeNode means the

@@ -1,11 +1,10 @@
-using PipeStudio.FA100_API;
 using System;
 using System.Windows.Forms;
 using static PipeStudio.PipeEnum;
 
 namespace PipeStudio
 {
-    public partial class ucDesigner : UserControl
+    public partial class ucDesigner : System.Windows.Forms.UserControl
     {
         /// <summary>
         /// Process-wide designer state, created lazily on first access to Instance and shared by

@@ -1,6 +1,3 @@
-using LiveCharts;
-using LiveCharts.Geared;
-using LiveCharts.Wpf;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,11 +12,7 @@ using devDept.Eyeshot;
 using devDept.Eyeshot.Entities;
 using devDept.Eyeshot.Translators;
 using devDept.Geometry;
-using FA_Studio;
 using SellaNex;
-using LiveCharts.Helpers;
-using Spire.DataExport.SQL;
-using Spire.Doc;
 using NodaTime;
 using Formatting = Newtonsoft.Json.Formatting;
 using NLog.Targets;

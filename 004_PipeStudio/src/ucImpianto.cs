@@ -1,5 +1,3 @@
-using MetroFramework;
-using MetroFramework.Components;
 using NLog;
 using System;
 using System.Collections.Generic;

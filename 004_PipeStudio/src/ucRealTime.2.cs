@@ -1,5 +1,3 @@
-using LiveCharts;
-using LiveCharts.Configurations;
 using LiveCharts.Geared;
 using LiveCharts.Wpf;
 using NLog;

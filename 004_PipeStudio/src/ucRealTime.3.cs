@@ -1,9 +1,3 @@
-using engine.Component.IRIDE;
-using LiveCharts;
-using LiveCharts.Configurations;
-using LiveCharts.Defaults;
-using LiveCharts.Definitions.Series;
-using LiveCharts.Geared;
 using NLog;
 using System;
 using System.Collections.Generic;

@@ -1,11 +1,6 @@
-using LiveCharts;
-using LiveCharts.Configurations;
-using LiveCharts.Defaults;
 using LiveCharts.Geared;
-using LiveCharts.Helpers;
 using LiveCharts.Wpf;
 using MetroFramework.Controls;
-using Spire.DataExport.XLS;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
