@@ -8,7 +8,7 @@ namespace PipeStudio
 {
     public class C_PipeCalcTree
     {
-        public NLog.Logger logger;
+        [Newtonsoft.Json.JsonIgnore] public NLog.Logger logger = NLog.LogManager.GetCurrentClassLogger();
         public C_PipeCalcNode root;
         /// <summary>
         /// This list is replaced by every preorder call. Callers hold the list returned to them, so

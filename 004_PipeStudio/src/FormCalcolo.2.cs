@@ -56,7 +56,8 @@ namespace PipeStudio
                     cbD1class.SelectedIndex = Convert.ToInt32(_RAM_CALCOLO.current_Sensor.Get_Class(0));
                     cbD2class.SelectedIndex = Convert.ToInt32(_RAM_CALCOLO.current_Sensor.Get_Class(1));
 
-                    cbCurve.SelectedValue = _RAM_CALCOLO.current_Sensor.s_currentRPM;
+                    // The combo's values are texts (RiempiComboCurve), so the rpm is looked up as text.
+                    cbCurve.SelectedValue = _RAM_CALCOLO.current_Sensor.s_currentRPM.ToString();
 
                     //ESEGUO ARROTONDAMENTO PER BOTTONE PIÙ
                     if (cbCurve.SelectedValue == null)
@@ -66,7 +67,7 @@ namespace PipeStudio
                         // example, 2870 / 250 = 11.48 rounds to 11, giving 2750. The status is
                         // reset because the earlier result was computed with the old value.
                         _RAM_CALCOLO.current_Sensor.s_currentRPM = Convert.ToInt32(Math.Round(_RAM_CALCOLO.current_Sensor.s_currentRPM / 250.0, 0) * 250.0);
-                        cbCurve.SelectedValue = Math.Round(_RAM_CALCOLO.current_Sensor.s_currentRPM / 250.0, 0) * 250.0;
+                        cbCurve.SelectedValue = (Math.Round(_RAM_CALCOLO.current_Sensor.s_currentRPM / 250.0, 0) * 250.0).ToString();
                         lblCurrentStatus.Text = PipeFunction.GET_String("_Necessario Ricalcolo");
                     }
 

@@ -138,20 +138,6 @@ namespace PipeStudio
         {
             try
             {
-                // This subscription is added on every run and never removed, so after n runs each
-                // calculator step raises ReportProgress n times and step_count advances n times
-                // per step.
-                calculator.Aggiorna += new PipeCalculator.EventHandlerUpdate((EventArgs args) =>
-                {
-                    if (_RAM_CALCOLO.continueRun)
-                    {
-                        // ReportProgress marshals to the UI thread; when continueRun is false the
-                        // report is skipped, but the calculation itself keeps running until the
-                        // calculator returns.
-                        m_oWorker.ReportProgress(step_count++);
-                    }
-                });
-
                 switch (_RAM_CALCOLO.currentAction)
                 {
                     case CalcType.MANUAL:
@@ -214,6 +200,20 @@ namespace PipeStudio
             //EXTENAL CALCULATOR
             calculator = new PipeCalculator();
 
+            // Subscribed once here, so each calculator step raises ReportProgress once. A
+            // CancelAsync is passed on to the calculator through continueRun, which it checks.
+            calculator.Aggiorna += new PipeCalculator.EventHandlerUpdate((EventArgs args) =>
+            {
+                if (m_oWorker.CancellationPending) _RAM_CALCOLO.continueRun = false;
+                if (_RAM_CALCOLO.continueRun)
+                {
+                    // ReportProgress marshals to the UI thread; when continueRun is false the
+                    // report is skipped, but the calculation itself keeps running until the
+                    // calculator returns.
+                    m_oWorker.ReportProgress(step_count++);
+                }
+            });
+
             //STATIC CALL
 
             _RAM_CALCOLO = RAM_Calcolo.Instance;
@@ -255,7 +255,8 @@ namespace PipeStudio
 
                 if (preselectedSensor != null)
                 {
-                    cbSensor.SelectedValue = preselectedSensor.i_tree_id;
+                    // The combo's values are texts (RiempiComboSensor), so the id is looked up as text.
+                    cbSensor.SelectedValue = preselectedSensor.i_tree_id.ToString();
                     cbSensor.Enabled = false;
 
                 }

@@ -103,7 +103,6 @@ namespace PipeStudio
             this.lnkCreateAccount.Text = "_create account";
             this.lnkCreateAccount.TextAlign = System.Drawing.ContentAlignment.MiddleRight;
             this.lnkCreateAccount.LinkClicked += new System.Windows.Forms.LinkLabelLinkClickedEventHandler(this.lnk_Click);
-            this.lnkCreateAccount.Click += new System.EventHandler(this.FormDialogLogin_Load);
             // 
             // lblUseCloudCredentials
             // 
@@ -276,6 +275,7 @@ namespace PipeStudio
             this.StartPosition = System.Windows.Forms.FormStartPosition.CenterScreen;
             this.Text = "FormSolution";
             this.Load += new System.EventHandler(this.FormDialogLogin_Load);
+            this.KeyPress += new System.Windows.Forms.KeyPressEventHandler(this.FormDialogSolution_KeyPress);
             this.pnlMain.ResumeLayout(false);
             this.pnlMain.PerformLayout();
             this.ResumeLayout(false);

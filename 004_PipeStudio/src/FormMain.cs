@@ -576,10 +576,12 @@ namespace PipeStudio
 
                             if (this.fdImport.ShowDialog() == DialogResult.OK)
                             {
-                                if (this.fdImport.OpenFile() != null)
+                                System.IO.Stream test = this.fdImport.OpenFile();
+                                if (test != null)
                                 {
-                                    PipeFunction.ImportSolution(this.fdImport.FileName, true, false);
-                                    PipeFunction.MessageToUser("_Solution imported successfully!", "_Ok", "");
+                                    test.Close();
+                                    bool imported = PipeFunction.ImportSolution(this.fdImport.FileName, true, false);
+                                    PipeFunction.MessageToUser(imported ? "_Solution imported successfully!" : "_Import failed!", "_Ok", "");
                                 }
                             }
 
@@ -612,10 +614,12 @@ namespace PipeStudio
 
                             if (this.fdImport.ShowDialog() == DialogResult.OK)
                             {
-                                if (this.fdImport.OpenFile() != null)
+                                System.IO.Stream test = this.fdImport.OpenFile();
+                                if (test != null)
                                 {
-                                    PipeFunction.ImportSolution(this.fdImport.FileName, false, false);
-                                    PipeFunction.MessageToUser("_Solutions imported successfully", "_Ok", "");
+                                    test.Close();
+                                    bool imported = PipeFunction.ImportSolution(this.fdImport.FileName, false, false);
+                                    PipeFunction.MessageToUser(imported ? "_Solutions imported successfully" : "_Import failed!", "_Ok", "");
                                 }
                             }
 
@@ -700,8 +704,15 @@ namespace PipeStudio
         private void button1_Click(object sender, EventArgs e)
         {
             // The help file is chosen by the current language index, which must be a valid index
-            // into Help_file.
-            Process.Start(PipeStatic.Help_file[RAM_Globale.Instance.i_language]);
+            // into Help_file. A missing manual (or no program to open it) is logged.
+            try
+            {
+                Process.Start(PipeStatic.Help_file[RAM_Globale.Instance.i_language]);
+            }
+            catch (Exception ex)
+            {
+                logger.Error(ex.Message);
+            }
         }
     }
 }

@@ -512,7 +512,7 @@ namespace PipeStudio
 
 
                 //diametro dutto
-                double bool_fan_CureDia = _RAM_CALCOLO.current_Sensor.i_current_DIA / 1000;
+                double bool_fan_CureDia = _RAM_CALCOLO.current_Sensor.i_current_DIA / 1000.0;
                 double flex_diameter = PipeFunction.GET_DOUBLE_INIFILE(PipeStatic.FILE_SW_SETTINGS_DIR, "DESIGNER", "FLEX");
                 // A missing or zero FLEX entry in the INI falls back to 0.008 m. An explicit zero
                 // setting therefore cannot be used.

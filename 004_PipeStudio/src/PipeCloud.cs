@@ -73,11 +73,13 @@ namespace PipeStudio
         {
             try
             {
-                // The handles are closed on the cloud side before the client is disposed. Errors
-                // are swallowed so that _api and the handle cache are always reset.
+                // The handles are closed on the cloud side before the client is disposed, when it
+                // still holds a session. Errors are swallowed so that _api and the handle cache are
+                // always reset.
                 if (_api != null)
                 {
-                    try { _api.DirectCloseAllHandles(); } catch { }
+                    if (_api.Initialized)
+                        try { _api.DirectCloseAllHandles(); } catch { }
                     _api.Dispose();
                 }
             }
@@ -117,7 +119,7 @@ namespace PipeStudio
                     DataLen = 0
                 };
 
-                if (!_tokenValid || _api == null)
+                if ((!_tokenValid || _api == null) && !await InitFromStoredToken_NoLockAsync().ConfigureAwait(false))
                     return result;
 
                 // endDate default "now"
@@ -268,6 +270,22 @@ namespace PipeStudio
             await _gate.WaitAsync().ConfigureAwait(false);
             try
             {
+                return await InitFromStoredToken_NoLockAsync().ConfigureAwait(false);
+            }
+            finally
+            {
+                _gate.Release();
+            }
+        }
+
+        /// <summary>
+        /// TryInitFromStoredTokenAsync for callers already holding _gate: the cloud calls below run
+        /// it when they find no session, so the first use of the cloud channel restores the stored one.
+        /// </summary>
+        private async Task<bool> InitFromStoredToken_NoLockAsync()
+        {
+            try
+            {
                 var ini = new IniParser(PipeStatic.FILE_LOCAL_SETTINGS_DIR, true);
                 string encToken = ini.GetEncryptedSetting("SETTINGS", "TOKEN");
 
@@ -285,10 +303,6 @@ namespace PipeStudio
                 SetInvalid_NoLock();
                 return false;
             }
-            finally
-            {
-                _gate.Release();
-            }
         }
 
         /// <summary>
@@ -299,7 +313,7 @@ namespace PipeStudio
 
         /// <summary>
         /// Login con username/password.
-        /// Salva il token ritornato dal cloud (lowercase).
+        /// Salva il token ritornato dal cloud.
         /// Salva TOKEN + USER in INI con shift-crypt.
         /// </summary>
         public async Task<bool> LoginAsync(string username, string password)
@@ -331,9 +345,9 @@ namespace PipeStudio
                     return false;
                 }
 
-                // The token is trimmed and stored in lowercase. The stored-token path sends it
-                // back exactly as it was saved.
-                var token = (data.Token ?? string.Empty).Trim().ToLowerInvariant();
+                // The token is trimmed and stored as the cloud gave it. The stored-token path sends
+                // it back exactly as it was saved.
+                var token = (data.Token ?? string.Empty).Trim();
 
                 var ini = new IniParser(PipeStatic.FILE_LOCAL_SETTINGS_DIR, true);
                 ini.AddEncryptedSetting("SETTINGS", "TOKEN", token);
@@ -363,7 +377,7 @@ namespace PipeStudio
         }
 
         /// <summary>
-        /// Logout: unregister + direct close all + cancella token da INI (svuota SETTINGS/TOKEN)
+        /// Logout: direct close all + unregister + cancella token da INI (svuota SETTINGS/TOKEN)
         /// </summary>
         public async Task LogoutAsync()
         {
@@ -371,8 +385,8 @@ namespace PipeStudio
             try
             {
                 // best effort
-                try { if (_api != null) await _api.UnregisterClientAsync().ConfigureAwait(false); } catch (Exception ex) { logger.Warn(ex); }
                 try { if (_api != null) await _api.DirectCloseAllHandlesAsync().ConfigureAwait(false); } catch (Exception ex) { logger.Warn(ex); }
+                try { if (_api != null) await _api.UnregisterClientAsync().ConfigureAwait(false); } catch (Exception ex) { logger.Warn(ex); }
                 _directHandles.Clear();
 
                 DisposeApi();
@@ -404,7 +418,7 @@ namespace PipeStudio
             try
             {
                 // default: se non c'è token/api, non facciamo crash 
-                if (!_tokenValid || _api == null)
+                if ((!_tokenValid || _api == null) && !await InitFromStoredToken_NoLockAsync().ConfigureAwait(false))
                     return (new ReplyHeader(), null);
 
                 // Open
@@ -418,7 +432,7 @@ namespace PipeStudio
                 // Send (usiamo l'handle corretto)
                 (ReplyHeader header, byte[] respData) res = await _api.DirectFA100SendCommandAsync(
                     handle: handle,
-                    address: (FSD_Address)address,
+                    address: (FSD_Address)(0xD0 | address),
                     command: (FSD_CommandType)command,
                     payload: payload ?? Array.Empty<byte>()).ConfigureAwait(false);
 
@@ -436,7 +450,7 @@ namespace PipeStudio
 
                     res = await _api.DirectFA100SendCommandAsync(
                         handle: handle,
-                        address: (FSD_Address)address,
+                        address: (FSD_Address)(0xD0 | address),
                         command: (FSD_CommandType)command,
                         payload: payload ?? Array.Empty<byte>()).ConfigureAwait(false);
                 }
@@ -483,7 +497,7 @@ namespace PipeStudio
             await _gate.WaitAsync().ConfigureAwait(false);
             try
             {
-                if (!_tokenValid || _api == null)
+                if ((!_tokenValid || _api == null) && !await InitFromStoredToken_NoLockAsync().ConfigureAwait(false))
                     return new List<CloudDeviceItem>();
 
                 // 0 = ENTITY_ID_SELF (installazione corrente)
@@ -587,7 +601,7 @@ namespace PipeStudio
             }
         }
 
-        private async Task<bool> InitWithToken_NoLockAsync(string tokenLower)
+        private async Task<bool> InitWithToken_NoLockAsync(string token)
         {
             try
             {
@@ -599,7 +613,7 @@ namespace PipeStudio
                 // InitAPI con token (no username/password)
                 var (hdr, _) = await _api.InitAPIAsync(
                     clientId: clientId,
-                    token: tokenLower).ConfigureAwait(false);
+                    token: token).ConfigureAwait(false);
 
                 if (!hdr)
                 {
@@ -645,7 +659,7 @@ namespace PipeStudio
             var DATA = PipeFunction.GET_STR_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "DATA");
             var PUSH = PipeFunction.GET_STR_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "PUSH");
 
-            return new TalmenexAPI(
+            var api = new TalmenexAPI(
                 rest_url: string.IsNullOrEmpty(REST) ? "https://api.sellanex.com" : REST,
                 ws_url: string.IsNullOrEmpty(WS) ? "wss://ws.sellanex.com/events" : WS,
                 data_url: string.IsNullOrEmpty(DATA) ? "https://data.sellanex.com" : DATA,
@@ -654,6 +668,14 @@ namespace PipeStudio
                 name: PipeStatic.CLOUD_APP_NAME,
                 pushAppId: PipeStatic.CLOUD_APP_ID
             );
+            // A renewed token replaces the stored one, which the cloud no longer accepts.
+            api.OnUserTokenRenewed += () =>
+            {
+                var ini = new IniParser(PipeStatic.FILE_LOCAL_SETTINGS_DIR, true);
+                ini.AddEncryptedSetting("SETTINGS", "TOKEN", api.UserToken);
+                ini.SaveSettings();
+            };
+            return api;
         }
 
         private static string BuildClientId()

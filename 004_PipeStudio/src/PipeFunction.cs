@@ -592,6 +592,8 @@ namespace PipeStudio
                 // Execute GET request and wait for completion
                 var response = Client.GetAsync(Uri);
                 while (!response.IsCompleted) { }
+                // A server's error page (404 and the like) is no file.
+                response.Result.EnsureSuccessStatusCode();
 
                 // Read response stream
                 var buffer = response.Result.Content.ReadAsStreamAsync();
@@ -650,8 +652,10 @@ namespace PipeStudio
         /// <returns>Version of the software available for update</returns>
         public static string GET_SW_Update_Version()
         {
-            // Download INI file containing update info
-            DownloadFile(PipeStatic.FILE_UPDATE_SOURCE, PipeStatic.FILE_UPDATE);
+            // Download INI file containing update info; without it the file left by an earlier
+            // check (or none) would give a stale or empty version, so the check fails instead.
+            if (!DownloadFile(PipeStatic.FILE_UPDATE_SOURCE, PipeStatic.FILE_UPDATE))
+                throw new IOException("Update check failed: " + PipeStatic.FILE_UPDATE_SOURCE);
 
             // Open INI file, add installation path, and save
             IniParser ini = new IniParser(PipeStatic.FILE_UPDATE, true);
@@ -1942,7 +1946,7 @@ namespace PipeStudio
                 DirectoryInfo d = new DirectoryInfo(PipeStatic.FOLDER_DB_DWGS);
                 foreach (FileInfo f in d.EnumerateFiles())
                 {
-                    Guid g = Guid.Parse(f.Name);
+                    Guid g = Guid.Parse(Path.GetFileNameWithoutExtension(f.Name));
                     if(!lid.Contains(g))
                         f.Delete();
                 }
@@ -2721,7 +2725,7 @@ namespace PipeStudio
         /// <param name="file">Percorso del file "Solution.ips" da convertire</param>
         /// <param name="AfterVersion1_0_0_9">True se il file proviene da una versione successiva alla 1.0.0.9</param>
         /// <returns>Risultato della conversione</returns>
-        private static R_Solution ImportJSONtoSolution(string file, Boolean AfterVersion1_0_0_9)
+        internal static R_Solution ImportJSONtoSolution(string file, Boolean AfterVersion1_0_0_9)
         {
             R_Solution newRam;
 
@@ -2812,7 +2816,8 @@ namespace PipeStudio
         private static void ImportToRAM(R_Solution solution)
         {
             RAM_Globale.Instance.Solution = solution;
-            RAM_Globale.Instance.CurrentSensor = solution.Sensors.First() != null ? solution.Sensors.First() : null;
+            RAM_Globale.Instance.CurrentSensor = solution.Sensors.FirstOrDefault();
+            CalculateJSONStart(true);
         }
 
 
@@ -3106,7 +3111,7 @@ namespace PipeStudio
                     //catch di qualsiasi eccezione.
                     DeleteTempFolder();
                     LogManager.GetCurrentClassLogger().Error(ex2.Message);
-                    return true;
+                    return false;
                 }
             }
         }

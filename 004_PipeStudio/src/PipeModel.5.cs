@@ -534,14 +534,14 @@ namespace PipeStudio
                         Entities.Add(Label, PipeStatic.LAYER_LABEL, Color.White);
                         Label.EntityData = node.ID;
                         Joint joint = new Joint(node.position, element.JOINT_DIA, 2);
-                        // The joint is added to the hole layer only for these four node types. For
+                        // The joint is added to the hole layer for the four hole node types. For
                         // any other type it is still tagged and returned, but never drawn.
                         switch (node.TYPE)
                         {
-                            case PipeEnum.NodeType.MANIFOLD_BRANCH:
-                            case PipeEnum.NodeType.SINGLE_BRANCH:
-                            case PipeEnum.NodeType.DOUBLE_BRANCH:
-                            case PipeEnum.NodeType.ZERO_NODE:
+                            case PipeEnum.NodeType.N_MANUAL_HOLE:
+                            case PipeEnum.NodeType.N_END_CAP:
+                            case PipeEnum.NodeType.N_FLEX_CAP:
+                            case PipeEnum.NodeType.N_TEST_CAP:
                                 Entities.Add(joint, PipeStatic.LAYER_HOLE, Color.FromArgb(InteractiveCircleSubdivisions, element.i_is_test ? Color.Cyan : Color.Yellow));
                                 break;
                         }

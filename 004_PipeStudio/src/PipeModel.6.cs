@@ -167,11 +167,11 @@ namespace PipeStudio
                         currentAction = Actions.MOVE_SENSOR;
                         break;
 
-                    // Traps are repositioned through the ADD_TRAP action, not a dedicated move
-                    // action.
-                    case PipeEnum.NodeType.N_TEST_TRAP:
-                    case PipeEnum.NodeType.N_FIRE_TRAP:
-                        currentAction = Actions.ADD_TRAP;
+                    // Filters and traps are repositioned through their ADD_FILTER / ADD_TRAP
+                    // action, not a dedicated move action.
+                    case PipeEnum.NodeType.N_FILTER:
+                    case PipeEnum.NodeType.N_TRAP:
+                        currentAction = node.TYPE == PipeEnum.NodeType.N_FILTER ? Actions.ADD_FILTER : Actions.ADD_TRAP;
                         movedNode = node;
                         break;
                 }

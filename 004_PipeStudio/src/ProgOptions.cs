@@ -1058,6 +1058,8 @@ namespace PipeStudio
 
             try
             {
+                // read with the mapping of the device's scheme, as WriteProgOptions does
+                EnsureMappingForScheme((byte)schema_version);
                 // Only result 2 starts the read. Codes other than 2 and an invalid PIN fall
                 // through silently with res false.
                 switch (SerialCommunication.PerformOperation(ComAddress.COM_ADDRESS_CONTROLLER, SerialCommunication.CMD_OPEN, pin))
@@ -1885,6 +1887,8 @@ namespace PipeStudio
                 byte[] b4v = new byte[4];
                 SerialCommunication.ReadMemory(ComAddress.COM_ADDRESS_CONTROLLER, ref b4v, 0, unchecked((uint)(PROG_OPTIONS_ADDRESS + optionMapping["header.programmingVersion"].Address)), 4);
                 header.ProgrammingVersion = BitConverter.ToUInt32(b4v, 0);
+                // the options that follow (TransferPRG) use the device's scheme
+                EnsureMappingForScheme(header.SchemeVersion);
 
                 ok = true;
             }
@@ -2010,8 +2014,8 @@ namespace PipeStudio
         {
             try
             {
-                // header.schemeVersion is CHAR type (1 byte); access via Size
-                return (byte)optionMapping["header.schemeVersion"].Size;
+                // the scheme whose mapping resource is loaded
+                return _schemaToMappingResource.FirstOrDefault(p => p.Value == _currentMappingResource).Key;
             }
             catch
             {

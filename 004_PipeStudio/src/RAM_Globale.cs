@@ -86,23 +86,35 @@ namespace PipeStudio
                 // Language falls back to EN when the key cannot be parsed as the enum.
                 i_language = PipeFunction.GET_ENUM_INIFILE<SW_LANGUAGE>(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "LANG", SW_LANGUAGE.EN);
                 i_zone_dia = PipeFunction.GET_DOUBLE_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "DIA");
-                i_accuracy = PipeFunction.GET_INT_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "ACCURACY");
+                // A missing ACCURACY reads as 0, below the least depth 1 of the form and the
+                // calculator, so the initial value stays.
+                int accuracy = PipeFunction.GET_INT_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "ACCURACY");
+                if (accuracy > 0) i_accuracy = accuracy;
                 // The file stores integers; any non-zero value turns the option on and zero turns
                 // it off.
                 i_flex_cheat = Convert.ToBoolean(PipeFunction.GET_INT_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "CHEAT_FLEX"));
                 i_read_layout = Convert.ToBoolean(PipeFunction.GET_INT_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "READ_LAYOUT"));
+                // UPDATE, when set, is the folder URL that replaces the update server named in
+                // PipeStatic; the file name of FILE_UPDATE_SOURCE stays.
+                string update = PipeFunction.GET_STR_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "UPDATE");
+                if (!String.IsNullOrEmpty(update))
+                {
+                    PipeStatic.FILE_UPDATE_SOURCE = update + PipeStatic.FILE_UPDATE_SOURCE.Substring(PipeStatic.FOLDER_UPDATE_SOURCE.Length);
+                    PipeStatic.FOLDER_UPDATE_SOURCE = update;
+                }
             }
             catch (Exception e)
             {
                 logger.Warn(e.Message);
-                // On any failure only language and zone diameter are reset, to EN and 6, and
-                // written back so the next start finds them; the diameter here is 6, not the
-                // field's initial 6.5.
+                // On any failure language and zone diameter are reset, to EN and 6, and written
+                // back with the accuracy so the next start finds them; the diameter here is 6,
+                // not the field's initial 6.5.
                 i_language = SW_LANGUAGE.EN;
                 i_zone_dia = 6;
                 IniParser pars = new IniParser(PipeStatic.FILE_LOCAL_SETTINGS_DIR, true);
                 pars.AddSetting("SETTINGS", "DIA", i_zone_dia.ToString());
                 pars.AddSetting("SETTINGS", "LANG", i_language.ToString());
+                pars.AddSetting("SETTINGS", "ACCURACY", i_accuracy.ToString());
                 pars.SaveSettings();
             }
 

@@ -491,7 +491,7 @@ namespace PipeStudio
                 // Diameters are stored in millimetres and converted to metres here, so 8 becomes
                 // 0.008. A T or a sensor has no orifice and gets 0.
                 double myC_NODE_Dia = ((t_node is T_FittingT) || (t_node is T_SensorMachine)) ? 0.0 : 1.0 * ((T_Hole)t_node).r_dia / 1000;
-                if ((RAM_Globale.Instance.i_flex_cheat) && ((t_node is T_FittingT && t_node.next.ToList().Find(x => x.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) == null) || t_node is T_SensorMachine) == false)
+                if ((RAM_Globale.Instance.i_flex_cheat) && ((t_node is T_FittingT && t_node.next.ToList().Find(x => x?.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) == null) || t_node is T_SensorMachine) == false)
                     myC_NODE_Dia = 1.0 * ((T_Hole)t_node).r_dia / 1000;
 
                 // With no parent there is a single slot holding only t_node, and its own FIX_DP is
@@ -532,9 +532,9 @@ namespace PipeStudio
                             // Under i_flex_cheat, a fitting that carries a flex pipe acts as a
                             // hole. It uses the diameter, flag and ID of the node at the end of
                             // that flex pipe.
-                            if (singleNode is T_Fitting && singleNode.next.ToList().Find(x => x.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) != null)
+                            if (singleNode is T_Fitting && singleNode.next.ToList().Find(x => x?.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) != null)
                             {
-                                var flex = (T_Hole)singleNode.next.ToList().Find(x => x.TYPE == PipeEnum.NodeType.N_FLEX_PIPE).next[0];
+                                var flex = (T_Hole)singleNode.next.ToList().Find(x => x?.TYPE == PipeEnum.NodeType.N_FLEX_PIPE).next[0];
                                 arrDia[myC_NODE_Index] = myC_NODE_Dia;
                                 arrLen[myC_NODE_Index] = myC_NODE_Length;
                                 arrID[myC_NODE_Index] = myC_NODE_Guid;
@@ -1037,7 +1037,7 @@ namespace PipeStudio
                 {
                     if (RAM_Globale.Instance.i_flex_cheat)
                     {
-                        if (node.TYPE == PipeEnum.NodeType.N_END_CAP || node.TYPE == PipeEnum.NodeType.N_TEST_CAP || (node is T_Fitting && node.next.ToList().Find(x => x.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) == null))
+                        if (node.TYPE == PipeEnum.NodeType.N_END_CAP || node.TYPE == PipeEnum.NodeType.N_TEST_CAP || (node is T_Fitting && node.next.ToList().Find(x => x?.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) == null))
                             res.Add(node);
                     }
                     else if (node.TYPE == PipeEnum.NodeType.N_END_CAP || node.TYPE == PipeEnum.NodeType.N_TEST_CAP || node.TYPE == PipeEnum.NodeType.N_FLEX_CAP || node is T_Fitting)
@@ -1071,7 +1071,7 @@ namespace PipeStudio
                     // Otherwise every T stops it, and so do the main pipe and the FA100.
                     while (parent != null && parent.TYPE != PipeEnum.NodeType.N_MAIN_PIPE && parent.TYPE != NodeType.N_SENSOR_FA100)
                     {
-                        if (parent is T_Fitting && parent.next.ToList().Find(x => x.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) == null) break;
+                        if (parent is T_Fitting && parent.next.ToList().Find(x => x?.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) == null) break;
                         myList.Add(parent);
                         parent = GET_Parent_Node(parent.ID);
                     }
@@ -1143,7 +1143,7 @@ namespace PipeStudio
                         {
                             if (node is T_Fitting)
                             {
-                                if (node.next.ToList().Find(x => x.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) == null) continue;
+                                if (node.next.ToList().Find(x => x?.TYPE == PipeEnum.NodeType.N_FLEX_PIPE) == null) continue;
                             }
                             else continue;
                         }

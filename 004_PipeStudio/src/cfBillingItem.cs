@@ -21,6 +21,7 @@ namespace PipeStudio
         private PictureBox picProduct;
         private Label lblName;
         private Label lblQuantity;
+        private Button btnRemove;
 
         public cfBillingItem(PipeEnum.NodeType t, double q)
         {
@@ -39,6 +40,8 @@ namespace PipeStudio
                 lblQuantity.Text = (type == PipeEnum.NodeType.N_PVC_PIPE || type == PipeEnum.NodeType.N_FLEX_PIPE)
                     ? quantity.ToString("N2") + PipeStatic.MeUnit.PLEN
                     : quantity.ToString("N0");
+                // Accessory types (those FormDialogModule adds to a tree) can be removed from the design.
+                btnRemove.Visible = PipeStatic.AccessoryList.Contains(type);
             }
             catch (Exception ex)
             {
@@ -50,11 +53,25 @@ namespace PipeStudio
         {
         }
 
+        private void btnRemove_Click(object sender, EventArgs e)
+        {
+            try
+            {
+                RAM_Globale.Instance.Solution.Design.DELETE_AccessoryByCode(type);
+                Aggiorna(this, EventArgs.Empty);
+            }
+            catch (Exception ex)
+            {
+                logger.Error(ex.Message);
+            }
+        }
+
         private void InitializeComponent()
         {
             this.picProduct = new PictureBox();
             this.lblName = new Label();
             this.lblQuantity = new Label();
+            this.btnRemove = new Button();
             ((System.ComponentModel.ISupportInitialize)(this.picProduct)).BeginInit();
             this.SuspendLayout();
             // 
@@ -84,9 +101,22 @@ namespace PipeStudio
             this.lblQuantity.Size = new Size(130, 24);
             this.lblQuantity.TextAlign = ContentAlignment.MiddleCenter;
             // 
+            // btnRemove
+            // 
+            this.btnRemove.BackColor = Color.Crimson;
+            this.btnRemove.FlatStyle = FlatStyle.Flat;
+            this.btnRemove.ForeColor = Color.White;
+            this.btnRemove.Location = new Point(106, 2);
+            this.btnRemove.Name = "btnRemove";
+            this.btnRemove.Size = new Size(22, 22);
+            this.btnRemove.Text = "X";
+            this.btnRemove.UseVisualStyleBackColor = false;
+            this.btnRemove.Click += new EventHandler(this.btnRemove_Click);
+            // 
             // cfBillingItem
             // 
             this.BackColor = Color.WhiteSmoke;
+            this.Controls.Add(this.btnRemove);
             this.Controls.Add(this.picProduct);
             this.Controls.Add(this.lblName);
             this.Controls.Add(this.lblQuantity);

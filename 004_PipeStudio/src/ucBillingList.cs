@@ -463,7 +463,7 @@ namespace PipeStudio
 			{
 				DataSet dataSet = new DataSet();
 				dataSet.Tables.Add();
-				dataSet.Tables[0].Columns.Add(new DataColumn("Indice", Type.GetType("System.String")));
+				dataSet.Tables[0].Columns.Add(new DataColumn("Indice", Type.GetType("System.Guid")));
 				dataSet.Tables[0].Columns.Add(new DataColumn("Label", Type.GetType("System.String")));
 				object[] row = new object[2]
 				{
@@ -812,11 +812,11 @@ namespace PipeStudio
 							// + 1 = 3 bars.
 							pipeBars = (int)quantity / PipeStatic.PIPE_SIZE + 1;
 						}
-						string noteText = PipeFunction.GET_String("_TotaleFori:");
+						string noteText = PipeFunction.GET_String("_TotaleFori:") + " " + hole_numer;
 						((XlsRange)worksheet.Range[C_NOTE]).Value = noteText;
 						((XlsRange)worksheet.Range[C_ID_IMPIANTO]).Value = _RAM_GLOBALE.Solution.i_label;
 						((XlsRange)worksheet.Range[C_FLOOR]).Value = ((cmbFloor.SelectedIndex == 0) ? PipeFunction.GET_String("_ALL") : _RAM_GLOBALE.Solution.Design.r_Floor[Convert.ToInt32(cmbFloor.SelectedValue)].i_label);
-						((XlsRange)worksheet.Range[C_MACCHINA]).Value = ((cmbSensor.SelectedIndex == 0) ? PipeFunction.GET_String("_ALL") : _RAM_GLOBALE.Solution.Sensors[Convert.ToInt32(cmbSensor.SelectedIndex) - 1].s_label);
+						((XlsRange)worksheet.Range[C_MACCHINA]).Value = ((cmbSensor.SelectedIndex == 0) ? PipeFunction.GET_String("_ALL") : cmbSensor.Text);
 						((XlsRange)worksheet.Range[C_DATE]).Value = DateTime.Now.ToString("dd-MM-yyyy HH:mm");
 						((XlsRange)worksheet.Range[rowIndex, 1]).Value = productName;
 						((XlsRange)worksheet.Range[rowIndex, 3]).Value = productCode;

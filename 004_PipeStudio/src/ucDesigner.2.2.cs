@@ -371,10 +371,8 @@ namespace PipeStudio
                             }
                             tsmiTest.Checked = ((T_Hole)model1.selectedNode).i_is_test;
                             tsmMoveHole.Enabled = (h.TYPE != NodeType.N_END_CAP && h.TYPE != NodeType.N_TEST_CAP);
-                            cbmSensor.Show(this, p);
 
                         }
-                        // A hole opens both the sensor menu and the hole menu in turn.
                         cmbHole.Show(this, p);
                         break;
 
@@ -562,7 +560,6 @@ namespace PipeStudio
                         SET_XChange(_RAM_DESIGNER.current_tree);
                         break;
 
-                    case "_COVER":
                     case "_COVER_HOLE":
                     case "_COVER_CAPILLARY":
                         // The cover commands are passed to ExeCMD and skip the reorder at the end.

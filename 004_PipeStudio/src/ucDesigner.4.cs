@@ -258,8 +258,8 @@ namespace PipeStudio
         }
 
         /// <summary>
-        /// Loads the entry at h_index and then advances it. Once h_index reaches the line count
-        /// nothing is loaded, but the form is still refreshed.
+        /// Advances h_index and loads that entry, the one after the state Back left on screen. Once
+        /// the last line is reached nothing is loaded, but the form is still refreshed.
         /// </summary>
         public void Forw()
         {
@@ -267,9 +267,9 @@ namespace PipeStudio
             {
                 string[] lines = File.ReadAllLines(PipeStatic.FILE_LOCAL_HISTORY);
 
-                if (_RAM_DESIGNER.h_index < lines.Count())
+                if (_RAM_DESIGNER.h_index + 1 < lines.Count())
                 {
-                    _RAM_GLOBALE.Solution.Design.r_Floor[_RAM_DESIGNER.floor_index].r_Tree = (List<T_PipeTree>)JsonConvert.DeserializeObject(lines[_RAM_DESIGNER.h_index++], new JsonSerializerSettings
+                    _RAM_GLOBALE.Solution.Design.r_Floor[_RAM_DESIGNER.floor_index].r_Tree = (List<T_PipeTree>)JsonConvert.DeserializeObject(lines[++_RAM_DESIGNER.h_index], new JsonSerializerSettings
                     {
                         TypeNameHandling = TypeNameHandling.All,
                         Culture = CultureInfo.InvariantCulture,

@@ -645,9 +645,10 @@ namespace PipeStudio
             this.btnUnlock2.Name = "btnUnlock2";
             this.btnUnlock2.Size = new System.Drawing.Size(15, 16);
             this.btnUnlock2.TabIndex = 551;
-            this.btnUnlock2.Tag = "2";
+            this.btnUnlock2.Tag = "G-DESIGNER2";
             this.btnUnlock2.UseVisualStyleBackColor = false;
             this.btnUnlock2.Visible = false;
+            this.btnUnlock2.Click += new System.EventHandler(this.btnSetDesigner_Click);
             // 
             // lblClasse2
             // 
@@ -704,6 +705,7 @@ namespace PipeStudio
             this.txtNF2.Tag = "G-NFORI";
             this.txtNF2.Text = "0";
             this.txtNF2.Visible = false;
+            this.txtNF2.TextChanged += new System.EventHandler(this.txtNF_TextChanged);
             // 
             // txtDelay2
             // 
@@ -841,7 +843,7 @@ namespace PipeStudio
             this.lblHoleDet2.Name = "lblHoleDet2";
             this.lblHoleDet2.Size = new System.Drawing.Size(111, 20);
             this.lblHoleDet2.TabIndex = 517;
-            this.lblHoleDet2.Tag = "I-HOLE2";
+            this.lblHoleDet2.Tag = "I-HOLE";
             this.lblHoleDet2.Text = "0/0";
             this.lblHoleDet2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblHoleDet2.Visible = false;
@@ -866,7 +868,7 @@ namespace PipeStudio
             this.lblLenDet2.Name = "lblLenDet2";
             this.lblLenDet2.Size = new System.Drawing.Size(111, 20);
             this.lblLenDet2.TabIndex = 519;
-            this.lblLenDet2.Tag = "I-LEN2";
+            this.lblLenDet2.Tag = "I-LEN";
             this.lblLenDet2.Text = "-";
             this.lblLenDet2.TextAlign = System.Drawing.ContentAlignment.MiddleLeft;
             this.lblLenDet2.Visible = false;

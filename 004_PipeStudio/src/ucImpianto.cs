@@ -126,9 +126,9 @@ namespace PipeStudio
                             ucPipeDesigner = new ucDesigner();
                             ucPipeDesigner.Dock = DockStyle.Fill;
                             pnlDesigner.Controls.Add(ucPipeDesigner);
+                            ucPipeDesigner.AggiornaInterfacciaDesigner += (s, plan_index, args) => { RefreshDesignerView(plan_index); };
                         }
                         PipeGraphics.SetDefaultSelectedButtonStyle(btnTabDesigner);
-                        ucPipeDesigner.AggiornaInterfacciaDesigner += (s, plan_index, args) => { RefreshDesignerView(plan_index); };
                         btnShot.Visible = true;
                         btnDelete.Visible = Directory.Exists(PipeStatic.FOLDER_SHOTS + _RAM_GLOBALE.Solution.i_id);
                         btnFolder.Visible = Directory.Exists(PipeStatic.FOLDER_SHOTS + _RAM_GLOBALE.Solution.i_id);

@@ -158,7 +158,7 @@ namespace PipeStudio
         }
 
         /// <summary>
-        /// This writes the front, detector and I/O pages back into the sensor. Like StructToForm,
+        /// This writes the front, detector, I/O and diagnostics pages back into the sensor. Like StructToForm,
         /// it logs only the message and stops at the first failure.
         /// </summary>
         public override void FormToStruct()
@@ -168,7 +168,7 @@ namespace PipeStudio
                 ucFA100.FormToStruct();
                 ucDetector.FormToStruct();
                 ucIO.FormToStruct();
-                ucDia.StructToForm();
+                ucDia.FormToStruct();
             }
             catch (Exception e)
             {

@@ -132,7 +132,7 @@ namespace SellaNex
         public async Task<(ReplyHeader, RegistrationData)> AuthenticateAsync()
 		{
 			try{
-                var (header, data) = await FetchData<RegistrationData>("Authenticate");
+                var (header, data) = await FetchData<RegistrationData>("Authenticate", initializingMethod: true);
 
 				if (!header)
 					return (header, default);

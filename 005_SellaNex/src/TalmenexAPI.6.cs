@@ -148,7 +148,7 @@ namespace SellaNex
         /// The configuration is read as the string found at Data. It shares the 60
         /// second request limit used by the write.
         /// </summary>
-        public async Task<(ReplyHeader, string)>                     FA100ReadConfigurationAsync       (ulong deviceId)                            => await FetchData<string>   ("FA100ReadConfiguration"  , new JObject() { ["DeviceId"] = deviceId }, dataRootToken: "Data", alternativeTimeout: 60);
+        public async Task<(ReplyHeader, string)>                     FA100ReadConfigurationAsync       (ulong deviceId)                            => await FetchData<string>   ("FA100ReadConfiguration"  , new JObject() { ["DeviceId"] = deviceId }, immediate: true, dataRootToken: "Data", alternativeTimeout: 60);
         /// <summary>
         /// The operation enum is sent as its integer value, so renumbering its members changes what
         /// the service receives.

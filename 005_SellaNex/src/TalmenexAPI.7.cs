@@ -118,7 +118,7 @@ namespace SellaNex
             return await this.FetchData<string>("DirectOpen", new JObject
             {
                 ["DeviceId"] = systemId
-            }, endPoint:Endpoint.DATA);
+            }, immediate: true, endPoint:Endpoint.DATA);
         }
 
         /// <summary>
@@ -194,7 +194,7 @@ namespace SellaNex
                 ["Address"] = (int) address,
                 ["Command"] = (int) command,
                 ["Data"] = Convert.ToBase64String(payload ?? Array.Empty<byte>())
-            }, endPoint:Endpoint.DATA);
+            }, immediate: true, endPoint:Endpoint.DATA);
             // The reply data is a Base64 string, and ConvertB64ToByteReply turns it into raw
             // response bytes next to the header.
             return ConvertB64ToByteReply(to);

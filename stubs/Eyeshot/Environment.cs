@@ -242,26 +242,31 @@ namespace devDept.Eyeshot
             return true;
         }
 
-        /// <summary>Index in Entities of the topmost visible, unlocked entity under the pixel, or -1.</summary>
+        /// <summary>Index in Entities of the topmost visible, unlocked entity under the pixel, or -1:
+        /// the nearest one, then the one reaching highest (nearest the top view's eye), then the last drawn.</summary>
         public int GetEntityUnderMouseCursor(Point location, bool selectableOnly)
         {
             int best = -1;
-            double bestScore = double.MaxValue;
+            double bestScore = double.MaxValue, bestTop = double.MinValue;
             for (int i = Entities.Count - 1; i >= 0; i--)
             {
                 Entity e = Entities[i];
                 Layer layer = LayerOf(e);
                 if (!e.Visible || (layer != null && (!layer.Visible || layer.Locked)))
                     continue;
-                double score = PickDistance(e, location);
-                if (score <= PickTolerance && score < bestScore)
+                double score = PickDistance(e, location), top = Top(e);
+                if (score <= PickTolerance && (score < bestScore || score == bestScore && top > bestTop))
                 {
                     best = i;
                     bestScore = score;
+                    bestTop = top;
                 }
             }
             return best;
         }
+
+        static double Top(Entity e) =>
+            e.Points().Select(p => p.Z).DefaultIfEmpty(0).Max() + (e is Joint j ? j.Radius : e is Bar b ? b.Radius : 0);
 
         double PickDistance(Entity e, Point p)
         {
@@ -274,7 +279,7 @@ namespace devDept.Eyeshot
             if (area != null && area.Length > 2)
             {
                 PointF[] poly = area.Select(ToPixel).ToArray();
-                if (Inside(poly, p)) best = Math.Min(best, PickTolerance);
+                if (Inside(poly, p)) best = 0;
                 for (int i = 0; i < poly.Length; i++)
                     best = Math.Min(best, SegmentDistance(p, poly[i], poly[(i + 1) % poly.Length]));
             }

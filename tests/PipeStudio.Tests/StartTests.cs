@@ -10,6 +10,7 @@ using Xunit;
 
 // The program keeps its state in singletons (RAM_Globale, FormMain), so the tests run one at a time.
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
+[assembly: TestCollectionOrderer("PipeStudio.Tests.FixedOrder", "PipeStudio.Tests")]
 
 namespace PipeStudio.Tests
 {
@@ -47,7 +48,11 @@ namespace PipeStudio.Tests
             PipeFunction.CreateWorkingDB();
 
             FormMain form = FormMain.Instance;
+            bool shownBefore = form.IsHandleCreated;
             form.Show();
+            // Another test may have shown the window already; then its Shown step is run again.
+            if (shownBefore)
+                typeof(FormMain).GetMethod("FormMain_Shown", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(form, new object[] { form, EventArgs.Empty });
             // Load translates and sets the title; Shown builds the new solution and the plant page.
             var watch = Stopwatch.StartNew();
             while (!PipeFunction.GET_AllControls(form).OfType<cfSensorItem>().Any() && watch.Elapsed < TimeSpan.FromSeconds(20))

@@ -23,3 +23,16 @@ namespace PipeStudio.Tests
         }
     }
 }
+
+namespace PipeStudio.Tests
+{
+    /// <summary>
+    /// The classes share the program's singletons, so they run in one fixed order: the start first,
+    /// the cloud last (its session and background work outlive its tests), the rest by name.
+    /// </summary>
+    public class FixedOrder : Xunit.ITestCollectionOrderer
+    {
+        public System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> OrderTestCollections(System.Collections.Generic.IEnumerable<Xunit.Abstractions.ITestCollection> collections) =>
+            System.Linq.Enumerable.OrderBy(collections, c => (c.DisplayName.Contains(".StartTests") ? "0" : c.DisplayName.Contains(".CloudTests") ? "2" : "1") + c.DisplayName, System.StringComparer.Ordinal);
+    }
+}

@@ -1,0 +1,87 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using devDept.Eyeshot.Entities;
+using devDept.Geometry;
+using PipeStudio;
+using Xunit;
+
+namespace PipeStudio.Tests
+{
+    /// <summary>Faults the designer issue lists, each on the path where it showed.</summary>
+    public class DesignerFaultTests
+    {
+        [Fact]
+        public void HoleJoint_IsDrawnOnTheHoleLayer()
+        {
+            var s = DesignerSession.Open();
+            s.DrawRun();
+            s.InsertOn("_ADDHOLE", s.Pipes[0]);
+            T_Hole hole = s.Nodes.OfType<T_Hole>().Single();
+            Assert.Contains(s.Model.Entities, e => e is Joint && e.LayerName == PipeStatic.LAYER_HOLE && (Guid)e.EntityData == hole.ID);
+        }
+
+        [Fact]
+        public void RightClickOnHole_OpensOnlyTheHoleMenu()
+        {
+            var s = DesignerSession.Open();
+            s.DrawRun();
+            s.InsertOn("_ADDHOLE", s.Pipes[0]);
+            s.Model.NoAction();
+            T_Hole hole = s.Nodes.OfType<T_Hole>().Single();
+            s.Click(hole.position, MouseButtons.Right);
+            Assert.True(s.Page.cmbHole.Visible);
+            Assert.False(s.Page.cbmSensor.Visible);
+            s.Page.cmbHole.Close();
+        }
+
+        [Fact]
+        public void MoveFilter_IsArmedAndPlacesTheFilterAgain()
+        {
+            var s = DesignerSession.Open();
+            s.DrawRun();
+            s.InsertOn("_ADDFILTER", s.Pipes[0]);
+            s.Model.NoAction();
+            T_PipeNode filter = s.Nodes.Single(n => n.TYPE == PipeEnum.NodeType.N_FILTER);
+            s.Model.selectedNode = filter;
+            ucDesigner.RAM_Designer.Instance.current_tree = s.Tree;
+            s.Menu("cmbFilter", "_MOVE");
+            Assert.Equal(PipeEnum.Actions.ADD_FILTER, s.Model.currentAction);
+            Assert.Same(filter, s.Model.movedNode);
+
+            T_Pipe target = s.Pipes.Last();
+            s.Move(target.out_position[0]);
+            s.InsertOn("_ADDFILTER", target);
+            T_PipeNode moved = s.Nodes.Single(n => n.TYPE == PipeEnum.NodeType.N_FILTER);
+            Assert.NotEqual(filter.ID, moved.ID);
+            Assert.Equal(PipeEnum.Actions.NONE, s.Model.currentAction);
+        }
+
+        [Fact]
+        public void CalcNodeOfTeeWithAnEmptyBranch_CountsTheLineAbove()
+        {
+            var s = DesignerSession.Open();
+            s.DrawRun();
+            s.InsertOn("_ADDT", s.Pipes[1]);
+            T_FittingT tee = s.Nodes.OfType<T_FittingT>().Single();
+            Assert.Contains(null, tee.next);
+            RAM_Globale.Instance.i_flex_cheat = true;
+            C_PipeCalcNode calc = s.Tree.GET_C_NodeFromT_Node(tee);
+            Assert.True(calc.ls_distanze.Sum() > 1.0);
+        }
+
+        [Fact]
+        public void DesignerTabShownTwice_AddsOneUpdateHandler()
+        {
+            var s = DesignerSession.Open();
+            ucImpianto plant = PipeFunction.GET_AllControls(FormMain.Instance).OfType<ucImpianto>().Single();
+            plant.SwitchToPanel(PipeEnum.UserControl.ucImpianto);
+            plant.SwitchToPanel(PipeEnum.UserControl.ucDesigner);
+            plant.SwitchToPanel(PipeEnum.UserControl.ucDesigner);
+            var handlers = (Delegate)typeof(ucDesigner).GetField("AggiornaInterfacciaDesigner", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(s.Page);
+            // The empty default delegate and the plant page's one handler.
+            Assert.Equal(2, handlers.GetInvocationList().Length);
+        }
+    }
+}
