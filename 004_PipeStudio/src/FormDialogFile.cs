@@ -5,11 +5,13 @@ using System.Windows.Forms;
 namespace PipeStudio
 {
     /// <summary>
-    /// Picks how the bill of materials is exported: "_PDF", "_XLS" or "_PRINT" (action).
+    /// Picks how the bill of materials is exported: "_PDF", "_XLS" or "_PRINT" (action). The same
+    /// dialog, with its own title and actions, picks the solution command (FormDialogSolution).
     /// </summary>
     public class FormDialogFile : Form
     {
-        private static readonly string[] actions = { "_PDF", "_XLS", "_PRINT" };
+        private readonly string title;
+        private readonly string[] actions;
 
         private Panel LoginPanel;
         private Label lblTitle;
@@ -20,8 +22,14 @@ namespace PipeStudio
         /// </summary>
         public string action;
 
-        public FormDialogFile()
+        public FormDialogFile() : this("_Export", "_PDF", "_XLS", "_PRINT")
         {
+        }
+
+        protected FormDialogFile(string title, params string[] actions)
+        {
+            this.title = title;
+            this.actions = actions;
             InitializeComponent();
         }
 
@@ -63,7 +71,7 @@ namespace PipeStudio
             this.lblTitle.Location = new Point(10, 8);
             this.lblTitle.Name = "lblTitle";
             this.lblTitle.Size = new Size(200, 30);
-            this.lblTitle.Text = PipeFunction.GET_String("_Export");
+            this.lblTitle.Text = PipeFunction.GET_String(title);
             // 
             // btnClose
             // 
@@ -94,7 +102,7 @@ namespace PipeStudio
                 this.LoginPanel.Controls.Add(btn);
             }
             // 
-            // FormDialogFile
+            // the form
             // 
             this.AutoScaleDimensions = new SizeF(6F, 13F);
             this.AutoScaleMode = AutoScaleMode.Font;
@@ -102,9 +110,9 @@ namespace PipeStudio
             this.ClientSize = new Size(272, this.LoginPanel.Height + 20);
             this.Controls.Add(this.LoginPanel);
             this.FormBorderStyle = FormBorderStyle.None;
-            this.Name = "FormDialogFile";
+            this.Name = GetType().Name;
             this.StartPosition = FormStartPosition.CenterScreen;
-            this.Text = "FormDialogFile";
+            this.Text = GetType().Name;
             this.LoginPanel.ResumeLayout(false);
             this.ResumeLayout(false);
         }
