@@ -128,8 +128,13 @@ namespace PipeStudio
 
         private void btnOk_Click(object sender, EventArgs e)
         {
+            // The link takes the choice at once: the remote screen reads the device without a ping
+            // of its own.
             if (StoreChoice())
+            {
+                sensor.GET_Ping();
                 Close();
+            }
         }
 
         private void btnClose_Click(object sender, EventArgs e)

@@ -178,11 +178,11 @@ namespace PipeStudio
                 // 0 selects the first detector's log area; any other ID selects the second.
                 if (detectorID == 0)
                 {
-                    blocks = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80D60000);
+                    blocks = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80C00000);
                 }
                 else
                 {
-                    blocks = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x81560000);
+                    blocks = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80E00000);
                 }
                 
                 System.Console.WriteLine("Detector:{0}; recived_block {1}", detectorID, blocks.Count);
@@ -289,9 +289,9 @@ namespace PipeStudio
 
                 DateTime tmp = DateTime.Now;
 
-                List<LogBlockStatus> blocks1 = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80D60000);
+                List<LogBlockStatus> blocks1 = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80C00000);
 
-                List<LogBlockStatus> blocks2 = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x81560000);
+                List<LogBlockStatus> blocks2 = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80E00000);
 
                 System.Console.WriteLine("Detector:0; recived_block {0}", blocks1.Count);
                 System.Console.WriteLine("Detector:1; recived_block {0}", blocks2.Count);
@@ -384,9 +384,9 @@ namespace PipeStudio
                         // open a new session in the other.
                         DateTime tmp = DateTime.Now;
 
-                        List<LogBlockStatus> blocks = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80D60000);
+                        List<LogBlockStatus> blocks = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80C00000);
 
-                        List<LogBlockStatus> blocks2 = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x81560000);
+                        List<LogBlockStatus> blocks2 = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80E00000);
 
                         System.Console.WriteLine("Detector:0; recived_block {0}", blocks.Count);
                         System.Console.WriteLine("Detector:1; recived_block {0}", blocks2.Count);
@@ -482,8 +482,7 @@ namespace PipeStudio
                     log.cls = (PipeEnum.RT_EVENTS_CLS)ev.cls;
                     log.who = (PipeEnum.RT_EVENTS_WHO)ev.who;
                     log.type = Convert.ToBoolean(ev.type);
-                    // Unlike PipeEvents, detail is not copied, so these records keep its default
-                    // value.
+                    log.detail = (PipeEnum.RT_EVENTS_DETAIL)ev.detail;
                     log.id = (PipeEnum.RT_EVENTS_ID)ev.id;
                     log.futureUse = ev.futureUse;
 

@@ -1145,6 +1145,7 @@ namespace PipeStudio
                 cls = (PipeEnum.RT_EVENTS_CLS)ev.cls,
                 who = (PipeEnum.RT_EVENTS_WHO)ev.who,
                 type = Convert.ToBoolean(ev.type),
+                detail = (PipeEnum.RT_EVENTS_DETAIL)ev.detail,
                 id = (PipeEnum.RT_EVENTS_ID)ev.id,
                 futureUse = ev.futureUse
             };

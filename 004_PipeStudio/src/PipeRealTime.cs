@@ -270,7 +270,7 @@ namespace PipeStudio
                         S_TEMPERATURE_EVENT[d] = bits[13];
 
                         double scvPercent = Math.Round((double)temp.scvPercent, 2);
-                        double blurRatio = Math.Round(Math.Round((double)temp.blueRatio, 2));
+                        double blurRatio = Math.Round((double)temp.blueRatio, 2);
                         double ctPercent = Math.Round((double)temp.contamPercent, 2);
                         // The flow is scaled by 0.01 before conversion. For example, a raw 1234
                         // becomes 12.34, which is the value logged as FLOW_value.

@@ -130,6 +130,7 @@ namespace PipeStudio
                     // 87.5 gives a variation of 12.5.
                     i_c_variation[i] = 100 - i_c_closeness[i];
                     i_num_hole_in_class[i] = 0;                                        
+                    i_class[i] = s_class[i];
                     i_why_list[i] = new System.Collections.Generic.List<ClassWhy>();
 
                     double max_flow = 0;
@@ -151,9 +152,8 @@ namespace PipeStudio
                         if (s_class[i] >= my_class)
                             i_num_hole_in_class[i]++;
 
-                        // i_class only ever rises and is not reset at the start of this method. It
-                        // therefore keeps the highest class seen, including one from an earlier
-                        // call, and holes with class none never lower or set it.
+                        // i_class starts from the requested class and only rises to the worst
+                        // class of the holes; holes with class none never lower or set it.
                         if (i_class[i] <= my_class && my_class != HW_DetClass.none)
                             i_class[i] = my_class;
 

@@ -572,7 +572,7 @@ namespace PipeStudio
                 {
                     label = dlg.return_string;
                 }
-                this.model1.Viewports[0].WriteToFileRaster(1.0f, curr_path + "\\" + label + ".png", System.Drawing.Imaging.ImageFormat.Jpeg, true, true);
+                this.model1.Viewports[0].WriteToFileRaster(1.0f, curr_path + "\\" + label + ".png", System.Drawing.Imaging.ImageFormat.Png, true, true);
             }
             catch (Exception ex)
             {
@@ -692,7 +692,7 @@ namespace PipeStudio
                             paragraph = document.AddSection().AddParagraph();
                             paragraph.AppendText(Path.GetFileNameWithoutExtension(f) + ":\n");
                             paragraph.ApplyStyle(Spire.Doc.Documents.BuiltinStyle.Heading3);
-                            System.Drawing.Bitmap bmImage = new System.Drawing.Bitmap(System.Drawing.Image.FromFile(f));
+                            System.Drawing.Bitmap bmImage = new System.Drawing.Bitmap(System.Drawing.Image.FromStream(new MemoryStream(File.ReadAllBytes(f))));
                             Spire.Doc.Fields.DocPicture answerPicture = paragraph.AppendPicture(bmImage);
                             answerPicture.Width = 400;
                             answerPicture.Height = 188;

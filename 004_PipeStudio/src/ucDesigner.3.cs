@@ -96,16 +96,6 @@ namespace PipeStudio
                     layersListView.Environment = model1;
                     layersListView.SyncLayers();
 
-                    // These handlers are attached on every completed import, so after several
-                    // imports CloseLayerVisibilityDialog runs once per import when the control is
-                    // disposed or hidden.
-                    Disposed += (v, by) => CloseLayerVisibilityDialog();
-                    VisibleChanged += (cb, co) =>
-                    {
-                        if (!Visible)
-                            CloseLayerVisibilityDialog();
-                    };
-
                     foreach (Entity entity in model1.Entities)
                     {
                         try

@@ -200,6 +200,8 @@ namespace PipeStudio
                                 "Using the x64 version, this problem will disappear.",
                                 "Out of Memory", MessageBoxButtons.OK, MessageBoxIcon.Error);
             }
+            else
+                new FormDialogMessage(e.Exception.Message, PipeEnum.AlertDialogType.ERROR).ShowDialog();
             EnableControls(true);
         }
         private void cbElbow_CheckedChanged(object sender, EventArgs e)

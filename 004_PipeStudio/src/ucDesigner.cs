@@ -186,6 +186,13 @@ namespace PipeStudio
             this.model1.Unlock("EYESHOT-LICENSE-KEY-PLACEHOLDER");
             this.model1.WorkCompleted += model1_WorkCompleted;
             this.model1.WorkFailed += model1_WorkFailed;
+            // The layer dialog closes with the page; attached once here, not on every import.
+            Disposed += (v, by) => CloseLayerVisibilityDialog();
+            VisibleChanged += (cb, co) =>
+            {
+                if (!Visible)
+                    CloseLayerVisibilityDialog();
+            };
             // The layer list is bound to model1 right away, so SyncLayers shows the layers that
             // exist at construction time. The list is synced again when drawings are loaded.
             this.layersListView.Environment = model1;

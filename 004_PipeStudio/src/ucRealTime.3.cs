@@ -203,7 +203,7 @@ namespace PipeStudio
                             case "_FAULT_HIGH_FLOWRATE": view = _d_model.S_FAULT_HIGH_FLOWRATE[0]; found = true; break;
                             case "_FAULT_LOW_FLOWRATE": view = _d_model.S_FAULT_LOW_FLOWRATE[0]; found = true; break;
                             case "_INIT_FLOWMETER": view = _d_model.S_INIT_FLOWMETER[0]; found = true; break;
-                            case "_FAULT_FLOWMETER": view = _d_model.S_INIT_FLOWMETER[0]; found = true; break;
+                            case "_FAULT_FLOWMETER": view = _d_model.S_FAULT_FLOWMETER[0]; found = true; break;
                             case "_TEMPERATURE_EVENT": view = _d_model.S_TEMPERATURE_EVENT[0]; found = true; break;
                             default: break;
                         }
@@ -242,7 +242,7 @@ namespace PipeStudio
                             case "_FAULT_HIGH_FLOWRATE": view = _d_model.S_FAULT_HIGH_FLOWRATE[1]; found = true; break;
                             case "_FAULT_LOW_FLOWRATE": view = _d_model.S_FAULT_LOW_FLOWRATE[1]; found = true; break;
                             case "_INIT_FLOWMETER": view = _d_model.S_INIT_FLOWMETER[1]; found = true; break;
-                            case "_FAULT_FLOWMETER": view = _d_model.S_INIT_FLOWMETER[1]; found = true; break;
+                            case "_FAULT_FLOWMETER": view = _d_model.S_FAULT_FLOWMETER[1]; found = true; break;
                             case "_TEMPERATURE_EVENT": view = _d_model.S_TEMPERATURE_EVENT[1]; found = true; break;
                             default: break;
                         }
@@ -374,8 +374,8 @@ namespace PipeStudio
                     case "_INIT_QUICK_COMPENSATION": txt = PipeFunction.GET_String("_il detector sta compensando il CARV (quick compensation).  Le misure scvPercent e blueRatio sono da considerare “preliminari”."); break;
                     case "_FAULT_HIGH_FLOWRATE": txt = PipeFunction.GET_String("_il flusso è troppo alto (rottura tubo)."); break;
                     case "_FAULT_LOW_FLOWRATE": txt = PipeFunction.GET_String("_il flusso è troppo basso (ostruzione tubo)."); break;
-                    case "_INIT_FLOWMETER": txt = PipeFunction.GET_String("_il misuratore di flusso è in guasto. Le misure speed e temperature non sono valide."); break;
-                    case "_FAULT_FLOWMETER": txt = PipeFunction.GET_String("_il detector sta inizializzando il misuratore di flusso è in guasto. Le misure speed e temperature non sono valide."); break;
+                    case "_FAULT_FLOWMETER": txt = PipeFunction.GET_String("_il misuratore di flusso è in guasto. Le misure speed e temperature non sono valide."); break;
+                    case "_INIT_FLOWMETER": txt = PipeFunction.GET_String("_il detector sta inizializzando il misuratore di flusso è in guasto. Le misure speed e temperature non sono valide."); break;
                     case "_TEMPERATURE_EVENT": txt = PipeFunction.GET_String("_la temperatura dell’aria è superiore alla soglia programmata."); break;
                     default: break;
                 }

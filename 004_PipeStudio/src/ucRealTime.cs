@@ -182,14 +182,16 @@ namespace PipeStudio
             RiempiDashes(flpDet1, 0);
             RiempiDashes(flpDet2, 1);
 
+            // Both events are raised on the polling task's thread; the flags (shown there for the
+            // first time), the dialog and the button belong to the UI thread.
             _d_model.AggiornaDati += new PipeRealTime.EventHandlerUpdateData((s, args) =>
             {
-                RefreshGraph();
+                BeginInvoke(new MethodInvoker(RefreshGraph));
             });
 
             _d_model.Disconnect += new PipeRealTime.EventHandlerDisconnect((s, args) =>
             {
-                DisconnectError();
+                BeginInvoke(new MethodInvoker(DisconnectError));
             });
 
             // Animations are turned off only for ccDetector1; the other charts keep their own

@@ -323,7 +323,7 @@ namespace SellaNex {
 					["PanelId"] = panelId,
 					["Address"] = address,
 					["Zones"] = JArray.FromObject(zones),
-				});
+				}, immediate: true);
 
 		/// <summary>
 		///     Sets EVAC/STIPA testing or Alarm/EVAC emergency for audio zones
@@ -376,7 +376,7 @@ namespace SellaNex {
 					["SourceId"] = sourceId,
 					["Zones"] = JArray.FromObject(zones),
 					["Operation"] = (int) operation
-				});
+				}, immediate: true);
 
 		/// <summary>
 		///     Creates new STIPA test record

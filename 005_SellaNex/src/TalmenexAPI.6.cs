@@ -89,7 +89,7 @@ namespace SellaNex
         /// already has users. It does not say whether the bind itself succeeded; that is in the
         /// ReplyHeader.
         /// </summary>
-        public async Task<(ReplyHeader, bool)>                    BindOTPImmediateAsync               (string serial, string otp) => await FetchData<bool> ("BindOTPImmediate", new JObject() { ["Serial"] = serial, ["OTP"] = otp }, dataRootToken: "Data.HasUsers");
+        public async Task<(ReplyHeader, bool)>                    BindOTPImmediateAsync               (string serial, string otp) => await FetchData<bool> ("BindOTPImmediate", new JObject() { ["Serial"] = serial, ["OTP"] = otp }, immediate: true, dataRootToken: "Data.HasUsers");
 
 
 

@@ -480,7 +480,7 @@ namespace SellaNex
             // of letting them fail again.
             WSCancellationTokenSrc.Cancel();
             wsClient.Abort();
-            OnWSAbruptDisconnection();
+            OnWSAbruptDisconnection?.Invoke();
         }
 
         /// <summary>

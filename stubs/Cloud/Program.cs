@@ -18,10 +18,10 @@ namespace Cloud
             catch (ArgumentException ex)
             {
                 Console.Error.WriteLine(ex.Message);
-                Console.Error.WriteLine("usage: Cloud.exe [--port 8780] [--user name:password]... [--device id,name,serial,host:port]... [--ttl seconds] [--minutes 480]");
+                Console.Error.WriteLine("usage: Cloud.exe [--port 8780] [--user name:password]... [--device id,name,serial,host:port]... [--ws-port 0] [--ttl seconds] [--minutes 480]");
                 return 2;
             }
-            Console.WriteLine("Cloud stand-in listening on http://127.0.0.1:" + server.Port + "/ (rest, data, push)");
+            Console.WriteLine("Cloud stand-in listening on http://127.0.0.1:" + server.Port + "/ (rest, data, push), ws://127.0.0.1:" + server.WsPort + "/ws");
             Thread.Sleep(TimeSpan.FromMinutes(server.Minutes));
             server.Stop();
             return 0;

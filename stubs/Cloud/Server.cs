@@ -20,7 +20,7 @@ using PipeStudio;
 
 namespace Cloud
 {
-    public sealed class Server
+    public sealed partial class Server
     {
         // The API's error codes (SellaNex ErrorCode).
         const int NOERROR = 0, BADVERB = 1, BADMETHOD = 2, MISSINGPARAMETER = 3, BADPARAMETER = 4, EXCEPTION = 6,
@@ -31,7 +31,7 @@ namespace Cloud
         static readonly uint[] LOG_AREAS = { 0x80C00000, 0x80E00000 };
         static readonly DateTime EPOCH = new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc);
 
-        sealed class Session { public string User, ClientId, Token; public DateTime Expiry; }
+        sealed class Session { public string User, ClientId, Token, Name, Info; public DateTime Expiry, Created; }
         sealed class Device { public ulong Id; public string Name, Serial, Host; public int Port; }
         sealed class Link { public string User, ClientId; public Device Device; public TcpClient Tcp; }
 
@@ -65,6 +65,7 @@ namespace Cloud
                 {
                     case "--port": s.Port = int.Parse(value); break;
                     case "--minutes": s.Minutes = int.Parse(value); break;
+                    case "--ws-port": s.WsPort = int.Parse(value); break;
                     case "--ttl": s.ttl = TimeSpan.FromSeconds(double.Parse(value, CultureInfo.InvariantCulture)); break;
                     case "--user":
                         int colon = value.IndexOf(':');
@@ -94,12 +95,14 @@ namespace Cloud
             s.listener.Prefixes.Add("http://127.0.0.1:" + s.Port + "/");
             s.listener.Start();
             new Thread(s.Accept) { IsBackground = true }.Start();
+            s.StartSockets();
             return s;
         }
 
         public void Stop()
         {
             listener.Close();
+            StopSockets();
             lock (handles)
             {
                 foreach (Link l in handles.Values)
@@ -125,13 +128,18 @@ namespace Cloud
             string path = ctx.Request.Url.AbsolutePath.TrimEnd('/'), method = path;
             try
             {
-                string body = new StreamReader(ctx.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                var raw = new MemoryStream();
+                ctx.Request.InputStream.CopyTo(raw);
+                string body = Encoding.UTF8.GetString(raw.ToArray());
                 if (path.StartsWith("/push/"))
                     reply = Push(path.Substring(6), ctx.Request.HttpMethod, HttpUtility.ParseQueryString(body));
+                else if (path.StartsWith("/files/"))
+                    reply = Download(path.Substring(7));
                 else
                 {
                     string req = ctx.Request.QueryString["req"] ?? FormField(ctx.Request.ContentType, body, "req");
                     JObject request = req == null ? null : JObject.Parse(req);
+                    request?.AddAnnotation(FileParts(ctx.Request.ContentType, raw.ToArray()));
                     method += " " + request?["Method"];
                     reply = request == null ? Reply(MISSINGPARAMETER, "req is missing") : Call(path, request);
                 }
@@ -141,8 +149,9 @@ namespace Cloud
                 reply = Reply(EXCEPTION, ex.Message);
             }
             Console.WriteLine(DateTime.Now.ToString("HH:mm:ss ") + method + ": " + (reply["Status"] ?? reply["status"]));
-            byte[] bytes = Encoding.UTF8.GetBytes(reply.ToString(Formatting.None));
-            ctx.Response.ContentType = "application/json";
+            Binary binary = reply.Annotation<Binary>();
+            byte[] bytes = binary?.Bytes ?? Encoding.UTF8.GetBytes(reply.ToString(Formatting.None));
+            ctx.Response.ContentType = binary?.Type ?? "application/json";
             ctx.Response.ContentLength64 = bytes.Length;
             ctx.Response.OutputStream.Write(bytes, 0, bytes.Length);
             ctx.Response.Close();
@@ -184,7 +193,7 @@ namespace Cloud
             JObject p = req["Params"] as JObject ?? new JObject();
             if (path != "/rest" && path != "/data")
                 return Reply(BADURL, "No endpoint at " + path);
-            if ((path == "/data") != method.StartsWith("Direct"))
+            if (path == "/rest" ? method.StartsWith("Direct") : !method.StartsWith("Direct") && !DATA_METHODS.Contains(method))
                 return Reply(BADMETHOD, method + " is not served at " + path);
             if (method == "RegisterClient")
                 return Register(p, (string)p["ClientId"] ?? (string)req["ClientId"]);
@@ -242,9 +251,20 @@ namespace Cloud
                     try { return Relay(once, p); }
                     finally { once.Tcp?.Close(); }
                 case "FA100GetDatalog": return d == null ? Reply(DEVUNKNOWN, "Unknown device") : Datalog(d, p);
-                default: return Reply(BADMETHOD, "Unknown method " + method);
+                default:
+                    JObject served = null;
+                    ServeLibrary(s, d, method, p, ref served);
+                    ServeFire(s, d, method, p, ref served);
+                    if (served != null)
+                        Announce(s, d, method, p, served);
+                    return served ?? Reply(BADMETHOD, "Unknown method " + method);
             }
         }
+
+        // The purposes of the library's other calls, each group in its own file.
+        partial void ServeLibrary(Session s, Device d, string method, JObject p, ref JObject reply);
+        partial void ServeFire(Session s, Device d, string method, JObject p, ref JObject reply);
+        partial void Announce(Session s, Device d, string method, JObject p, JObject reply);
 
         JObject Register(JObject p, string clientId)
         {
@@ -255,7 +275,8 @@ namespace Cloud
                 return Reply(AUTHFAILED, "Authentication failed: wrong password");
             if (string.IsNullOrEmpty(clientId))
                 return Reply(MISSINGPARAMETER, "ClientId is missing");
-            var s = new Session { User = user, ClientId = clientId, Token = NewId(), Expiry = DateTime.UtcNow + ttl };
+            var s = new Session { User = user, ClientId = clientId, Token = NewId(), Expiry = DateTime.UtcNow + ttl,
+                Name = (string)p["ClientName"], Info = (string)p["ClientInfo"], Created = DateTime.UtcNow };
             lock (sessions)
             {
                 foreach (Session old in sessions.Values.Where(o => o.User == user && o.ClientId == clientId).ToList())

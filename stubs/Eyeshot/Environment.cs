@@ -104,7 +104,8 @@ namespace devDept.Eyeshot
             {
                 owner.DrawToBitmap(full, new Rectangle(0, 0, full.Width, full.Height));
                 using (var scaled = new Bitmap(full, Math.Max(1, (int)(full.Width * scale)), Math.Max(1, (int)(full.Height * scale))))
-                    scaled.Save(fileName, format);
+                using (var file = System.IO.File.Create(fileName))
+                    scaled.Save(file, format);
             }
         }
     }

@@ -45,7 +45,9 @@ namespace FA100
         readonly uint serial;
         readonly long boot;
         long eventCount, clockOffset, nextLog;
+        readonly int[] raised = new int[2];
         bool programming;
+        public static int Detectors = 1;   // heads enabled from the factory (--detectors)
         ushort fanRpm = 2500;
         int screen = -2, item;
 
@@ -69,7 +71,7 @@ namespace FA100
             Set("wifi.listeningPort", 0, port.ToString());
             if (scheme >= 2) Factory("cloud.faultDelay=60;cloud.timeSync=1", 0);
             for (int d = 0; d < 2; d++)
-                Factory(DETECTOR + ";detector.flags:enabled=" + (d == 0 ? 1 : 0) + ";detector.detectorLabel=DETECTOR " + (d + 1), d * REC);
+                Factory(DETECTOR + ";detector.flags:enabled=" + (d < Detectors ? 1 : 0) + ";detector.detectorLabel=DETECTOR " + (d + 1), d * REC);
             for (int n = 0; n < 10; n++)
                 Factory(n < 4 ? "tbio.thresholds@0=15000;tbio.thresholds@2=26000;tbio.thresholds@4=44000;tbio.attribs:pullup=1;tbio.attribs:polarity=1;tbio.label=I/O " + (n + 1)
                               : "tbio.attribs:direction=1;tbio.attribs:polarity=1;tbio.label=RELAY " + (n - 3), n * IO);
@@ -221,6 +223,19 @@ namespace FA100
             return list.ToArray();
         }
 
+        /// <summary>
+        /// Raises (or, a second time, clears) status bit 0-13 of head d from the console; the next
+        /// request steps the model at once, so the bit, its event and its log record follow.
+        /// </summary>
+        public void Raise(int d, int bit)
+        {
+            lock (this)
+            {
+                raised[d] ^= 1 << bit;
+                nextLog = Math.Min(nextLog, Now());
+            }
+        }
+
         long Now()
         {
             return DateTimeOffset.UtcNow.ToUnixTimeSeconds() + clockOffset;
@@ -258,7 +273,7 @@ namespace FA100
             double temp = 22 + 3 * Math.Sin(t / 7200.0) + rnd.NextDouble() * 0.5;
             h.contam = (byte)Math.Min(100, 5 + (t - boot) / 3600);
 
-            int s = 0;
+            int s = raised[d];
             if (scv >= 100) s |= 1;
             if (scv >= Num("detector.warningThr", rec)) s |= 1 << 1;
             if (scv >= Num("detector.customThr", rec)) s |= 1 << 2;

@@ -28,7 +28,8 @@ namespace FA100
                     case "--scheme": scheme = int.Parse(args[i + 1]); break;
                     case "--minutes": minutes = int.Parse(args[i + 1]); break;
                     case "--serial": serial = Convert.ToUInt32(args[i + 1], 16); break;
-                    default: Console.Error.WriteLine("usage: FA100.exe [--port 3060] [--scheme 1|2] [--minutes 480] [--serial hex]"); return 2;
+                    case "--detectors": Device.Detectors = int.Parse(args[i + 1]); break;
+                    default: Console.Error.WriteLine("usage: FA100.exe [--port 3060] [--scheme 1|2] [--minutes 480] [--serial hex] [--detectors 1|2]"); return 2;
                 }
             }
             var listener = new TcpListener(IPAddress.Loopback, port);
@@ -37,6 +38,18 @@ namespace FA100
             var device = new Device(scheme, serial, (ushort)port);
             Console.WriteLine("FA100 stand-in listening on 127.0.0.1:" + port);
             new Thread(() => { Thread.Sleep(TimeSpan.FromMinutes(minutes)); Environment.Exit(0); }) { IsBackground = true }.Start();
+            // A console line "<detector 1|2> <status bit 0-13>" raises or clears that fault/alarm bit.
+            new Thread(() =>
+            {
+                string line;
+                while ((line = Console.ReadLine()) != null)
+                {
+                    string[] w = line.Split(' ');
+                    int d, bit;
+                    if (w.Length == 2 && int.TryParse(w[0], out d) && int.TryParse(w[1], out bit) && d >= 1 && d <= 2 && bit >= 0 && bit <= 13)
+                        device.Raise(d - 1, bit);
+                }
+            }) { IsBackground = true }.Start();
             while (true)
             {
                 TcpClient client = listener.AcceptTcpClient();

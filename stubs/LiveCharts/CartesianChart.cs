@@ -1,6 +1,6 @@
 // Stand-in for LiveCharts.WinForms.CartesianChart (classic LiveCharts): a GDI+ control that draws
-// each visible series as a polyline over DateTime ticks, the first Y axis' sections as bands or
-// lines, the separators and the tick labels. No legend, tooltips, zoom or animation.
+// each visible series as a polyline over DateTime ticks (or the X of ObservablePoints), the first Y axis' sections as bands or
+// lines, the separators, the tick labels and a one-line legend. No tooltips, zoom or animation.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -34,6 +34,7 @@ namespace LiveCharts.WinForms
         public AxesCollection AxisX { get; } = new AxesCollection();
         public AxesCollection AxisY { get; } = new AxesCollection();
         public bool DisableAnimations { get; set; }
+        public LegendLocation LegendLocation { get; set; }
 
         void OnChartChanged(object sender, EventArgs e) => Redraw();
 
@@ -60,12 +61,14 @@ namespace LiveCharts.WinForms
             g.SmoothingMode = SmoothingMode.AntiAlias;
             Axis ax = AxisX.FirstOrDefault(), ay = AxisY.FirstOrDefault();
             var lines = Series.Where(s => s.Visibility == Visibility.Visible && s.Values != null)
-                .Select(s => (series: s, points: s.Values.OfType<DateTimePoint>().Select(p => (x: (double)p.DateTime.Ticks, y: p.Value)).ToList()))
+                .Select(s => (series: s, points: s.Values.OfType<DateTimePoint>().Select(p => (x: (double)p.DateTime.Ticks, y: p.Value))
+                    .Concat(s.Values.OfType<ObservablePoint>().Select(p => (x: p.X, y: p.Y))).ToList()))
                 .ToList();
             var (xlo, xhi) = Range(ax, lines.SelectMany(l => l.points).Select(p => p.x));
             var (ylo, yhi) = Range(ay, lines.SelectMany(l => l.points).Select(p => p.y));
+            shown = (xlo, xhi, ylo, yhi);
 
-            var r = new RectangleF(50, 8, Math.Max(1, Width - 80), Math.Max(1, Height - 32));
+            var r = Plot;
             float X(double v) => Clamp(r.Left + (v - xlo) / (xhi - xlo) * r.Width);
             float Y(double v) => Clamp(r.Bottom - (v - ylo) / (yhi - ylo) * r.Height);
 
@@ -103,7 +106,27 @@ namespace LiveCharts.WinForms
                         g.DrawLines(pen, points.Select(p => new PointF(X(p.x), Y(p.y))).ToArray());
                 g.ResetClip();
                 g.DrawRectangle(Pens.Gray, r.X, r.Y, r.Width, r.Height);
+                // The legend (any location but None): the series' titles in their colours, on top.
+                float lx = r.Left + 4;
+                foreach (var (series, _) in lines.Where(l => LegendLocation != LegendLocation.None && !string.IsNullOrEmpty(l.series.Title)))
+                    using (var brush = new SolidBrush(ToGdi(series.Stroke, Color.SteelBlue)))
+                    {
+                        g.DrawString(series.Title, Font, brush, lx, r.Top + 2);
+                        lx += g.MeasureString(series.Title, Font).Width + 12;
+                    }
             }
+        }
+
+        RectangleF Plot => new RectangleF(50, 8, Math.Max(1, Width - 80), Math.Max(1, Height - 32));
+
+        (double xlo, double xhi, double ylo, double yhi) shown = (0, 1, 0, 1);
+
+        /// <summary>The chart values (x, y) under a point of the control, as last drawn.</summary>
+        public PointF ConvertToChartValues(Point screen)
+        {
+            RectangleF r = Plot;
+            return new PointF((float)(shown.xlo + (screen.X - r.Left) / r.Width * (shown.xhi - shown.xlo)),
+                (float)(shown.ylo + (r.Bottom - screen.Y) / r.Height * (shown.yhi - shown.ylo)));
         }
 
         // MinValue/MaxValue of the axis, NaN meaning the extent of the data.

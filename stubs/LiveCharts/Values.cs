@@ -21,6 +21,8 @@ namespace LiveCharts
 
     public class AxesCollection : ObservableCollection<Axis> { }
 
+    public enum LegendLocation { None, Top, Bottom, Left, Right }
+
     /// <summary>Raised on any change of values or visibility, so that the charts redraw.</summary>
     internal static class ChartChanges
     {
@@ -37,6 +39,14 @@ namespace LiveCharts.Defaults
         public DateTimePoint(DateTime dateTime, double value) { DateTime = dateTime; Value = value; }
         public DateTime DateTime { get; set; }
         public double Value { get; set; }
+    }
+
+    public class ObservablePoint
+    {
+        public ObservablePoint() { }
+        public ObservablePoint(double x, double y) { X = x; Y = y; }
+        public double X { get; set; }
+        public double Y { get; set; }
     }
 }
 

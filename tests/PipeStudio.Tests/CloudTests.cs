@@ -1,3 +1,5 @@
+extern alias CloudStub;
+using Cloud = CloudStub::Cloud;
 using System;
 using System.IO;
 using System.Threading;

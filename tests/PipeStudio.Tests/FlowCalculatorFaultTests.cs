@@ -65,6 +65,20 @@ namespace PipeStudio.Tests
         }
 
         [Fact]
+        public void ShownClass_StartsFromTheDetectorsClass_NotFromTheTreesDefault()
+        {
+            // a first run with no option touched: the holes meet class A's limits, the detectors are set to C
+            FormCalcolo form = Open(out R_Sensor sensor);
+            CalcPlant.Find<Button>(form, "btnCalc").PerformClick();
+            CalcPlant.Pump(() => !form.m_oWorker.IsBusy && CalcPlant.Find<Panel>(form, "pnlMain").Enabled);
+
+            Assert.Equal(HW_DetClass.C, sensor.Get_Class(0));
+            Assert.Equal("C", CalcPlant.Find<Label>(form, "lblCalcClass1").Text);
+            Assert.Equal("C", CalcPlant.Find<Label>(form, "lblCalcClass2").Text);
+            using (CalcPlant.Answer("btn2")) form.Close();
+        }
+
+        [Fact]
         public void StopButton_CancelsTheRun()
         {
             FormCalcolo form = Open(out R_Sensor sensor);

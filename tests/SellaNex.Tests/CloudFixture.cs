@@ -1,3 +1,7 @@
+#if CLOUD_ALIAS
+extern alias CloudStub;
+using Cloud = CloudStub::Cloud;
+#endif
 using System;
 using System.Diagnostics;
 using System.Globalization;
@@ -14,15 +18,22 @@ public sealed class CloudFixture : IDisposable
     public readonly Process Device;
     public readonly int DevicePort;
 
-    public CloudFixture()
+    public CloudFixture() : this("")
+    {
+    }
+
+    /// <summary>The stand-in device with more arguments, e.g. "--detectors 2" (not public: xunit wants one public constructor).</summary>
+    internal CloudFixture(string more)
     {
         string exe = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "FA100.exe");
-        string args = "--port 0 --minutes 10";
+        string args = "--port 0 --minutes 10 " + more;
         bool mono = Type.GetType("Mono.Runtime") != null;
         Device = Process.Start(new ProcessStartInfo(mono ? "mono" : exe, mono ? "\"" + exe + "\" " + args : args)
         {
             UseShellExecute = false,
             RedirectStandardOutput = true,
+            // a line "<detector> <status bit>" raises or clears a fault/alarm in the device
+            RedirectStandardInput = true,
         });
         string line = Device.StandardOutput.ReadLine();
         DevicePort = int.Parse(line.Substring(line.LastIndexOf(':') + 1));

@@ -8,6 +8,7 @@ namespace SellaNex.Data
     {
         public VolEq Settings;
         public int[] Zones;
+        [Newtonsoft.Json.JsonProperty]
         private int Flags;
         public bool ShowZones => (Flags & 1) == 1;
         public bool LocalEnabled => (Flags & 1) == 1;
