@@ -70,7 +70,23 @@ class Program
         var (nh, counters) = api.GetUserNotificationCounters();
         Show("6. GetUserNotificationCounters", nh, counters);
 
-        // purposes 7-11
+        // 7. fire system events and commands: the device's event log taken in by a poll
+        Show("7. RequestPoll", api.Fire_RequestPoll(device, PollType.STATUS_UPDATE));
+        var (eh, events) = api.GetFireDeviceEvents(device, false, reverse: true, limit: 1);
+        Show("7. GetFireDeviceEvents", eh, events?.Length > 0 ? events[0].EventDate + " " + events[0].Description : null);
+        // 8. fire audio
+        var (ah, zones) = api.FireAudioZonesToEmergency(device, null, EmergencyLevel.EVACUATION, new uint[] { 1, 2 });
+        Show("8. FireAudioZonesToEmergency", ah, zones);
+        // 9. reports and documents
+        Show("9. RequestReport", api.RequestReport(device));
+        var (rh, report) = api.GetMaintenanceReport(device, FileType.PDF);
+        Show("9. GetMaintenanceReport", rh, Read(report));
+        // 10. FA100 over REST
+        var (th, status) = api.FA100ReadStatus(device);
+        Show("10. FA100ReadStatus", th, status?.Detectors);
+        // 11. video: the device's LCD as a picture
+        var (vh, snapshot) = api.RequestSnapshot(device);
+        Show("11. RequestSnapshot", vh, Read(snapshot));
 
         // 12. live events: a message posted to all, received on the WebSocket opened above
         Show("12. PostWSMessage", api.PostWSMessage("intrusion-to-all", new { Text = "hello from the example" }));

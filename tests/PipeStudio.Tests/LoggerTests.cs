@@ -171,6 +171,7 @@ namespace PipeStudio.Tests
         [Fact]
         public void DownloadedEvents_KeepTheirDetail()
         {
+            Open();
             using (var device = new CloudFixture())
             {
                 Assert.True(Connect(device, false).GET_PIN_VALIDATION("1111111"));
@@ -184,6 +185,7 @@ namespace PipeStudio.Tests
         [Fact]
         public void OldLogger_ReadsTheDeviceLogAreasAndKeepsTheEventDetail()
         {
+            Open();
             using (var device = new CloudFixture())
             {
                 Assert.True(Connect(device, false).GET_PIN_VALIDATION("1111111"));
