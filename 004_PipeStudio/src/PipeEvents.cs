@@ -58,7 +58,7 @@ namespace PipeStudio
 
                         System.Console.WriteLine("Detector:0; recived_block {0}", blocks.Count);
 
-                        while (blocks.Count != 0)
+                        while (blocks.Count != 0 && IsReading)
                         {
                             EventBlockStatus block = blocks.First();
 
@@ -72,13 +72,11 @@ namespace PipeStudio
 
                             System.Console.WriteLine("Detector:0; Blocco: {0}; Indirizzo: {1 };", block.ID, block.address);
 
-                            // TimAcq_Tick never returns "NODATA" as shown, so this branch is not
-                            // reached by its own results; the block would stay at the head of the
-                            // list if it were.
                             if (TimAcq_Tick(block.address) == "NODATA")
                             {
                                 IsReading = false;
                                 Disconnect.Invoke(this, new EventArgs());
+                                return;
                             }
                             else
                             {
@@ -93,9 +91,11 @@ namespace PipeStudio
 
                         Finish.Invoke(this, new EventArgs());
                     }
-                    catch (Exception)
+                    catch (Exception e)
                     {
-                        return;
+                        logger.Error(e.Message);
+                        IsReading = false;
+                        Disconnect.Invoke(this, new EventArgs());
                     }
 
                     return;
@@ -113,8 +113,7 @@ namespace PipeStudio
 
         public void Stop()
         {
-            // Only clears the flag; the worker loop here does not check it, so a running read
-            // continues to the end.
+            // The worker loop stops before its next block and raises Finish.
             IsReading = false;
         }
 
@@ -169,7 +168,7 @@ namespace PipeStudio
                 logger.Error(e.Message);
             }
 
-            return "";
+            return "NODATA";
         }
     }
 }
