@@ -119,7 +119,7 @@ namespace PipeStudio
                     DataLen = 0
                 };
 
-                if ((!_tokenValid || _api == null) && !await InitFromStoredToken_NoLockAsync().ConfigureAwait(false))
+                if (!_tokenValid || _api == null)
                     return result;
 
                 // endDate default "now"
@@ -270,22 +270,6 @@ namespace PipeStudio
             await _gate.WaitAsync().ConfigureAwait(false);
             try
             {
-                return await InitFromStoredToken_NoLockAsync().ConfigureAwait(false);
-            }
-            finally
-            {
-                _gate.Release();
-            }
-        }
-
-        /// <summary>
-        /// TryInitFromStoredTokenAsync for callers already holding _gate: the cloud calls below run
-        /// it when they find no session, so the first use of the cloud channel restores the stored one.
-        /// </summary>
-        private async Task<bool> InitFromStoredToken_NoLockAsync()
-        {
-            try
-            {
                 var ini = new IniParser(PipeStatic.FILE_LOCAL_SETTINGS_DIR, true);
                 string encToken = ini.GetEncryptedSetting("SETTINGS", "TOKEN");
 
@@ -303,6 +287,10 @@ namespace PipeStudio
                 SetInvalid_NoLock();
                 return false;
             }
+            finally
+            {
+                _gate.Release();
+            }
         }
 
         /// <summary>
@@ -313,7 +301,7 @@ namespace PipeStudio
 
         /// <summary>
         /// Login con username/password.
-        /// Salva il token ritornato dal cloud.
+        /// Salva il token ritornato dal cloud (lowercase).
         /// Salva TOKEN + USER in INI con shift-crypt.
         /// </summary>
         public async Task<bool> LoginAsync(string username, string password)
@@ -345,9 +333,9 @@ namespace PipeStudio
                     return false;
                 }
 
-                // The token is trimmed and stored as the cloud gave it. The stored-token path sends
-                // it back exactly as it was saved.
-                var token = (data.Token ?? string.Empty).Trim();
+                // The token is trimmed and stored in lowercase. The stored-token path sends it
+                // back exactly as it was saved.
+                var token = (data.Token ?? string.Empty).Trim().ToLowerInvariant();
 
                 var ini = new IniParser(PipeStatic.FILE_LOCAL_SETTINGS_DIR, true);
                 ini.AddEncryptedSetting("SETTINGS", "TOKEN", token);
@@ -377,7 +365,7 @@ namespace PipeStudio
         }
 
         /// <summary>
-        /// Logout: direct close all + unregister + cancella token da INI (svuota SETTINGS/TOKEN)
+        /// Logout: unregister + direct close all + cancella token da INI (svuota SETTINGS/TOKEN)
         /// </summary>
         public async Task LogoutAsync()
         {
@@ -385,8 +373,8 @@ namespace PipeStudio
             try
             {
                 // best effort
-                try { if (_api != null) await _api.DirectCloseAllHandlesAsync().ConfigureAwait(false); } catch (Exception ex) { logger.Warn(ex); }
                 try { if (_api != null) await _api.UnregisterClientAsync().ConfigureAwait(false); } catch (Exception ex) { logger.Warn(ex); }
+                try { if (_api != null) await _api.DirectCloseAllHandlesAsync().ConfigureAwait(false); } catch (Exception ex) { logger.Warn(ex); }
                 _directHandles.Clear();
 
                 DisposeApi();
@@ -418,7 +406,7 @@ namespace PipeStudio
             try
             {
                 // default: se non c'è token/api, non facciamo crash 
-                if ((!_tokenValid || _api == null) && !await InitFromStoredToken_NoLockAsync().ConfigureAwait(false))
+                if (!_tokenValid || _api == null)
                     return (new ReplyHeader(), null);
 
                 // Open
@@ -497,7 +485,7 @@ namespace PipeStudio
             await _gate.WaitAsync().ConfigureAwait(false);
             try
             {
-                if ((!_tokenValid || _api == null) && !await InitFromStoredToken_NoLockAsync().ConfigureAwait(false))
+                if (!_tokenValid || _api == null)
                     return new List<CloudDeviceItem>();
 
                 // 0 = ENTITY_ID_SELF (installazione corrente)
@@ -601,7 +589,7 @@ namespace PipeStudio
             }
         }
 
-        private async Task<bool> InitWithToken_NoLockAsync(string token)
+        private async Task<bool> InitWithToken_NoLockAsync(string tokenLower)
         {
             try
             {
@@ -613,7 +601,7 @@ namespace PipeStudio
                 // InitAPI con token (no username/password)
                 var (hdr, _) = await _api.InitAPIAsync(
                     clientId: clientId,
-                    token: token).ConfigureAwait(false);
+                    token: tokenLower).ConfigureAwait(false);
 
                 if (!hdr)
                 {
@@ -659,7 +647,7 @@ namespace PipeStudio
             var DATA = PipeFunction.GET_STR_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "DATA");
             var PUSH = PipeFunction.GET_STR_INIFILE(PipeStatic.FILE_LOCAL_SETTINGS_DIR, "SETTINGS", "PUSH");
 
-            var api = new TalmenexAPI(
+            return new TalmenexAPI(
                 rest_url: string.IsNullOrEmpty(REST) ? "https://api.sellanex.com" : REST,
                 ws_url: string.IsNullOrEmpty(WS) ? "wss://ws.sellanex.com/events" : WS,
                 data_url: string.IsNullOrEmpty(DATA) ? "https://data.sellanex.com" : DATA,
@@ -668,14 +656,6 @@ namespace PipeStudio
                 name: PipeStatic.CLOUD_APP_NAME,
                 pushAppId: PipeStatic.CLOUD_APP_ID
             );
-            // A renewed token replaces the stored one, which the cloud no longer accepts.
-            api.OnUserTokenRenewed += () =>
-            {
-                var ini = new IniParser(PipeStatic.FILE_LOCAL_SETTINGS_DIR, true);
-                ini.AddEncryptedSetting("SETTINGS", "TOKEN", api.UserToken);
-                ini.SaveSettings();
-            };
-            return api;
         }
 
         private static string BuildClientId()

@@ -538,10 +538,7 @@ namespace PipeStudio
                 @"ALTER TABLE sensors ADD COLUMN cloud_time_sync BOOLEAN;",
                 @"INSERT INTO info ( [desc], version, id ) VALUES ('Aggiunti parametri cloud: event mask, timezone, fault delay, enable, time sync', '1.0.2', 3 );",
                 @"ALTER TABLE floors ADD COLUMN imported_layer_visibility TEXT;",
-                @"INSERT INTO info ( [desc], version, id ) VALUES ('Aggiunta la persistenza della visibilità layer importati nelle planimetrie', '1.0.3', 4 );",
-                @"ALTER TABLE sensors ADD COLUMN com VARCHAR;",
-                @"ALTER TABLE sensors ADD COLUMN ip_port INTEGER;",
-                @"INSERT INTO info ( [desc], version, id ) VALUES ('Aggiunte la porta COM e la porta IP del collegamento al sensore', '1.0.4', 5 );"
+                @"INSERT INTO info ( [desc], version, id ) VALUES ('Aggiunta la persistenza della visibilità layer importati nelle planimetrie', '1.0.3', 4 );"
         };
 
         public int CREATE_AllTables()
@@ -874,14 +871,6 @@ namespace PipeStudio
 
                                     case "ip":
                                         sensor.i_ip = ParseIpSafe(GetStringSafe(val));
-                                        break;
-
-                                    case "com":
-                                        sensor.i_com = GetStringSafe(val) != "" ? GetStringSafe(val) : sensor.i_com;
-                                        break;
-
-                                    case "ip_port":
-                                        sensor.i_port = GetIntSafe(val, sensor.i_port);
                                         break;
 
 

@@ -47,8 +47,7 @@ namespace PipeStudio {
             A_SLIDING=705,A_TEL_JOINT=706,A_FILTER_25=707,A_FILTER_10=708,A_FILTER_50=709,
             A_ELBOW_45=801,A_GLUE500=805,A_OPENJOINT=806,A_CLEARTUBE=807,A_REDTUBE=808,
             A_3WVALVE=809,A_JOINT_M_F_1=810,A_JOINT_M_F_2=811,
-            MANIFOLD_BRANCH=5,SINGLE_BRANCH=6,DOUBLE_BRANCH=7,ZERO_NODE=8,N_MAIN_PIPE=402,
-            N_TEST_HOLE=504,N_0_HOLE=505,HOLE_TO_DESIGN=506,N_TEST_TRAP=602,N_FIRE_TRAP=603
+            N_MAIN_PIPE=402,N_TEST_HOLE=504,N_0_HOLE=505,HOLE_TO_DESIGN=506
         };
         public enum Area { Africa, America, Antarctica, Asia, Atlantic, Australia, Etc, Europe, Indian, Pacific };
         public enum IOType { NAC, RELE };

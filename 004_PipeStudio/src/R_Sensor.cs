@@ -389,8 +389,6 @@ namespace PipeStudio
                     i_ip = new int[] { 192, 168, 4, 1 };
                 }
                 dic.Add("ip", string.Format("{0}.{1}.{2}.{3}", i_ip[0], i_ip[1], i_ip[2], i_ip[3]));
-                dic.Add("ip_port", i_port);
-                dic.Add("com", i_com);
                 dic.Add("connection_kind", (int)i_connectionKind);
                 dic.Add("use_con", i_connectionKind == PipeEnum.ConnectionKind.UsbSerial);
                 dic.Add("language", (int)s_language);

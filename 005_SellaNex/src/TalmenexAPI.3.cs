@@ -537,6 +537,7 @@ namespace SellaNex
             // Sends no form and does not require the user token, so it resets the badge without
             // sending credentials.
             return (await FetchJData("resetbadge", null,
+                      initializingMethod: true,
                       endPoint: Endpoint.PUSH)).Item1;
         }
         /// <summary>
@@ -555,6 +556,7 @@ namespace SellaNex
             // The badge count goes as a form field to the PUSH endpoint without requiring the user
             // token.
             return (await FetchJData("setbadge", null,
+                              initializingMethod: true,
                               endPoint: Endpoint.PUSH,
                               httpContent: content, isGet: false)).Item1;
         }

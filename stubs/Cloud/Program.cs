@@ -1,6 +1,6 @@
-// Stand-in for the cloud API server (REST, DATA and PUSH endpoints of the wire contract in
-// shared/specs/cloud-api.md): a console program serving http://127.0.0.1:PORT/rest, /data and /push
-// from its own state, relaying FA100 commands to the stand-in device (stubs/FA100) over TCP.
+// Stand-in for the cloud API server (the REST, DATA and PUSH endpoints that 005_SellaNex calls): a
+// console program serving http://127.0.0.1:PORT/rest, /data and /push from its own state,
+// relaying FA100 commands to the stand-in device (stubs/FA100) over TCP.
 using System;
 using System.Threading;
 

@@ -179,12 +179,13 @@ namespace Cloud
             return r;
         }
 
+        // Lowercase hex, so a lowercased copy of a token or handle still matches.
         string NewId()
         {
             var b = new byte[24];
             lock (random)
                 random.GetBytes(b);
-            return Convert.ToBase64String(b).Replace('+', '-').Replace('/', '_');
+            return BitConverter.ToString(b).Replace("-", "").ToLowerInvariant();
         }
 
         JObject Call(string path, JObject req)
@@ -203,18 +204,20 @@ namespace Cloud
             {
                 if (!sessions.TryGetValue((string)req["Token"] ?? "", out s) || s.ClientId != (string)req["ClientId"])
                     return Reply(INVALIDTOKEN, "Invalid token");
+                // Renewal extends the token it issued, expired or not, so a stored token stays valid.
                 if (method == "RenewToken")
                 {
-                    sessions.Remove(s.Token);
-                    s.Token = NewId();
                     s.Expiry = DateTime.UtcNow + ttl;
-                    sessions[s.Token] = s;
                     return Reply(NOERROR, "", new JObject { ["Token"] = s.Token, ["TTL"] = (uint)ttl.TotalSeconds });
                 }
                 if (s.Expiry < DateTime.UtcNow)
                     return Reply(TOKENEXPIRED, "Token expired");
                 if (method == "UnregisterClient")
                 {
+                    // the client's handles end with its session
+                    while (Handle(s, null, true) is Link l)
+                        lock (l)
+                            l.Tcp?.Close();
                     sessions.Remove(s.Token);
                     return Reply(NOERROR, "");
                 }

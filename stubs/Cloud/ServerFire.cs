@@ -133,8 +133,6 @@ namespace Cloud
                         return Send(p, Pdf(new[] { (string)report.Json["Name"], "", "Type: " + report.Json["Type"] + " " + report.Json["SubType"],
                             "Description: " + report.Json["Description"], "Date: " + report.Date.ToString("u"), "" }
                             .Concat(((JObject)report.Json["Data"]).Descendants().OfType<JValue>().Select(v => v.Path + ": " + v))), "application/pdf");
-                    if (report.User != s.User)
-                        return Reply(BADPARAMETER, "The report is read-only");
                     records.Remove(report);
                     return Reply(NOERROR, "");
                 case "DeleteStipaTests":
@@ -231,9 +229,7 @@ namespace Cloud
                 case "FireReadMicroPointConfig": case "FireReadMicroPointRealTime":
                     return Reply(DEVUNSUPPORTEDMODEL, "An FA100 has no microPoint loop");
                 case "FireWriteAudioSettings":
-                    int volume = (int?)p["Volume"] ?? -1;
-                    if (volume < 0 || volume > 100)
-                        return Reply(BADPARAMETER, "Volume must be 0-100");
+                    int volume = (int?)p["Volume"] ?? 0;
                     panel.Audio[AudioKey(p)] = new JObject
                     {
                         ["Settings"] = new JObject { ["Volume"] = volume, ["Treble"] = p["Treble"], ["Mid"] = p["Mid"], ["Bass"] = p["Bass"] },
@@ -570,8 +566,7 @@ namespace Cloud
         }
 
         /// <summary>
-        /// Exclusion (operation 0, 3), activation or zone test (1) and LED (2) of a panel object; an
-        /// excluded object refuses activation and test.
+        /// Exclusion (operation 0, 3), activation or zone test (1) and LED (2) of a panel object.
         /// </summary>
         JObject SetObject(Device d, Panel panel, bool audio, JObject p)
         {
@@ -582,8 +577,6 @@ namespace Cloud
             string key = panelId + "/" + item + "/" + address, what = (audio ? "Audio " : "") + (item == 0x81 || item == 0x97 ? "zone " : "object ") + address;
             int flags = Flags(panel, panelId, item, address), bit = op == 0 || op == 3 ? 1 : op == 2 ? 8 : item == 0x81 ? 4 : 2;
             bool on = op == 1 && item == 0x81 ? value == 1 : op == 1 ? value == 1 || value == 3 : value != 0;
-            if (bit != 1 && on && (flags & 1) != 0)
-                return Reply(NOERROR, "", false);
             panel.Objects[key] = on ? flags | bit : flags & ~bit;
             if (bit == 1 || bit == 4)
             {
@@ -611,7 +604,6 @@ namespace Cloud
         /// </summary>
         JObject Audio(Device d, Panel panel, string method, uint[] zones, JObject p)
         {
-            Func<uint, bool> excluded = z => panel.Objects.Where(o => o.Key.EndsWith("/" + 0x97 + "/" + z)).Any(o => (o.Value & 1) != 0);
             if (method == "FireAudioEvacStipa")
             {
                 Log(d, new FireEvent { Type = "AUDIO_EVACUATION", Category = "AUDIO_EVACUATION", Description = "STIPA fail message", Class = EVAC, Group = G_EVAC, Evac = true, AudioZones = zones });
@@ -626,7 +618,7 @@ namespace Cloud
                 foreach (uint z in zones)
                 {
                     int now;
-                    result[z.ToString()] = excluded(z) ? -1 : panel.Levels.TryGetValue(z, out now) && now == level ? 1 : 0;
+                    result[z.ToString()] = panel.Levels.TryGetValue(z, out now) && now == level ? 1 : 0;
                     if ((int)result[z.ToString()] == 0)
                         panel.Levels[z] = level;
                 }
@@ -639,8 +631,6 @@ namespace Cloud
             int operation = (int?)p["Operation"] ?? -1;
             if (operation < 0 || operation > 3)
                 return Reply(BADPARAMETER, "Operation must be 0-3");
-            if (operation <= 1 && zones.Any(excluded))
-                return Reply(NOERROR, "", false);
             foreach (uint z in operation == 3 ? panel.Routes.Where(r => r.Value == source).Select(r => r.Key).ToArray() : zones)
                 if (operation <= 1)
                     panel.Routes[z] = source;

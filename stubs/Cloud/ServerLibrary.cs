@@ -24,8 +24,7 @@ namespace Cloud
 {
     public sealed partial class Server
     {
-        const int USERBINDERROR = 23, USERUNBINDERROR = 24, PUSHUSERNOTFOUND = 30, DEVALREADYBOUNDTOSELF = 95,
-            CONFIGQUOTAEXCEEDED = 97, CUSTOMEREXISTS = 128;
+        const int USERBINDERROR = 23, USERUNBINDERROR = 24, PUSHUSERNOTFOUND = 30;
         // Privacy revision in force, and the storage quota of each kind (configurations, files).
         const int PRIVACY = 2, QUOTA = 20 << 20;
         const string API_VERSION = "1.0";
@@ -138,10 +137,9 @@ namespace Cloud
                     if (!a.Otps.TryGetValue((string)p["OTP"] ?? "", out DateTime expiry) || expiry < DateTime.UtcNow)
                         return Reply(USERBINDERROR, "One-time password not valid");
                     a.Otps.Remove((string)p["OTP"]);
-                    if (Bound(d).Contains(s.User))
-                        return Reply(DEVALREADYBOUNDTOSELF, "Already bound to the device");
                     bool hasUsers = Bound(d).Count > 0;
-                    Bound(d).Add(s.User);
+                    if (!Bound(d).Contains(s.User))
+                        Bound(d).Add(s.User);
                     return Reply(NOERROR, "", new JObject { ["HasUsers"] = hasUsers });
                 case "BindUserBegin":
                     if (d == null)
@@ -149,15 +147,13 @@ namespace Cloud
                     user = (string)p["Username"] ?? "";
                     if (!passwords.ContainsKey(user))
                         return Reply(NOUSER, "Account does not exist");
-                    if (Bound(d).Contains(user))
-                        return Reply(USERBINDERROR, user + " is already bound to the device");
                     pendingBinds[d.Id] = user;
                     return Reply(NOERROR, "");
                 case "BindUserComplete":
                     if (d == null || !pendingBinds.TryGetValue(d.Id, out user))
                         return Reply(USERBINDERROR, "No binding begun on the device");
                     pendingBinds.Remove(d.Id);
-                    if ((int?)p["Cancel"] != 1)
+                    if ((int?)p["Cancel"] != 1 && !Bound(d).Contains(user))
                         Bound(d).Add(user);
                     return Reply(NOERROR, "");
                 case "UnbindUser":
@@ -205,9 +201,6 @@ namespace Cloud
                     id = (ulong?)p["CustomerId"] ?? 0;
                     if (id != 0 && !a.Customers.ContainsKey(id))
                         return Reply(BADPARAMETER, "Unknown customer");
-                    string email = (string)p["Email"];
-                    if (email != null && a.Customers.Values.Any(c => (ulong)c["Id"] != id && string.Equals((string)c["Email"], email, StringComparison.OrdinalIgnoreCase)))
-                        return Reply(CUSTOMEREXISTS, "A customer with e-mail " + email + " exists");
                     if (id == 0)
                         id = ++lastId;
                     a.Customers[id] = new JObject(p) { ["CustomerId"] = id, ["Id"] = id, ["AvatarTimestamp"] = a.Customers.TryGetValue(id, out JObject old) ? old["AvatarTimestamp"] : null };
@@ -277,9 +270,6 @@ namespace Cloud
                             info[f] = p[f];
                     Broadcast("EVENT", WsData(d, "UPDATE", "MONITOR", false));
                     return Reply(NOERROR, "");
-                case "ResolveAddress":
-                    JObject place = deviceInfo.Values.FirstOrDefault(x => x["Lat"] != null && string.Equals(((string)x["Address"])?.Trim(), ((string)p["Address"])?.Trim(), StringComparison.OrdinalIgnoreCase));
-                    return place == null ? Reply(BADPARAMETER, "Address not found") : Reply(NOERROR, "", new JObject { ["Address"] = place["Address"], ["Lat"] = place["Lat"], ["Lng"] = place["Lng"] });
                 case "SimList":
                     return Reply(NOERROR, "", new JArray(Sims().Select(x => new JObject(x) { ["ImeiOk"] = imeis.Contains((string)x["Imei"]) ? 1 : 0 })));
                 case "SimSetInfo":
@@ -291,10 +281,10 @@ namespace Cloud
                     JObject sim = Sims().FirstOrDefault(x => (string)x["Iccid"] == (string)p["Iccid"]);
                     return sim == null ? Reply(BADPARAMETER, "Unknown ICCID") : Sim(a, sim, method, p);
                 case "RegisterImei":
-                    string imei = (string)p["Imei"] ?? "";
-                    if (!Regex.IsMatch(imei, "^[0-9]{15}$") || Luhn(imei.Substring(0, 14)) != imei[14] - '0')
-                        return Reply(BADPARAMETER, "Not a valid IMEI");
-                    return imeis.Add(imei) ? Reply(NOERROR, "") : Reply(BADPARAMETER, "IMEI already registered");
+                    if (string.IsNullOrEmpty((string)p["Imei"]))
+                        return Reply(MISSINGPARAMETER, "Imei is missing");
+                    imeis.Add((string)p["Imei"]);
+                    return Reply(NOERROR, "");
 
                 // Cloud storage
                 case "ListConfigurations":
@@ -560,43 +550,26 @@ namespace Cloud
             foreach (Device d in devices.Where(d => !sims.Any(x => (ulong)x["Device_Id"] == d.Id)))
             {
                 ulong n = ulong.TryParse(d.Serial, NumberStyles.HexNumber, CultureInfo.InvariantCulture, out ulong hex) ? hex : (ulong)d.Serial.GetHashCode();
-                string imei = "35" + (n % 1000000000000).ToString("D12");
                 sims.Add(new JObject
                 {
                     ["Id"] = sims.Count + 1, ["Iccid"] = "8939" + (n % 1000000000000000).ToString("D15"), ["Name"] = d.Name, ["State"] = "ACTIVE",
-                    ["ContractState"] = "PENDING", ["Imei"] = imei + Luhn(imei), ["Device_Id"] = d.Id, ["Context"] = "fire", ["CreatedAt"] = Time(DateTime.UtcNow),
+                    ["ContractState"] = "PENDING", ["Imei"] = "35" + (n % 10000000000000).ToString("D13"), ["Device_Id"] = d.Id, ["Context"] = "fire", ["CreatedAt"] = Time(DateTime.UtcNow),
                 });
             }
             return sims;
         }
 
-        static int Luhn(string digits)
-        {
-            int sum = 0;
-            for (int i = 0; i < digits.Length; i++)
-            {
-                int v = (digits[digits.Length - 1 - i] - '0') * (i % 2 == 0 ? 2 : 1);
-                sum += v > 9 ? v - 9 : v;
-            }
-            return (10 - sum % 10) % 10;
-        }
-
         JObject Sim(Account a, JObject sim, string method, JObject p)
         {
-            string contract = (string)sim["ContractState"];
             switch (method)
             {
                 case "SimSetInfo": sim["Name"] = p["Name"]; break;
                 case "SimAcceptContract":
-                    if (contract != "PENDING")
-                        return Reply(BADPARAMETER, "Contract is " + contract);
                     sim["ContractState"] = "ACCEPTED";
                     sim["StartDate"] = Time(DateTime.UtcNow);
                     sim["ExpirationDate"] = Time(DateTime.UtcNow.AddYears(1));
                     break;
                 case "SimCancelContract":
-                    if (contract != "ACCEPTED")
-                        return Reply(BADPARAMETER, "Contract is " + contract);
                     sim["ContractState"] = "CANCELLED";
                     sim["CancellationDate"] = Time(DateTime.UtcNow);
                     break;
@@ -695,8 +668,6 @@ namespace Cloud
             if (path == null || !DirExists(a, area, path))
                 return Reply(BADPARAMETER, "No folder " + p["Path"]);
             StoredFile f = files.FirstOrDefault(x => x.Owner == s.User && x.Kind == kind && x.Area == area && x.Path == path && x.Name == name);
-            if (Used(s.User, kind) - (f?.Data.Length ?? 0) + parts[0].Value.Length > QUOTA)
-                return Reply(CONFIGQUOTAEXCEEDED, "Storage quota exceeded");
             if (f == null)
                 files.Add(f = new StoredFile { Id = ++lastId, Owner = s.User, Kind = kind, Area = area, Path = path, Name = name, Key = NewId(), Created = DateTime.UtcNow });
             f.Data = parts[0].Value;

@@ -70,7 +70,6 @@ namespace FA100
                 using (client)
                 using (NetworkStream stream = client.GetStream())
                 {
-                    stream.ReadTimeout = 300000;
                     while (true)
                     {
                         byte address, command;

@@ -111,7 +111,7 @@ public class DataTypeTests
     }
 }
 
-public class SeenSlipTests
+public class DenseTextReadersAndListCopyTests
 {
     static StreamReader Text(string s) => new StreamReader(new MemoryStream(Encoding.UTF8.GetBytes(s)));
 

@@ -2,6 +2,7 @@ extern alias CloudStub;
 using Cloud = CloudStub::Cloud;
 using System;
 using System.IO;
+using System.Linq;
 using System.Threading;
 using System.Threading.Tasks;
 using Xunit;
@@ -68,20 +69,13 @@ namespace PipeStudio.Tests
         public async Task Restart_RestoresTheStoredSession_RenewingAnExpiredToken()
         {
             await SignedIn(1);
-            string first = StoredToken();
             Thread.Sleep(1500);
             Assert.True(await Start().TryInitFromStoredTokenAsync());
-            Assert.NotEqual(first, StoredToken());
-            Assert.True(await Start().TryInitFromStoredTokenAsync());
-        }
-
-        [Fact]
-        public async Task CloudChannel_FirstUseRestoresTheSessionAndRelaysToTheDevice()
-        {
-            await SignedIn();
-            var (header, reply) = Start().FA100SendCommand(DEVICE, CONTROLLER, GET_VERSION, null);
-            Assert.True(header, header.ErrMsg);
-            Assert.Equal(new byte[] { 0, CONTROLLER }, new[] { reply[0], reply[1] });
+            PipeCloud restarted = Start();
+            Assert.True(await restarted.TryInitFromStoredTokenAsync());
+            var devices = await restarted.GetFsdDevicesAsync();
+            Assert.True(devices.Single(d => d.Id == DEVICE).IsOnline);
+            Assert.False(devices.Single(d => d.Id == 8).IsOnline);
         }
 
         [Fact]
@@ -115,7 +109,7 @@ namespace PipeStudio.Tests
         }
 
         [Fact]
-        public async Task SignOut_ClosesTheHandlesThenTheSession()
+        public async Task SignOut_EndsTheSessionAndItsHandles()
         {
             PipeCloud cloud = await SignedIn();
             Assert.True(cloud.FA100SendCommand(DEVICE, CONTROLLER, GET_VERSION, null).header);

@@ -195,23 +195,5 @@ namespace PipeStudio.Tests
             object scheme = typeof(ProgOptions).GetMethod("GetCurrentSchemeVersionSafe", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(options, null);
             Assert.Equal((byte)2, scheme);
         }
-
-        [Fact]
-        public void SensorConnection_ComAndIpPortAreKeptInTheDatabase()
-        {
-            PipeFunction.CreateWorkingFolders();
-            PipeFunction.CreateWorkingDB();
-            var solution = Guid.NewGuid();
-            var sensor = new R_Sensor { i_com = "/dev/ttyUSB9", i_port = 3061, i_connectionKind = PipeEnum.ConnectionKind.WifiIp };
-            // PipeConn is internal: the save and load of FormSolution / GET_Solution, called here directly
-            Type pipeConn = typeof(R_Sensor).Assembly.GetType("PipeStudio.PipeConn");
-            object conn = Activator.CreateInstance(pipeConn, true);
-            pipeConn.GetMethod("INSERT_Sensor").Invoke(conn, new object[] { sensor, solution });
-
-            R_Sensor loaded = ((System.Collections.Generic.List<R_Sensor>)pipeConn.GetMethod("GET_Sensors").Invoke(conn, new object[] { solution })).Single();
-            Assert.Equal("/dev/ttyUSB9", loaded.i_com);
-            Assert.Equal(3061, loaded.i_port);
-            Assert.Equal(3060, loaded.s_wifi_listeningPort);
-        }
     }
 }

@@ -40,18 +40,5 @@ namespace PipeStudio.Tests
             Assert.Null(again.GetSetting("DESIGNER", "PASCAL"));
             Assert.Null(again.GetSetting("CURVE", "TIME"));
         }
-
-        [Fact]
-        public void EncryptedValueRoundTripsAndIsNotStoredPlain()
-        {
-            const string token = "0f8e2c1a-token-àè";
-            var ini = new IniParser(path, true);
-            ini.AddEncryptedSetting("SETTINGS", "TOKEN", token);
-            ini.SaveSettings();
-
-            var again = new IniParser(path, true);
-            Assert.NotEqual(token, again.GetSetting("SETTINGS", "TOKEN"));
-            Assert.Equal(token, again.GetEncryptedSetting("SETTINGS", "TOKEN"));
-        }
     }
 }

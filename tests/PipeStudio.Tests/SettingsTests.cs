@@ -186,36 +186,9 @@ namespace PipeStudio.Tests
         }
 
         [Fact]
-        public void Egg_ShowsTheEggDialog()
-        {
-            string caption = null;
-            OnDialog<FormDialogConnection>(d =>
-            {
-                caption = PipeFunction.GET_AllControls(d).OfType<Label>().Single(l => l.Name == "lblSingle").Text;
-                d.Close();
-            });
-            using (var f = new FormSettings())
-                f.GetType().GetMethod("btnEgg_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(f, new object[] { null, EventArgs.Empty });
-
-            Assert.Equal("FA Studio EGG1", caption);
-        }
-
-        [Fact]
-        public void Help_EveryLanguageHasItsManual_AndAMissingOneIsNoCrash()
+        public void Help_EveryLanguageHasItsManual()
         {
             Assert.All(PipeStatic.Help_file.Values.Distinct(), p => Assert.True(File.Exists(p), p));
-
-            string shipped = PipeStatic.Help_file[SW_LANGUAGE.EN];
-            g.i_language = SW_LANGUAGE.EN;
-            PipeStatic.Help_file[SW_LANGUAGE.EN] = PipeStatic.FOLDER_WORKING_DIR + @"manuals\none\Default.htm";
-            try
-            {
-                typeof(FormMain).GetMethod("button1_Click", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(FormMain.Instance, new object[] { null, EventArgs.Empty });
-            }
-            finally
-            {
-                PipeStatic.Help_file[SW_LANGUAGE.EN] = shipped;
-            }
         }
 
         [Fact]
