@@ -268,6 +268,7 @@ namespace PipeStudio
         /// </summary>
         private void openMenu(Point p, NodeType type)
         {
+            p = PointToClient(model1.PointToScreen(p));
             try
             {
                 switch (type)
@@ -459,6 +460,7 @@ namespace PipeStudio
         {
             try
             {
+                (sender as ToolStripDropDown)?.Close(ToolStripDropDownCloseReason.ItemClicked);
 
                 string tag = (string)e.ClickedItem.Tag;
                 switch (tag)

@@ -344,7 +344,7 @@ namespace PipeStudio
 
                 this.model1.ApriCbmEmpty += (object sender, EventArgs args, System.Drawing.Point point) =>
                 {
-                    this.cmbEmpty.Show(this, point);
+                    this.cmbEmpty.Show(model1, point);
                 };
 
                 this.model1.ApriCbmFit += (object sender, EventArgs args, System.Drawing.Point point, PipeEnum.NodeType type) =>

@@ -1,4 +1,5 @@
 using System;
+using System.Drawing;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -34,6 +35,47 @@ namespace PipeStudio.Tests
             Assert.True(s.Page.cmbHole.Visible);
             Assert.False(s.Page.cbmSensor.Visible);
             s.Page.cmbHole.Close();
+        }
+
+        [Fact]
+        public void NodeAndEmptyMenus_OpenAtTheClick_LeftPanelShownOrHidden()
+        {
+            var s = DesignerSession.Open();
+            s.DrawRun();
+            s.InsertOn("_ADDHOLE", s.Pipes[0]);
+            s.Model.NoAction();
+            Point3D hole = s.Nodes.OfType<T_Hole>().Single().position;
+            s.Click(hole, MouseButtons.Right);
+            Assert.Equal(s.Model.PointToScreen(s.Pixel(hole)), s.Page.cmbHole.Bounds.Location);
+            s.Page.cmbHole.Close();
+
+            var menu = s.Field<Button>("btnMenu");
+            menu.PerformClick();
+            var empty = new Point3D(2, -2, 0);
+            s.Click(empty, MouseButtons.Right);
+            Assert.Equal(s.Model.PointToScreen(s.Pixel(empty)), s.Page.cmbEmpty.Bounds.Location);
+            s.Page.cmbEmpty.Close();
+            menu.PerformClick();
+        }
+
+        [Fact]
+        public void MenuItemOpeningADialog_ClosesTheMenuFirst()
+        {
+            var s = DesignerSession.Open();
+            s.DrawRun();
+            s.InsertOn("_ADDHOLE", s.Pipes[0]);
+            s.Model.NoAction();
+            s.Click(s.Nodes.OfType<T_Hole>().Single().position, MouseButtons.Right);
+            ContextMenuStrip menu = s.Page.cmbHole;
+            Rectangle info = menu.Items.Cast<ToolStripItem>().First(i => (i.Tag as string) == "_INFO").Bounds;
+            var at = new MouseEventArgs(MouseButtons.Left, 1, info.X + 5, info.Y + 5, 0);
+            bool shownOverTheDialog = true;
+            // The item is chosen as the menu gets it: the pointer moves onto it, the button is released.
+            using (new Dialogs(f => f is FormDialogInfo && (shownOverTheDialog = menu.Visible) | Dialogs.Click(f, "btnOk")))
+                foreach (string handler in new[] { "OnMouseMove", "OnMouseUp" })
+                    typeof(ToolStrip).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance).Invoke(menu, new object[] { at });
+            Assert.False(shownOverTheDialog);
+            Assert.False(menu.Visible);
         }
 
         [Fact]
