@@ -184,7 +184,10 @@ namespace devDept.Eyeshot.Translators
         }
     }
 
-    /// <summary>Writes an ASCII DXF of lines, circles, arcs, paths and texts with their layers.</summary>
+    /// <summary>
+    /// Writes an ASCII DXF of lines, circles, arcs, paths and texts with their layers; a bar as a line from
+    /// end to end, a joint as a circle, a mesh, solid, surface or quad as its closed top-view outline.
+    /// </summary>
     public class WriteAutodesk : WriteFileAsync
     {
         readonly WriteAutodeskParams data;
@@ -216,6 +219,14 @@ namespace devDept.Eyeshot.Translators
                 {
                     pair(0, "LINE"); pair(8, layer); point(line.StartPoint, 10); point(line.EndPoint, 11);
                 }
+                else if (e is Bar bar)
+                {
+                    pair(0, "LINE"); pair(8, layer); point(bar.Start, 10); point(bar.End, 11);
+                }
+                else if (e is Joint joint)
+                {
+                    pair(0, "CIRCLE"); pair(8, layer); point(joint.Center, 10); pair(40, joint.Radius);
+                }
                 else if (e is Text text)
                 {
                     pair(0, "TEXT"); pair(8, layer); point(text.InsertionPoint, 10); pair(40, text.Height); pair(1, text.TextString);
@@ -229,10 +240,10 @@ namespace devDept.Eyeshot.Translators
                         pair(50, Utility.RadToDeg(arc.startAngle) + turn); pair(51, Utility.RadToDeg(arc.endAngle) + turn);
                     }
                 }
-                else if (e is LinearPath || circle != null)
+                else if (e is LinearPath || circle != null || e.Area() != null)
                 {
                     pair(0, "POLYLINE"); pair(8, layer); pair(66, 1); pair(70, 8); point(new Point3D(), 10);
-                    foreach (Point3D p in e.Strokes().First())
+                    foreach (Point3D p in e.Strokes().FirstOrDefault() ?? e.Area().Concat(e.Area().Take(1)))
                     {
                         pair(0, "VERTEX"); pair(8, layer); point(p, 10); pair(70, 32);
                     }

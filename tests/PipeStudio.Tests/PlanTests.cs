@@ -173,6 +173,30 @@ namespace PipeStudio.Tests
         }
 
         [Fact]
+        public void ExportPlant_PipesAsLinesOfTheirLengths_HoleAndSensorReadBack()
+        {
+            var layout = s.Field<CheckBox>("cbLayout");
+            bool was = layout.Checked;
+            layout.Checked = false;
+            s.DrawRun();
+            s.InsertOn("_ADDHOLE", s.Pipes[0]);
+            s.Model.NoAction();
+            var lengths = s.Pipes.Select(p => Math.Round(p.GET_NODE_LENGTH(0), 6)).OrderBy(l => l).ToList();
+            string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid() + ".dxf");
+            using (new Dialogs(f => Dialogs.IsFileDialog(f) && Dialogs.ChooseFile(f, path)))
+                s.Field<Button>("btnExport").PerformClick();
+            Dialogs.Pump(() => File.Exists(path) && File.ReadAllText(path).Contains("EOF"));
+            layout.Checked = was;
+
+            s.Floor.r_Tree.Clear();
+            PlanSession.Import(s, path);
+            Assert.Equal(lengths, s.Model.Entities.OfType<Line>().Where(l => l.LayerName == "dwg|" + PipeStatic.LAYER_STRUCT)
+                .Select(l => Math.Round(l.StartPoint.DistanceTo(l.EndPoint), 6)).OrderBy(l => l));
+            Assert.Single(s.Model.Entities, e => e is Circle && e.LayerName == "dwg|" + PipeStatic.LAYER_HOLE);
+            Assert.Contains(s.Model.Entities, e => e is LinearPath && e.LayerName == "dwg|" + PipeStatic.LAYER_SENSOR);
+        }
+
+        [Fact]
         public void Print_ReportHasTheSensorHoleTableAndBothShots()
         {
             foreach (R_Sensor r in RAM_Globale.Instance.Solution.Sensors) r.i_tree_id = Guid.Empty;
