@@ -213,6 +213,7 @@ namespace devDept.Eyeshot.Translators
             foreach (Entity e in data.Entities)
             {
                 string layer = e.LayerName ?? "0";
+                Point3D[] area = null;
                 var circle = e as Circle;
                 bool flat = circle != null && Math.Abs(circle.plane.AxisZ.Z - 1) < 1e-9;
                 if (e is Line line)
@@ -240,10 +241,10 @@ namespace devDept.Eyeshot.Translators
                         pair(50, Utility.RadToDeg(arc.startAngle) + turn); pair(51, Utility.RadToDeg(arc.endAngle) + turn);
                     }
                 }
-                else if (e is LinearPath || circle != null || e.Area() != null)
+                else if (e is LinearPath || circle != null || (area = e.Area()) != null)
                 {
                     pair(0, "POLYLINE"); pair(8, layer); pair(66, 1); pair(70, 8); point(new Point3D(), 10);
-                    foreach (Point3D p in e.Strokes().FirstOrDefault() ?? e.Area().Concat(e.Area().Take(1)))
+                    foreach (Point3D p in e.Strokes().FirstOrDefault() ?? area.Concat(area.Take(1)))
                     {
                         pair(0, "VERTEX"); pair(8, layer); point(p, 10); pair(70, 32);
                     }
