@@ -73,13 +73,11 @@ namespace PipeStudio
         {
             try
             {
-                // The handles are closed on the cloud side before the client is disposed, when it
-                // still holds a session. Errors are swallowed so that _api and the handle cache are
-                // always reset.
+                // The handles are closed on the cloud side before the client is disposed. Errors
+                // are swallowed so that _api and the handle cache are always reset.
                 if (_api != null)
                 {
-                    if (_api.Initialized)
-                        try { _api.DirectCloseAllHandles(); } catch { }
+                    try { _api.DirectCloseAllHandles(); } catch { }
                     _api.Dispose();
                 }
             }
@@ -420,7 +418,7 @@ namespace PipeStudio
                 // Send (usiamo l'handle corretto)
                 (ReplyHeader header, byte[] respData) res = await _api.DirectFA100SendCommandAsync(
                     handle: handle,
-                    address: (FSD_Address)(0xD0 | address),
+                    address: (FSD_Address)address,
                     command: (FSD_CommandType)command,
                     payload: payload ?? Array.Empty<byte>()).ConfigureAwait(false);
 
@@ -438,7 +436,7 @@ namespace PipeStudio
 
                     res = await _api.DirectFA100SendCommandAsync(
                         handle: handle,
-                        address: (FSD_Address)(0xD0 | address),
+                        address: (FSD_Address)address,
                         command: (FSD_CommandType)command,
                         payload: payload ?? Array.Empty<byte>()).ConfigureAwait(false);
                 }

@@ -55,6 +55,9 @@ namespace devDept.Eyeshot
 
     public class EntityList : List<Entity>
     {
+        readonly Control owner;
+        public EntityList(Control owner) { this.owner = owner; }
+
         public void Add(Entity entity, string layerName, Color color)
         {
             entity.LayerName = layerName;
@@ -66,7 +69,8 @@ namespace devDept.Eyeshot
             entity.ColorMethod = colorMethodType.byEntity;
             Add(entity);
         }
-        public void Regen() { }
+        /// <summary>Redraws the control that holds the list.</summary>
+        public void Regen() => owner.Invalidate();
     }
 
     public class Camera
@@ -152,7 +156,7 @@ namespace devDept.Eyeshot
         System.Drawing.Graphics paintGraphics;
         Point? panFrom;
 
-        public EntityList Entities { get; } = new EntityList();
+        public EntityList Entities { get; }
         public LayerKeyedCollection Layers { get; } = new LayerKeyedCollection();
         public IList<Viewport> Viewports { get; }
         public Viewport ActiveViewport => Viewports[0];
@@ -171,6 +175,7 @@ namespace devDept.Eyeshot
 
         public Environment()
         {
+            Entities = new EntityList(this);
             Viewports = new List<Viewport> { new Viewport(this) };
             Layers.Add(new Layer("0", Color.Black));
             DoubleBuffered = true;

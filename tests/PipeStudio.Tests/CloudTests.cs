@@ -19,7 +19,7 @@ namespace PipeStudio.Tests
         static CloudTests() => TestHost.Prepare();
 
         const ulong DEVICE = CloudFixture.DEVICE;
-        const int CONTROLLER = 9, GET_VERSION = 1;
+        const int CONTROLLER = 0xD0 | 9, GET_VERSION = 1;
         readonly CloudFixture fixture;
         readonly string savedIni = PipeStatic.FILE_LOCAL_SETTINGS_DIR;
         readonly string ini = Path.Combine(Path.GetTempPath(), "ps_cloud_" + Guid.NewGuid().ToString("N") + ".ini");

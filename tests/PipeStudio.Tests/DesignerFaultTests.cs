@@ -38,6 +38,18 @@ namespace PipeStudio.Tests
         }
 
         [Fact]
+        public void FirstStart_LayoutUnticked_PipeMenuOpens()
+        {
+            var s = DesignerSession.Open();
+            Assert.False(s.Field<CheckBox>("cbLayout").Checked);
+            s.DrawRun();
+            T_Pipe pipe = s.Pipes[0];
+            s.Click(new Point3D((pipe.position.X + pipe.out_position[0].X) / 2, pipe.position.Y, 0), MouseButtons.Right);
+            Assert.True(s.Page.cmbPipe.Visible);
+            s.Page.cmbPipe.Close();
+        }
+
+        [Fact]
         public void NodeAndEmptyMenus_OpenAtTheClick_LeftPanelShownOrHidden()
         {
             var s = DesignerSession.Open();

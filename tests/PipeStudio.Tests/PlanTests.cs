@@ -175,9 +175,6 @@ namespace PipeStudio.Tests
         [Fact]
         public void ExportPlant_PipesAsLinesOfTheirLengths_HoleAndSensorReadBack()
         {
-            var layout = s.Field<CheckBox>("cbLayout");
-            bool was = layout.Checked;
-            layout.Checked = false;
             s.DrawRun();
             s.InsertOn("_ADDHOLE", s.Pipes[0]);
             s.Model.NoAction();
@@ -186,7 +183,6 @@ namespace PipeStudio.Tests
             using (new Dialogs(f => Dialogs.IsFileDialog(f) && Dialogs.ChooseFile(f, path)))
                 s.Field<Button>("btnExport").PerformClick();
             Dialogs.Pump(() => File.Exists(path) && File.ReadAllText(path).Contains("EOF"));
-            layout.Checked = was;
 
             s.Floor.r_Tree.Clear();
             PlanSession.Import(s, path);
