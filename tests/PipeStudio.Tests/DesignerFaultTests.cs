@@ -43,8 +43,7 @@ namespace PipeStudio.Tests
             var s = DesignerSession.Open();
             Assert.False(s.Field<CheckBox>("cbLayout").Checked);
             s.DrawRun();
-            T_Pipe pipe = s.Pipes[0];
-            s.Click(new Point3D((pipe.position.X + pipe.out_position[0].X) / 2, pipe.position.Y, 0), MouseButtons.Right);
+            s.Click(DesignerSession.On(s.Pipes[0]), MouseButtons.Right);
             Assert.True(s.Page.cmbPipe.Visible);
             s.Page.cmbPipe.Close();
         }

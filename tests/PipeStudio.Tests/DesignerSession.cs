@@ -109,13 +109,18 @@ namespace PipeStudio.Tests
             return sensor;
         }
 
+        /// <summary>The point of a pipe at the given fraction of its length.</summary>
+        public static Point3D On(T_Pipe pipe, double at = 0.5)
+        {
+            Point3D a = pipe.position, b = pipe.out_position[0];
+            return new Point3D(a.X + (b.X - a.X) * at, a.Y + (b.Y - a.Y) * at, a.Z);
+        }
+
         /// <summary>Arms a command on a pipe and clicks the pipe at the given fraction of its length.</summary>
         public void InsertOn(string cmd, T_Pipe pipe, double at = 0.5)
         {
             Page.ExeCMD(cmd);
-            Point3D a = pipe.position, b = pipe.out_position[0];
-            var p = new Point3D(a.X + (b.X - a.X) * at, a.Y + (b.Y - a.Y) * at, a.Z);
-            Click(p);
+            Click(On(pipe, at));
         }
     }
 }

@@ -235,7 +235,7 @@ namespace PipeStudio.Tests
             s.DrawRun();
             T_Pipe pipe = s.Pipes[0];
             s.Move(new Point3D(-5, -5, 0));
-            s.Move(new Point3D((pipe.position.X + pipe.out_position[0].X) / 2, pipe.position.Y, 0));
+            s.Move(DesignerSession.On(pipe));
             string tip = s.Field<ToolTip>("tip").GetToolTip(s.Model);
             Assert.Contains(PipeFunction.GET_String("_Lunghezza") + ": " + pipe.GET_NODE_LENGTH(0).ToString("N2"), tip);
         }
