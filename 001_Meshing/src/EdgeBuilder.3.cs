@@ -126,6 +126,16 @@ internal static partial class EdgeBuilder {
                 // Edge nodes are placed before the face nodes, using the original node count as
                 // the boundary.
                 BlendEdgeValues<T, V>(pos, nodesPerEdge, nodeCount, edgeIndex, context);
+                // A quad's sides run 0-1, 1-2, 2-3 and 3-0, and their edge nodes follow its four
+                // corners.
+                for (uint quad = 0u; quad < quadCount; quad++) {
+                    for (uint side = 0u; side < 4u; side++) {
+                        Container<V> sideKey = new Container<V>();
+                        sideKey.insert_node(0u, connectQ4.functorMethod(side, quad));
+                        sideKey.insert_node(1u, connectQ4.functorMethod((side + 1u) % 4u, quad));
+                        __process_edge<V>(sideKey, edgeIndex, nodesPerEdge, connectQ4.data_col(quad) + 4u + side * nodesPerEdge, connectQ4);
+                    }
+                }
                 ProcessColumnEdges<V>(edgeIndex, nodesPerEdge, connectT3, triangleRecord);
             }
             if (nodesPerQuad > 0u) {
