@@ -72,7 +72,7 @@ internal static partial class EdgeBuilder {
             elements.setAt(pos, pointId);
             pos += 1u;
             nextPoint += 1u;
-            // The three nodes use (1/6,1/6), (1/3,1/6) and (1/6,1/3). These are the centroids of
+            // The three nodes use (1/6,1/6), (2/3,1/6) and (1/6,2/3). These are the centroids of
             // the three small triangles that each touch one corner.
             weightA = 0.16666666666666666;
             weightB = 0.16666666666666666;
@@ -92,7 +92,7 @@ internal static partial class EdgeBuilder {
             // New nodes sit in consecutive columns, one leading dimension apart, matching the
             // consecutive numbers from nextPoint.
             target += step;
-            weightA = 0.3333333333333333;
+            weightA = 0.6666666666666666;
             weightB = 0.16666666666666666;
             if (useWeights) {
                 weightA = BilinearMath.jzm<T>(edgeA, weightA, weightOpposite, weightFirst);
@@ -109,7 +109,7 @@ internal static partial class EdgeBuilder {
             nextPoint += 1u;
             target += step;
             weightA = 0.16666666666666666;
-            weightB = 0.3333333333333333;
+            weightB = 0.6666666666666666;
             if (useWeights) {
                 weightA = BilinearMath.jzm<T>(edgeA, weightA, weightOpposite, weightFirst);
                 weightB = BilinearMath.jzm<T>(edgeB, weightB, weightOpposite, weightSecond);
