@@ -480,6 +480,8 @@ namespace devDept.Meshing
 			public int Load(string filename)
 			{
 				StreamReader strm = new StreamReader(filename);
+				try
+				{
 				string raw_line;
 				bool pos_done = false;
 				int err = 0;
@@ -517,6 +519,11 @@ namespace devDept.Meshing
 				if (!pos_done) err = -2;
 
 				return err;
+				}
+				finally
+				{
+					strm.Close();
+				}
 			}
 
 			#endregion //Public methods
