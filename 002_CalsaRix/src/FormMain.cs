@@ -313,6 +313,7 @@ namespace CalsaRix
             catch (Exception ex)
             {
                 Console.WriteLine(ex.Message);
+                MessageBox.Show(ex.Message);
 
             }
         }
@@ -494,7 +495,7 @@ namespace CalsaRix
             // Nothing to delete when no cell is selected.
             if (this.dgEvents.SelectedCells.Count == 0)
                 return;
-            string key = this.dgEvents.SelectedCells[0].Value.ToString();
+            string key = this.dgEvents.SelectedCells[0].OwningRow.Cells[0].Value.ToString();
 
             FormDeleteRowXML r = new FormDeleteRowXML(key);
             r.ShowDialog();
