@@ -368,7 +368,7 @@ namespace devDept.CustomControls
                             AddItem("Minimum Principal", element.Principals[localIndex, 2].ToString(CultureInfo.InvariantCulture), vertex_mainItem);
 
                         AddItem("Von mises", element.VonMises[localIndex].ToString(CultureInfo.InvariantCulture), vertex_mainItem);
-                        double tresca = element.Principals[localIndex, 2] - element.Principals[localIndex, 0];
+                        double tresca = element.Principals[localIndex, 0] - element.Principals[localIndex, 2];
                         AddItem("Tresca", tresca.ToString(CultureInfo.InvariantCulture), vertex_mainItem);
                         break;
                 }

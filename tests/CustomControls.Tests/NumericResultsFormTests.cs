@@ -116,7 +116,7 @@ namespace CustomControls.Tests
                 Assert.Equal("200", rows[2]["X stress"]);
                 Assert.Equal("205", rows[2]["XZ shear"]);
                 Assert.Equal("3", rows[2]["Von mises"]);
-                Assert.Equal("-54", rows[2]["Tresca"]);
+                Assert.Equal("54", rows[2]["Tresca"]);
             }
         }
 
