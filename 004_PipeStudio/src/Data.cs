@@ -146,8 +146,6 @@ namespace PipeStudio
 
                 this.s_alarmDelay = (this.s_alarmDelay > MAX_ADELAY) ? MAX_ADELAY : this.s_alarmDelay;
                 this.s_alarmDelay = (this.s_alarmDelay < MIN_ADELAY) ? MIN_ADELAY : this.s_alarmDelay;
-                // Whatever the clamp above produced, alarm delay always ends up as 15.
-                this.s_alarmDelay = 15;
 
                 this.s_warningThr = (this.s_warningThr > MAX_WARNINGTH) ? MAX_WARNINGTH : this.s_warningThr;
                 this.s_warningThr = (this.s_warningThr < MIN_WARNINGTH) ? MIN_WARNINGTH : this.s_warningThr;
