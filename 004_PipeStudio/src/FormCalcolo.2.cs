@@ -632,12 +632,18 @@ namespace PipeStudio
                         if (tb.Text == "" || tb.Text == "-") return;
                         if (!canUpdate) return;
                         canUpdate = false;
-                        // Pressure uses the invariant culture, so the decimal separator must be a
-                        // dot.
-                        _RAM_CALCOLO.current_Sensor.i_Pa_pressure = Convert.ToDouble(txtHpa.Text, CultureInfo.InvariantCulture);
-                        // Setting txtAlt here cannot re-enter L-ALT because canUpdate is false.
-                        txtAlt.Text = PipeFunction.ConvertHPAToAltitude(_RAM_CALCOLO.current_Sensor.i_Pa_pressure).ToString(CultureInfo.InvariantCulture);
-                        canUpdate = true;
+                        try
+                        {
+                            // Pressure uses the invariant culture, so the decimal separator must be a
+                            // dot.
+                            _RAM_CALCOLO.current_Sensor.i_Pa_pressure = Convert.ToDouble(txtHpa.Text, CultureInfo.InvariantCulture);
+                            // Setting txtAlt here cannot re-enter L-ALT because canUpdate is false.
+                            txtAlt.Text = PipeFunction.ConvertHPAToAltitude(_RAM_CALCOLO.current_Sensor.i_Pa_pressure).ToString(CultureInfo.InvariantCulture);
+                        }
+                        finally
+                        {
+                            canUpdate = true;
+                        }
                         break;
 
                     case "L-DIA":
