@@ -58,6 +58,7 @@ namespace PipeStudio
                     lblCurrentStatus.Text = PipeFunction.GET_String("_Calcolo interrotto");
                     lblMSG.Text = "";
                     _RAM_CALCOLO.continueRun = true;
+                    canUpdate = true;
                 }
                 else if (e.Error == null)
                 {
@@ -166,6 +167,7 @@ namespace PipeStudio
             }
             catch (Exception ex)
             {
+                _RAM_CALCOLO.calc_tree = null;
                 logger.Error(ex.Message);
             }
         }
@@ -497,8 +499,8 @@ namespace PipeStudio
                 btnCalc.BackgroundImage = Resources.button_calc_stop;
 
                 // canUpdate stays false for the whole run so that option changes cannot write the
-                // form into the sensor while the worker reads it; it is raised again only around
-                // FormToStructHole on normal completion.
+                // form into the sensor while the worker reads it; it is raised again when the run
+                // is stopped or completes.
                 canUpdate = false;
 
                 // Clearing selection and current cell keeps the grids from holding a cell in edit
