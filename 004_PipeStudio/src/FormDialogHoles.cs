@@ -715,7 +715,7 @@ namespace PipeStudio
             // button2
             //
             button2.BackColor = Color.Crimson;
-            button2.DialogResult = DialogResult.OK;
+            button2.DialogResult = DialogResult.None;
             button2.FlatStyle = FlatStyle.Flat;
             button2.Font = new Font("Segoe UI", 8.25F, FontStyle.Regular, GraphicsUnit.Point, 0);
             button2.ForeColor = Color.White;
