@@ -544,6 +544,7 @@ namespace PipeStudio
         private void btnSettings_Click(object sender, EventArgs e)
         {
             FormSettings settingsForm = new FormSettings();
+            this.currentUC.FormToStruct();
             settingsForm.ShowDialog();
             // Texts are reloaded and the plant page is rebuilt, so a change of language made in
             // settings takes effect at once.
