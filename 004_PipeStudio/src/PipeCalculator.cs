@@ -890,7 +890,6 @@ namespace PipeStudio
 
                 // The loop is capped at 500 iterations. Running out is reported as
                 // non-convergence.
-                _RAM_CALCOLO.learining_rate = 1;
                 //Errore non convergenza
                 return false;
             }
@@ -1143,10 +1142,10 @@ namespace PipeStudio
                                                 }
                                             }
 
+                                            ok_sens[m] = true;
                                             foreach (C_PipeCalcNode n2 in PreTree.GET_Node_Preorder_List(
                                                 PreTree.root.next[m]))
                                             {
-                                                ok_sens[m] = true;
 
                                                 for (int o = 0; o < n2.ns_numero_sensori; o++)
                                                 {
