@@ -352,6 +352,30 @@ namespace PipeStudio
             return def;
         }
 
+        private class PipeTreeBinder : Newtonsoft.Json.Serialization.DefaultSerializationBinder
+        {
+            public override Type BindToType(string assemblyName, string typeName)
+            {
+                Type t = base.BindToType(assemblyName, typeName);
+                if (!IsAllowed(t))
+                    throw new Newtonsoft.Json.JsonSerializationException("Tipo non consentito: " + typeName);
+                return t;
+            }
+
+            private static bool IsAllowed(Type t)
+            {
+                if (t == null) return false;
+                if (t.IsArray) return IsAllowed(t.GetElementType());
+                if (t.IsGenericType && !t.IsGenericTypeDefinition)
+                {
+                    Type def = t.GetGenericTypeDefinition();
+                    return (def.Assembly == typeof(PipeConn).Assembly || def.Namespace == "System.Collections.Generic" || def.IsValueType)
+                        && t.GetGenericArguments().All(IsAllowed);
+                }
+                return t.Assembly == typeof(PipeConn).Assembly || t.IsValueType || t == typeof(string);
+            }
+        }
+
         private static int[] ParseIpSafe(string ipStr)
         {
             int[] ip = new int[4];
@@ -1618,6 +1642,7 @@ namespace PipeStudio
                                 new Newtonsoft.Json.JsonSerializerSettings
                                 {
                                     TypeNameHandling = Newtonsoft.Json.TypeNameHandling.All,
+                                    SerializationBinder = new PipeTreeBinder(),
                                     Culture = CultureInfo.InvariantCulture,
                                     MaxDepth = 2048
                                 })
