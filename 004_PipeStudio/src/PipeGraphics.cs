@@ -80,28 +80,34 @@ namespace PipeStudio {
         }
 
         /// <summary>
-        /// When the enabled state changes, the shared handler repaints the control in the primary
-        /// colour rather than the cloud colour.
+        /// When the enabled state changes, the control is repainted in the cloud colour or the
+        /// secondary colour.
         /// </summary>
         public static void SetDefaultCloudButtonStyle(Control control) {
 
             control.Cursor = Cursors.Hand;
             control.BackColor = control.Enabled ? sydatro_btn_color_cloud : sydatro_btn_color_secondary;
             control.ForeColor = control.Enabled ? sydatro_font_color_light : sydatro_font_color_light;
-            control.EnabledChanged += Btn_EnabledChanged;
+            control.EnabledChanged += (s, e) => {
+                control.ForeColor = sydatro_font_color_light;
+                control.BackColor = control.Enabled ? sydatro_btn_color_cloud : sydatro_btn_color_secondary;
+            };
 
         }
 
 
         /// <summary>
-        /// The selected colour is likewise replaced by the primary colour once Enabled changes.
+        /// The selected colour is likewise restored when Enabled changes back to true.
         /// </summary>
         public static void SetDefaultSelectedButtonStyle(Control control) {
 
             control.Cursor = Cursors.Hand;
             control.BackColor = control.Enabled ? sydatro_btn_color_selected : sydatro_btn_color_secondary;
             control.ForeColor = control.Enabled ? sydatro_font_color_light : sydatro_font_color_light;
-            control.EnabledChanged += Btn_EnabledChanged;
+            control.EnabledChanged += (s, e) => {
+                control.ForeColor = sydatro_font_color_light;
+                control.BackColor = control.Enabled ? sydatro_btn_color_selected : sydatro_btn_color_secondary;
+            };
 
         }
 
@@ -138,8 +144,8 @@ namespace PipeStudio {
                 // the cast as RadioButton.
                 Button btn_main = (Button)sender;
                 btn_main.ForeColor = sydatro_font_color_light;
-                // Always resets to the primary colour, whatever style first installed this
-                // handler.
+                // Only the primary style installs this handler; the cloud and selected styles
+                // restore their own colours.
                 btn_main.BackColor = btn_main.Enabled ? sydatro_btn_color_primary:sydatro_btn_color_secondary;
                 
             } catch (Exception ex) {
