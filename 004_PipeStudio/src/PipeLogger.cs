@@ -146,6 +146,7 @@ namespace PipeStudio
                     {
                         IsReading = false;
                         Disconnect.Invoke(this, new EventArgs());
+                        blocks.Remove(block);
                         continue;
                     }
 
@@ -279,6 +280,7 @@ namespace PipeStudio
                     {
                         IsReading = false;
                         Disconnect.Invoke(this, new EventArgs());
+                        blocksEvent.Remove(block);
                         continue;
                     }
                     
@@ -380,9 +382,10 @@ namespace PipeStudio
                 {
                     try
                     {
-                        // One time reference for both detectors, so a sample from one detector can
-                        // open a new session in the other.
+                        // One time reference per detector, so each detector's sessions are split
+                        // only by its own samples.
                         DateTime tmp = DateTime.Now;
+                        DateTime tmp2 = DateTime.Now;
 
                         List<LogBlockStatus> blocks = SerialCommunication.ReadDetectorBlock(detectorAddress, 0x80C00000);
 
@@ -417,7 +420,7 @@ namespace PipeStudio
 
                                 System.Console.WriteLine("Detector:1; Blocco: {0}; Indirizzo: {1 };", block.ID, block.address);
 
-                                if (TimAcq_Tick(block.address, D2Logger, ref tmp) == "NODATA")
+                                if (TimAcq_Tick(block.address, D2Logger, ref tmp2) == "NODATA")
                                 {
                                     IsReading = false;
                                     Disconnect.Invoke(this, new EventArgs());
