@@ -59,8 +59,9 @@ namespace PipeStudio
     (uint)(new DateTime(2021, 1, 1, 0, 0, 0, DateTimeKind.Utc) -
            new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
         /// <summary>
-        /// Set from the UI thread by Stop and polled by the read loops between blocks, so it is
-        /// volatile. Each read entry point resets it to false.
+        /// Set from the UI thread by Stop, and by a failed read so that no Finish follows its
+        /// Disconnect. Polled by the read loops between blocks, so it is volatile. Each read entry
+        /// point resets it to false.
         /// </summary>
         private volatile bool _stopRequested;
         public List<LogSample> D1Samples { get; } = new List<LogSample>();
@@ -246,8 +247,10 @@ namespace PipeStudio
                     {
                         status = SerialCommunication.ReadEvents(current.address, ref event_log_array);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        logger.Error(ex);
+                        _stopRequested = true;
                         RaiseDisconnect();
                         return EventsBlocksRaw;
                     }
@@ -389,8 +392,10 @@ namespace PipeStudio
                     {
                         status = SerialCommunication.ReadDetectorLog(current.address, ref logArray);
                     }
-                    catch
+                    catch (Exception ex)
                     {
+                        logger.Error(ex);
+                        _stopRequested = true;
                         RaiseDisconnect();
                         return logBlocksRaw;
                     }
@@ -461,6 +466,7 @@ namespace PipeStudio
                 ulong deviceId = SerialCommunication.GetCloudDeviceId();
                 if (deviceId == 0 || !PipeCloud.Instance.HasValidToken)
                 {
+                    _stopRequested = true;
                     RaiseDisconnect();
                     return logBlocksRaw;
                 }
@@ -475,6 +481,7 @@ namespace PipeStudio
 
                 if (exportResult == null || !(bool)exportResult.Header || exportResult.Bytes == null || exportResult.Bytes.Length == 0)
                 {
+                    _stopRequested = true;
                     RaiseDisconnect();
                     return logBlocksRaw;
                 }
