@@ -212,7 +212,13 @@ namespace PipeStudio
                         else //BugFix#10
                         {
                             pipe_parent.next[index] = pipe;
-                            pipe.next[0] = new T_FittingT(pipe.out_position[0], NodeType.N_FITTING_T);
+                            T_FittingT tEnd = new T_FittingT(pipe.out_position[0], NodeType.N_FITTING_T);
+                            if (movedNode != null)
+                                _RAM_DESIGNER.current_tree.SET_Node_Position_From(t.next[1], t.position, tEnd.position);
+                            tEnd.next = t.next;
+                            tEnd.next[0] = pipe.next[0];
+                            pipe.next[0] = tEnd;
+                            t = tEnd;
                         }
 
                         currentEndPoint = null;
