@@ -383,7 +383,8 @@ namespace PipeStudio
                     // object from both.
                     foreach (devDept.Eyeshot.Entities.Entity entity in _RAM_GLOBALE.Solution.Design.r_Floor[_RAM_DESIGNER.floor_index].i_2d_layer)
                     { 
-                        Entities.Add(entity);
+                        if (!Entities.Contains(entity))
+                            Entities.Add(entity);
                     }
 
                     foreach (T_PipeTree pipeTree in _RAM_GLOBALE.Solution.Design.r_Floor[_RAM_DESIGNER.floor_index].r_Tree)
