@@ -105,14 +105,14 @@ namespace PipeStudio
                         case PipeEnum.Directions.UP:
                             end.X = start.X;
                             end.Y = start.Y;
-                            // UP and DOWN here offset from end's own Z, not from start or stop, so
-                            // each call moves end further by the quota.
-                            end.Z = offSnap ? end.Z + _RAM_DESIGNER.GET_quotas() : Math.Round(end.Z / 0.01) * 0.01;
+                            // UP and DOWN here offset from stop's Z, as the other directions in
+                            // this branch do.
+                            end.Z = offSnap ? stop.Z + _RAM_DESIGNER.GET_quotas() : Math.Round(end.Z / 0.01) * 0.01;
                             break;
                         case PipeEnum.Directions.DOWN:
                             end.X = start.X;
                             end.Y = start.Y;
-                            end.Z = offSnap ? end.Z - _RAM_DESIGNER.GET_quotas() : Math.Round(end.Z / 0.01) * 0.01;
+                            end.Z = offSnap ? stop.Z - _RAM_DESIGNER.GET_quotas() : Math.Round(end.Z / 0.01) * 0.01;
                             break;
                         case PipeEnum.Directions.FREE_XY:
                             end.X = Math.Round(end.X / 0.01) * 0.01;
