@@ -395,9 +395,10 @@ namespace PipeStudio
                         {
                             currentEndPoint = item;
                             start = new Point3D(point.X, point.Y, point.Z);
-                            // The arrow clicked decides the mode: a NORTH or SOUTH arrow starts a
-                            // vertical pipe, and any other arrow starts a horizontal one.
-                            if (item.direction == PipeEnum.Directions.NORTH || item.direction == PipeEnum.Directions.SOUTH)
+                            // The arrow clicked decides the mode: a DOWN, NORTH or SOUTH arrow starts
+                            // a vertical pipe, and any other arrow starts a horizontal one.
+                            if (item.direction == PipeEnum.Directions.DOWN ||
+                                item.direction == PipeEnum.Directions.NORTH || item.direction == PipeEnum.Directions.SOUTH)
                                 currentAction = PipeEnum.Actions.ADD_V_PIPE;
                             else
                                 currentAction = PipeEnum.Actions.ADD_PIPE;
