@@ -577,9 +577,8 @@ namespace PipeStudio
                     break;
                 case Format.BITMASK:
                     byte registerValue = ProgOptions.progOptionsData[optionMapping[key].Address + offset + (bitIndex >> 3)];
-                    // Returns the whole containing byte as a decimal number. The single bit is not
-                    // isolated here.
-                    value = (registerValue).ToString();
+                    // Returns only the selected bit, as "True" or "False".
+                    value = ((registerValue & (1 << bitIndex % 8)) != 0).ToString();
                     break;                
                 default:
                     MessageBox.Show(PipeFunction.GET_String("Not supported format!"), Assembly.GetExecutingAssembly().GetName().Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
@@ -811,10 +810,10 @@ namespace PipeStudio
                     }
                     break;
                 case Format.BITMASK:
-                    // Any value other than "0" replaces the whole byte through Convert.ToByte. "0"
-                    // clears only the selected bit.
-                    if (value != "0")
-                        ProgOptions.progOptionsData[optionMapping[key].Address + offset + (bitIndex >> 3)] = Convert.ToByte(value);
+                    // "True" sets only the selected bit. Any other value clears only the selected
+                    // bit.
+                    if (value == (true).ToString())
+                        ProgOptions.progOptionsData[optionMapping[key].Address + offset + (bitIndex >> 3)] |= (byte)(1 << bitIndex % 8);
                     else
                         ProgOptions.progOptionsData[optionMapping[key].Address + offset + (bitIndex >> 3)] &= (byte)(~(1 << bitIndex % 8) & 0xFF);
                     result = true;
@@ -843,8 +842,8 @@ namespace PipeStudio
                     break;
                 case Format.BOOL:
                 case Format.BITMASK:
-                    // BITMASK values come out as "True" or "False" here, while ReadData returns a
-                    // byte number for the same format.
+                    // BITMASK values come out as "True" or "False" here, as ReadData returns for
+                    // the same format.
                     value = (rand.Next(0, 2) == 1).ToString();
                     break;
                 case Format.NUM_HEX:
@@ -952,7 +951,7 @@ namespace PipeStudio
             {   
                 result = false;
                 foreach (string item in optionMapping[key].Extra.Split('|'))
-                    if (item.Split(':')[0] == value)
+                    if ((item.Split(':')[1] == value) || (item.Split(':')[0] == value))
                     {
                         value = item.Split(':')[0];
                         result = true;
@@ -1465,9 +1464,12 @@ namespace PipeStudio
 
                     byte[] headerData = ReadHeaderData();
                     // A device header whose size or scheme version is newer than this software
-                    // only produces a message here; the erase and write below still go ahead.
+                    // produces a message here and stops before the erase and write below.
                     if ((BitConverter.ToUInt32(headerData, (int)optionMapping["header.size"].Address) > size) || (headerData[optionMapping["header.schemeVersion"].Address] > schema_version))
+                    {
                         MessageBox.Show(PipeFunction.GET_String("_Firmware version not supported by this software version, please update and retry!"), Assembly.GetExecutingAssembly().GetName().Name, MessageBoxButtons.OK, MessageBoxIcon.Error);
+                        return false;
+                    }
                     byte result = SerialCommunication.PerformOperation(ComAddress.COM_ADDRESS_CONTROLLER, SerialCommunication.CMD_FLASH_ERASE, pin);
                     switch (result)
                     {
