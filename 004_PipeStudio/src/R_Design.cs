@@ -223,9 +223,8 @@ namespace PipeStudio
             }
         }
         /// <summary>
-        /// Returns the slot index of the first floor whose trees hold the id, or -1. This loop does
-        /// not skip null slots, so a null slot before the match ends in the catch, which logs and
-        /// returns -1.
+        /// Returns the slot index of the first floor whose trees hold the id, or -1. Null slots are
+        /// skipped.
         /// </summary>
         public int GET_Floor_Index_By_ID(Guid id)
         {
@@ -236,6 +235,7 @@ namespace PipeStudio
                 foreach (R_Floor floor in r_Floor)
                 {
                     index++;
+                    if (floor == null) continue;
                     if (floor.GET_Tree_By_GUID(id, false) != null)
                         return index;
                 }
@@ -299,9 +299,8 @@ namespace PipeStudio
         }
 
         /// <summary>
-        /// Entries after index_plan move down one slot. The last slot keeps its old reference, so
-        /// the same floor then sits in the last two slots. An index outside 0..MAX_NUM_FLOOR-1
-        /// changes nothing.
+        /// Entries after index_plan move down one slot and the last slot is cleared. An index
+        /// outside 0..MAX_NUM_FLOOR-1 changes nothing.
         /// </summary>
         public void SET_Delete_Floor(int index_plan)
         {
@@ -315,6 +314,7 @@ namespace PipeStudio
                         {
                             r_Floor[j] = r_Floor[j + 1];
                         }
+                        r_Floor[PipeStatic.MAX_NUM_FLOOR - 1] = null;
                         break;
                     }
                 }
