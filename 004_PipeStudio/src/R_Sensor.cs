@@ -1048,6 +1048,7 @@ namespace PipeStudio
                 s_wifi_encryption = (PipeEnum.HW_WifiEncryption)Convert.ToInt32(dic["wifi.encryption"]);
                 s_wifi_timezone = Convert.ToInt32(dic["wifi.timezone"]);
                 s_wifi_sntpEnable = Convert.ToBoolean(dic["wifi.flags:sntpEnable"]);
+                s_wifi_hidden = Convert.ToBoolean(dic["wifi.flags:hidden"]);
                 s_wifi_dhcpEnable = Convert.ToBoolean(dic["wifi.flags:dhcpEnable"]);
                 //
                 for (var i = 0; i < 32; i++)
