@@ -351,10 +351,11 @@ namespace PipeStudio
                         {
                             T_Elbow preT = (T_Elbow)node;
                             var child = (T_Pipe)node.next[0];
-                            // The T is placed at the elbow's position and takes output 0 of the
-                            // parent. The child is then moved onto the T's first output.
+                            // The T is placed at the elbow's position and takes the elbow's slot
+                            // in the parent. The child is then moved onto the T's first output.
                             var new_T = new T_FittingT(preT.position, NodeType.N_FITTING_T);
-                            parent.next[0] = new_T;
+                            if (my_index >= 0) parent.next[my_index] = new_T;
+                            else ((T_SensorMachine)parent).exhaust = new_T;
                             new_T.next[0] = child;
                             SET_Node_Position_From(child, child.position, new_T.out_position[0]);
                             // The child gets a new ID here, and the loop below renews the IDs of
