@@ -132,8 +132,8 @@ namespace PipeStudio
                                 break;
 
                             default:
-                                out_position[0] = position + new Point3D(0.0, 0.05, 0.5 + 0.05);
-                                out_position[1] = position + new Point3D(0.0, -0.05, 0.5 + 0.05);
+                                out_position[0] = position + new Point3D(0.0, -0.05, 0.5 + 0.05);
+                                out_position[1] = position + new Point3D(0.0, 0.05, 0.5 + 0.05);
                                 break;
                         }
                         break;
