@@ -63,8 +63,9 @@ namespace PipeStudio
 
             try
             {
-                // A diameter that isn't in the list gives -1, which clears the selection.
-                cbDim.SelectedIndex = _RAM_GLOBALE.i_hole_sizes.ToList().IndexOf(hole.r_dia);
+                // A diameter that isn't in the combo gives -1, which clears the selection.
+                int dimIndex = _RAM_GLOBALE.i_hole_sizes.ToList().IndexOf(hole.r_dia);
+                cbDim.SelectedIndex = dimIndex < cbDim.Items.Count ? dimIndex : -1;
 
                 // A stored time of 0 means the time is computed from the tree instead.
                 double totalTime = hole.r_time != 0 ? hole.r_time : _RAM_CALCOLO.current_Tree.GET_Time_Node_To_Node(hole);
