@@ -167,7 +167,11 @@ namespace PipeStudio
                         {
                             workUnitCAD = new WriteAutodesk(new WriteAutodeskParams(model1), sfd.FileName);
                         }
-                        catch (Exception) { }
+                        catch (Exception ex)
+                        {
+                            logger.Error(ex.Message);
+                            new FormDialogMessage(ex.Message, PipeEnum.AlertDialogType.ERROR).ShowDialog();
+                        }
 
                         break;
 
@@ -177,12 +181,15 @@ namespace PipeStudio
                 }
                 try
                 {
-                    // If the writer failed to be created, workUnitCAD is null here. Any exception
-                    // from this call is swallowed.
-                    model1.StartWork(workUnitCAD);
+                    // If the writer failed to be created, workUnitCAD is null here and no work is
+                    // started. Any exception from this call is logged and reported.
+                    if (workUnitCAD != null)
+                        model1.StartWork(workUnitCAD);
                 }
-                catch (Exception)
+                catch (Exception ex)
                 {
+                    logger.Error(ex.Message);
+                    new FormDialogMessage(ex.Message, PipeEnum.AlertDialogType.ERROR).ShowDialog();
                 }
 
                 // Controls are enabled again right after StartWork returns. model1_WorkFailed
