@@ -28,7 +28,8 @@ namespace PipeStudio
                 mutex.ReleaseMutex();
             }
 
-            Clipboard.SetDataObject(picture.Image);
+            if (picture.Image != null)
+                Clipboard.SetDataObject(picture.Image, true);
 
             System.Windows.Forms.Cursor.Current = Cursors.Default;
         }
@@ -151,7 +152,10 @@ namespace PipeStudio
                 }
             }
 
+            graphics.Dispose();
+            Image oldImage = picture.Image;
             picture.Image = bitmap;
+            if (oldImage != null) oldImage.Dispose();
         }
 
         private void FrmScreenshot_Load(object sender, EventArgs e)
