@@ -125,6 +125,7 @@ namespace PipeStudio
                         AddSeriesToGraph(ccDetector1, 1, RT_Series.S_FLOW);
                         AddSeriesToGraph(ccDetector1, 1, RT_Series.S_TEMP);
 
+                        if (thresholds[1] != null)
                         AddSectionToGraph(
                             ccDetector1,
                             new SectionsCollection() {
@@ -374,7 +375,7 @@ namespace PipeStudio
                                 continue;
                             if (!(control.Tag is RT_Series))
                                 continue;
-                            if (Convert.ToInt32(control.Tag.ToString()) == (int)tag)
+                            if (Convert.ToInt32(control.Tag) == (int)tag)
                             {
                                 control.Visible = view;
                             }
@@ -391,7 +392,7 @@ namespace PipeStudio
                                 continue;
                             if (!(control.Tag is RT_Series))
                                 continue;
-                            if (Convert.ToInt32(control.Tag.ToString()) == (int)tag)
+                            if (Convert.ToInt32(control.Tag) == (int)tag)
                             {
                                 control.Visible = view;
                             }
