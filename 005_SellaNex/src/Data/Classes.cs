@@ -822,7 +822,7 @@ namespace SellaNex.Data
         [JsonProperty("Mode")]
         private Int32 ModeInt;
         [JsonIgnore]
-        public PointType Mode { get { return (PointType)(ModeInt + 1000); } set { ModeInt = (Int32)value; } }
+        public PointType Mode { get { return (PointType)(ModeInt + 1000); } set { ModeInt = (Int32)value - 1000; } }
     }
 
     /// <summary>
