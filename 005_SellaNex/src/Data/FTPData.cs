@@ -35,9 +35,20 @@ namespace SellaNex.Data {
 						return FTPObjectType.FILE;
 				}
 			}
-			// The setter writes the enum name, such as "FILE", not the one-letter code, so the
-			// getter can read back only the default FILE.
-			set => typeStr = value.ToString();
+			// The setter writes the one-letter code, so the getter reads back the same type.
+			set {
+				switch (value) {
+					case FTPObjectType.DIRECTORY:
+						typeStr = "D";
+						break;
+					case FTPObjectType.SYMLINK:
+						typeStr = "L";
+						break;
+					default:
+						typeStr = "F";
+						break;
+				}
+			}
 		}
 	}
 }
