@@ -66,9 +66,8 @@ namespace SellaNex.Data
             get
             {
                 // A category name the enum does not define maps to MAX_PANEL_EVENT_ID. A null
-                // CategoryStr makes Enum.IsDefined throw ArgumentNullException, so it never
-                // reaches this fallback.
-                if (!Enum.IsDefined(typeof(WSDataCategory), CategoryStr))
+                // CategoryStr maps to the same fallback.
+                if (CategoryStr == null || !Enum.IsDefined(typeof(WSDataCategory), CategoryStr))
                     return WSDataCategory.MAX_PANEL_EVENT_ID;    // unknown string
                 // Enum.Parse is case-sensitive here, matching the IsDefined check above.
                 return (WSDataCategory)Enum.Parse(typeof(WSDataCategory), CategoryStr);
