@@ -440,7 +440,7 @@ namespace SellaNex
         {
             // The extinguisher number is stored 96 lower than it is given, so an extinguisherId of
             // 96 takes the slot of timer 0. With a panel of 0, an extinguisherId below 96 wraps
-            // the unsigned result. DecomposeExtinguisherUId does not add the 96 back.
+            // the unsigned result. DecomposeExtinguisherUId adds the 96 back.
             return (systemId * 100000) + (panelId * 100ul) + extinguisherId - 96;
         }
 
@@ -451,7 +451,7 @@ namespace SellaNex
         /// <returns></returns>
         public static (ulong systemId, uint panelId, uint relativeId) DecomposeExtinguisherUId(ulong extinguisherUId)
         {
-            return ((uint)(extinguisherUId / 100000), (uint)((extinguisherUId % 100000) / 100), (uint)(extinguisherUId % 100));
+            return ((uint)(extinguisherUId / 100000), (uint)((extinguisherUId % 100000) / 100), (uint)(extinguisherUId % 100) + 96);
         }
 
         /// <summary>
