@@ -12,10 +12,10 @@ namespace SellaNex
         {
             if (result != null)
             {
-                // Unlike ReplyHeader, the full Status value is cast without masking, and a missing
+                // Like ReplyHeader, only the low sixteen bits of Status are kept, and a missing
                 // Status token throws.
                 this.APIMessage = (string)result.SelectToken("ErrMsg");
-                this.ErrorCode = (ErrorCode)(int)result.SelectToken("Status");
+                this.ErrorCode = (ErrorCode)(int)((long)result.SelectToken("Status") & 0xFFFF);
             }
             else
             {
