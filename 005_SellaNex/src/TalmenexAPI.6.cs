@@ -41,13 +41,13 @@ namespace SellaNex
 
         public (ReplyHeader, Legal[])                             GetDocuments                        (string context = null, bool includeAccepted = false, string language = null)                         => Task.Run(async () => await GetDocumentsAsync                         (context, includeAccepted, language)                                   ).GetAwaiter().GetResult();
         /// <summary>
-        /// These wrappers, and the SIM ones below, block directly on the async task instead of
-        /// going through Task.Run. The other wrappers use Task.Run first. Under a synchronization
-        /// context that allows only one thread, blocking directly can deadlock if the awaited code
-        /// resumes on the captured context.
+        /// These wrappers, and the SIM ones below, also run the async task through Task.Run before
+        /// blocking on it, like the other wrappers: under a synchronization context that allows
+        /// only one thread, blocking directly can deadlock if the awaited code resumes on the
+        /// captured context.
         /// </summary>
-        public ReplyHeader                                        AcceptDocuments                     (ulong[] documentIds)                       => AcceptDocumentsAsync                     (documentIds).GetAwaiter().GetResult();
-        public ReplyHeader                                        Debug_ResetDocuments                (bool iAcknowledgeThisIsADebugAPICall)      => Debug_ResetDocumentsAsync                (iAcknowledgeThisIsADebugAPICall).GetAwaiter().GetResult();
+        public ReplyHeader                                        AcceptDocuments                     (ulong[] documentIds)                       => Task.Run(async () => await AcceptDocumentsAsync                     (documentIds)).GetAwaiter().GetResult();
+        public ReplyHeader                                        Debug_ResetDocuments                (bool iAcknowledgeThisIsADebugAPICall)      => Task.Run(async () => await Debug_ResetDocumentsAsync                (iAcknowledgeThisIsADebugAPICall)).GetAwaiter().GetResult();
         
         public async Task<(ReplyHeader, Legal[])>                 GetDocumentsAsync                      (string context=null, bool includeAccepted=false, string language=null)                        => await FetchDataArray<Legal>                              ("GetDocuments", new JObject() { ["Context"] = context, ["IncludeAccepted"] = (includeAccepted == true)?1:0, ["Language"] = language });
         /// <summary>
@@ -63,13 +63,13 @@ namespace SellaNex
         public async Task<ReplyHeader>                            Debug_ResetDocumentsAsync               (bool iAcknowledgeThisIsADebugAPICall)      => (iAcknowledgeThisIsADebugAPICall)?((await FetchJData   ("ResetDocuments", null                     )).Item1):throw new InvalidOperationException("Debug API call not allowed");
         
         public (ReplyHeader, SIM[])                               SimList                             ()=> Task.Run(async () => await SimListAsync                                             ()).GetAwaiter().GetResult();
-        public ReplyHeader                                        SimSetInfo                          (string iccid, string newName)              => SimSetInfoAsync                          (iccid, newName).GetAwaiter().GetResult();
-        public ReplyHeader                                        SimAcceptContract                   (string iccid)                              => SimAcceptContractAsync                   (iccid).GetAwaiter().GetResult();
-        public ReplyHeader                                        SimCancelContract                   (string iccid)                              => SimCancelContractAsync                   (iccid).GetAwaiter().GetResult();
-        public ReplyHeader                                        SimBindInstaller                    (string iccid)                              => SimBindInstallerAsync                    (iccid).GetAwaiter().GetResult();
-        public ReplyHeader                                        SimBindOwner                        (string iccid, string username, bool bindToSelf)    => SimBindOwnerAsync                        (iccid, username, bindToSelf)   .GetAwaiter().GetResult();
-        public ReplyHeader                                        SimCancelBindOwner                  (string iccid)                              => SimCancelBindOwnerAsync                  (iccid).GetAwaiter().GetResult();
-        public ReplyHeader                                        RegisterImei                        (string imei, string info=null)            => RegisterImeiAsync                        (imei, info)    .GetAwaiter().GetResult();
+        public ReplyHeader                                        SimSetInfo                          (string iccid, string newName)              => Task.Run(async () => await SimSetInfoAsync                          (iccid, newName)).GetAwaiter().GetResult();
+        public ReplyHeader                                        SimAcceptContract                   (string iccid)                              => Task.Run(async () => await SimAcceptContractAsync                   (iccid)).GetAwaiter().GetResult();
+        public ReplyHeader                                        SimCancelContract                   (string iccid)                              => Task.Run(async () => await SimCancelContractAsync                   (iccid)).GetAwaiter().GetResult();
+        public ReplyHeader                                        SimBindInstaller                    (string iccid)                              => Task.Run(async () => await SimBindInstallerAsync                    (iccid)).GetAwaiter().GetResult();
+        public ReplyHeader                                        SimBindOwner                        (string iccid, string username, bool bindToSelf)    => Task.Run(async () => await SimBindOwnerAsync                        (iccid, username, bindToSelf))   .GetAwaiter().GetResult();
+        public ReplyHeader                                        SimCancelBindOwner                  (string iccid)                              => Task.Run(async () => await SimCancelBindOwnerAsync                  (iccid)).GetAwaiter().GetResult();
+        public ReplyHeader                                        RegisterImei                        (string imei, string info=null)            => Task.Run(async () => await RegisterImeiAsync                        (imei, info))    .GetAwaiter().GetResult();
 
         /// <summary>
         /// The SIM list has no parameters; sending null leaves the request body empty.
@@ -114,12 +114,12 @@ namespace SellaNex
         public async Task<(ReplyHeader, FireSmokeSystem)>            GetFSDAsync          (ulong deviceId)                                    => await FetchData<FireSmokeSystem> ("GetFSD"          , new JObject() { ["DeviceId"] = deviceId });
 
         public (ReplyHeader, FSDStatus)                              FA100ReadStatus                   (ulong deviceId)=> Task.Run(async () => await FA100ReadStatusAsync               (deviceId)).GetAwaiter().GetResult();
-        public ReplyHeader                                           FA100BindPoints                   (ulong[][] addBindings = null, ulong[][] deleteBindings = null) => FA100BindPointsAsync       (addBindings, deleteBindings).GetAwaiter().GetResult();
+        public ReplyHeader                                           FA100BindPoints                   (ulong[][] addBindings = null, ulong[][] deleteBindings = null) => Task.Run(async () => await FA100BindPointsAsync       (addBindings, deleteBindings)).GetAwaiter().GetResult();
         /// <summary>
         /// The layout comes back as a binary Stream that the caller owns and should dispose.
         /// </summary>
         public (ReplyHeader, Stream)                                 FA100GetLayout                    (ulong id)=> Task.Run(async () => await FA100GetLayoutAsync                (id)).GetAwaiter().GetResult();
-        public ReplyHeader                                           FA100WriteConfiguration           (ulong deviceId, string config, string PIN, bool dryRun) => FA100WriteConfigurationAsync          (deviceId,config,PIN, dryRun).GetAwaiter().GetResult();
+        public ReplyHeader                                           FA100WriteConfiguration           (ulong deviceId, string config, string PIN, bool dryRun) => Task.Run(async () => await FA100WriteConfigurationAsync          (deviceId,config,PIN, dryRun)).GetAwaiter().GetResult();
         public (ReplyHeader, string)                                 FA100ReadConfiguration            (ulong deviceId)=> Task.Run(async () => await FA100ReadConfigurationAsync          (deviceId)).GetAwaiter().GetResult();
         public (ReplyHeader, FSD_OperationResponseStatus)            FA100PerformOperation             (ulong deviceId, FSD_Operation operation, string installerPIN)=> Task.Run(async () => await FA100PerformOperationAsync(deviceId, operation, installerPIN)).GetAwaiter().GetResult();
         public ReplyHeader                                           FA100SetFanSpeed                  (ulong deviceId, int rpm    ) => Task.Run(async () => await FA100SetFanSpeedAsync             (deviceId, rpm))    .GetAwaiter().GetResult();
