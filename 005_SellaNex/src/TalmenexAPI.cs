@@ -174,20 +174,20 @@ namespace SellaNex
         public async Task<HttpResponseMessage> HttpRequestAsync(string url, HttpMethod httpMethod,
             HttpContent httpContent = null, double alternativeTimeout = -1, double? downloadTimeout = null)
         {
-            // The shared source is replaced only once cancelled; otherwise each call re-arms
-            // CancelAfter on the same source, so the newest timeout applies to every request still
-            // in flight on it.
+            // The shared source is replaced only once cancelled; each call links its own source to
+            // it, so a timeout applies only to that request.
             if (RESTCancellationTokenSrc == null || RESTCancellationTokenSrc.IsCancellationRequested)
             {
                 RESTCancellationTokenSrc = new CancellationTokenSource();
             }
             // A negative alternativeTimeout selects the default Timeout in seconds; for example -1
             // gives 20 seconds, while 0 cancels the token almost at once.
-            RESTCancellationTokenSrc.CancelAfter(
+            using var rcts = CancellationTokenSource.CreateLinkedTokenSource(RESTCancellationTokenSrc.Token);
+            rcts.CancelAfter(
                     TimeSpan.FromSeconds(alternativeTimeout < 0 ? Timeout : alternativeTimeout)
                 );
-            // With no download timeout the response is returned unbuffered and stays bound to the
-            // shared REST token.
+            // With no download timeout the response is returned unbuffered and stays bound to this
+            // request's token.
             if (downloadTimeout == null)
             {
                 var response = await httpClient.SendAsync(new HttpRequestMessage(httpMethod, url)
@@ -195,7 +195,7 @@ namespace SellaNex
                     Version = HTTP_VERSION,
                     Content = httpContent,
                 },
-                    RESTCancellationTokenSrc.Token)
+                    rcts.Token)
                     .ConfigureAwait(false);
                 return response;
             }
@@ -692,9 +692,18 @@ namespace SellaNex
                 if (!string.IsNullOrEmpty(url) && Uri.IsWellFormedUriString(url, UriKind.RelativeOrAbsolute))
                 {
                     // The follow-up download uses the client's own settings, not the REST
-                    // cancellation token or the custom timeouts, and its status code is not
-                    // checked.
+                    // cancellation token or the custom timeouts; an unsuccessful status is
+                    // reported as an error header.
                     var response = await httpClient.GetAsync(url).ConfigureAwait(false);
+                    if (!response.IsSuccessStatusCode)
+                    {
+                        JObject eh = MakeJObjectHeader(ErrorCode.SDK_HTTPUNSUCCESSFUL,
+                            "API REST EXCEPTION: Response unsuccessful. Status (" +
+                            ((int)response.StatusCode) + "): " + response.ReasonPhrase);
+                        if (raiseException)
+                            throw new RESTTalmenexAPIException(eh);
+                        return (JsonConvert.DeserializeObject<ReplyHeader>(eh.ToString()), null);
+                    }
                     resultStream = await response.Content.ReadAsStreamAsync();
                 }
             }
