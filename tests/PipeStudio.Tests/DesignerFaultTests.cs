@@ -125,6 +125,17 @@ namespace PipeStudio.Tests
         }
 
         [Fact]
+        public void TeeNearAPipeEnd_KeepsTheRunBeyondIt()
+        {
+            var s = DesignerSession.Open();
+            s.DrawRun();
+            int pipes = s.Pipes.Count;
+            s.InsertOn("_ADDT", s.Pipes[0], 0.95);
+            Assert.Equal(s.Pipes[0].out_position[0], s.Nodes.OfType<T_FittingT>().Single().position);
+            Assert.Equal(pipes, s.Pipes.Count);
+        }
+
+        [Fact]
         public void DesignerTabShownTwice_AddsOneUpdateHandler()
         {
             var s = DesignerSession.Open();
