@@ -3,6 +3,7 @@ using System.Collections.Concurrent;
 using System.IO;
 using System.Linq;
 using System.Net;
+using System.Net.Http;
 using System.Net.Sockets;
 using System.Text;
 using System.Threading;
@@ -250,5 +251,42 @@ public sealed class LibraryCallsTests : IClassFixture<CloudFixture>, IDisposable
         Assert.Equal(ErrorCode.BADPARAMETER, header.StatusCode);
         Assert.Null(customers);
         Assert.Contains("GetCustomers/BADPARAMETER", logged);
+    }
+
+    sealed class BusyThreadContext : SynchronizationContext
+    {
+        // like a UI thread blocked in a call: what is posted to it does not run
+        public override void Post(SendOrPostCallback d, object state) { }
+    }
+
+    [Fact]
+    public void BlockingCallReturnsOnASingleThreadedContext()
+    {
+        var api = SignIn();
+        ReplyHeader accepted = default;
+        var caller = new Thread(() =>
+        {
+            SynchronizationContext.SetSynchronizationContext(new BusyThreadContext());
+            accepted = api.AcceptDocuments(new ulong[0]);
+        }) { IsBackground = true };
+        caller.Start();
+        Assert.True(caller.Join(10000));
+        Assert.True(accepted, accepted.ErrMsg);
+    }
+
+    [Fact]
+    public void ShortTimeoutCancelsOnlyItsOwnRequest()
+    {
+        var silent = new TcpListener(IPAddress.Loopback, 0);
+        silent.Start();
+        string url = "http://127.0.0.1:" + ((IPEndPoint)silent.LocalEndpoint).Port + "/";
+        var api = new TalmenexAPI(url, url, url, url, CloudContext.FIRE);
+        var longer = api.HttpRequestAsync(url, HttpMethod.Get, alternativeTimeout: 10);
+        var shorter = api.HttpRequestAsync(url, HttpMethod.Get, alternativeTimeout: 0.2);
+        Assert.ThrowsAny<OperationCanceledException>(() => shorter.GetAwaiter().GetResult());
+        Thread.Sleep(500);
+        Assert.False(longer.IsCompleted);
+        api.Dispose();
+        silent.Stop();
     }
 }

@@ -51,4 +51,17 @@ public class RulesTests
         Assert.Equal(0, (int)json.SelectToken("Config.Programming.options.flags.auxSupply"));
         Assert.Equal(2400, (int)json.SelectToken("Config.Programming.options.fanRPM"));
     }
+
+    [Fact]
+    public void ExtinguisherIdsDecomposeToTheGivenNumber()
+    {
+        Assert.Equal((12UL, 3U, 97U), SellaNexHelper.DecomposeExtinguisherUId(SellaNexHelper.ComposeExtinguisherUId(12, 3, 97)));
+    }
+
+    [Fact]
+    public void ErrorCodeOfAnExceptionIgnoresTheStatusFlags()
+    {
+        var reply = JObject.Parse("{\"Status\":" + (0x10000 | (int)ErrorCode.INVALIDTOKEN) + ",\"ErrMsg\":\"Invalid token\"}");
+        Assert.Equal(ErrorCode.INVALIDTOKEN, new RESTTalmenexAPIException(reply).ErrorCode);
+    }
 }
