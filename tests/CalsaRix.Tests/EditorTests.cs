@@ -63,6 +63,21 @@ public class EditorTests : IDisposable
     }
 
     [Fact]
+    public void ASaveThatFailsTellsTheUser()
+    {
+        using (var form = Open(PipeEnum.SW_LANGUAGE.IT))
+        using (var closeBoxes = new Timer { Interval = 200 })
+        {
+            bool told = false;
+            closeBoxes.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f != form).ToList().ForEach(box => { told = true; box.Close(); });
+            closeBoxes.Start();
+            File.WriteAllText(dir + "it.xml", "not xml");
+            form.SaveRows(PipeEnum.SW_LANGUAGE.IT);
+            Assert.True(told);
+        }
+    }
+
+    [Fact]
     public void CheckRowsCopiesMissingKeysAndListsUntranslated()
     {
         using (var form = Open(PipeEnum.SW_LANGUAGE.IT))

@@ -79,6 +79,17 @@ public class DataTypeTests
     }
 
     [Fact]
+    public void LoadLetsGoOfTheFileSoItCanBeSavedAgain()
+    {
+        var data = TwoTetrahedra();
+        string file = Path.GetTempFileName();
+        data.Save(file);
+        Assert.Equal(0, new Tetramesh.data_type<double, uint>().Load(file));
+        data.Save(file);
+        File.Delete(file);
+    }
+
+    [Fact]
     public void BoundaryFacesOfTwoTetrahedraFindTheirElements()
     {
         var data = TwoTetrahedra();
