@@ -290,6 +290,7 @@ namespace PipeStudio
             catch (Exception e)
             {
                 logger.Error(e);
+                _stopRequested = true;
                 RaiseDisconnect();
                 return EventsBlocksRaw;
             }
@@ -440,6 +441,7 @@ namespace PipeStudio
             catch (Exception e)
             {
                 logger.Error(e);
+                _stopRequested = true;
                 RaiseDisconnect();
                 return (detectorId == 0) ? D1LogBlocksRaw : D2LogBlocksRaw;
             }
@@ -503,6 +505,7 @@ namespace PipeStudio
             catch (Exception e)
             {
                 logger.Error(e);
+                _stopRequested = true;
                 RaiseDisconnect();
                 return (detectorId == 0) ? D1LogBlocksRaw : D2LogBlocksRaw;
             }
