@@ -99,5 +99,22 @@ namespace PipeStudio.Tests
                 Assert.Equal(3100, s.s_currentRPM);
             }
         }
+
+        [Fact]
+        public void HiddenSsid_ComesBackWithTheRead()
+        {
+            using (var device = new CloudFixture())
+            {
+                ucSensor page = Open();
+                R_Sensor s = LoggerTests.Connect(device, false);
+                s.s_programming_version = 0;
+                CheckBox hidden = Get<CheckBox>(Get<ucFA100>(page, "ucFA100"), "ckbHidden");
+                hidden.Checked = true;
+                Assert.Equal(PipeFunction.GET_String("_Scrittura riuscita"), Press(FormMain.Instance, "btnWrite_Click"));
+                hidden.Checked = s.s_wifi_hidden = false;
+                Assert.Equal(PipeFunction.GET_String("_Lettura riuscita"), Press(FormMain.Instance, "btnRead_Click"));
+                Assert.True(hidden.Checked);
+            }
+        }
     }
 }
