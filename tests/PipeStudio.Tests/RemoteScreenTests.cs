@@ -69,5 +69,24 @@ namespace PipeStudio.Tests
                 Assert.NotEqual(menu, Lcd(display));
             }
         }
+
+        [Fact]
+        public void ScreenshotZone_OnTheCloudBeforeAnyImage_CopiesNothing()
+        {
+            Open();
+            R_Sensor s = RAM_Globale.Instance.CurrentSensor;
+            var kind = s.i_connectionKind;
+            s.i_connectionKind = PipeEnum.ConnectionKind.Cloud;
+            try
+            {
+                var display = new ucDisplay();
+                Pad(display, 450, 515);             // the screenshot zone
+                Assert.Null(Get<PictureBox>(display, "picture").Image);
+            }
+            finally
+            {
+                s.i_connectionKind = kind;
+            }
+        }
     }
 }
