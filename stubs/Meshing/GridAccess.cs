@@ -1,5 +1,5 @@
 // Plain stand-ins for the grid helpers of EdgeBuilder (001_Meshing/src/EdgeBuilder.cs and
-// EdgeBuilder.2.cs): the node counting, subdivision and placement steps of the edge mesher
+// EdgeBuilder.QuadStencil.cs): the node counting, subdivision and placement steps of the edge mesher
 // (GridAccess.krn/kro), the node numbering and placement of a structured quad grid
 // (GridAccess.krp/krs) and its choice of cell diagonal (DiagonalSelector.khz). The callers do
 // not show what they compute and no public call of the library reaches them. The edge-mesher

@@ -9,7 +9,7 @@ using static PipeStudio.PipeEnum;
 namespace PipeStudio.Tests
 {
     /// <summary>
-    /// Builds the plant the way the designer's actions do (PipeModel.2.cs: ADD_SENSOR, ADD_PIPE
+    /// Builds a two-detector plant the way the designer's actions do (PipeModel.Actions.cs: ADD_SENSOR, ADD_PIPE
     /// with an elbow, ADD_HOLE, ADD_FILTER, ADD_CAP): one FA100 with detector 1 = 3 holes and an end cap
     /// behind an elbow, detector 2 = a filter, 5 holes and an end cap.
     /// </summary>
