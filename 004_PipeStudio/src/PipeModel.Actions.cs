@@ -209,7 +209,7 @@ namespace PipeStudio
                             t.next[0] = pipe1;
                             pipe1.next = pipe.next;
                         }
-                        else //BugFix#10
+                        else
                         {
                             pipe_parent.next[index] = pipe;
                             T_FittingT tEnd = new T_FittingT(pipe.out_position[0], NodeType.N_FITTING_T);
@@ -636,7 +636,7 @@ namespace PipeStudio
                             // When no turn is needed, the last pipe is lengthened in place. Its
                             // drawn entity is removed, and it gets a new ID so the redraw makes a
                             // fresh entity for it.
-                            if (nd1 is T_Pipe) //BugFix#4
+                            if (nd1 is T_Pipe)
                             {
                                 pipe1 = (T_Pipe)nd1;
                                 foreach (devDept.Eyeshot.Entities.Entity ent in Entities)
@@ -737,7 +737,7 @@ namespace PipeStudio
                         if (currentEndPoint == null)
                         {
                             base.DrawOverlay(myParams);
-                            return; //BugFix#1
+                            return;
                         }
                         break;
                     case Actions.ADD_T:

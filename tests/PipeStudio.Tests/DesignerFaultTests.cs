@@ -10,7 +10,7 @@ using Xunit;
 
 namespace PipeStudio.Tests
 {
-    /// <summary>Faults the designer issue lists, each on the path where it showed.</summary>
+    /// <summary>Designer faults, each on the path where it showed.</summary>
     public class DesignerFaultTests
     {
         [Fact]

@@ -8,7 +8,7 @@ using static PipeStudio.PipeEnum;
 
 namespace PipeStudio.Tests
 {
-    /// <summary>The faults listed by the flow-calculation issue.</summary>
+    /// <summary>Faults of the flow calculation.</summary>
     public class FlowCalculatorFaultTests
     {
         static FlowCalculatorFaultTests() => TestHost.Prepare();

@@ -40,7 +40,7 @@ namespace PipeStudio.Tests
             Assert.Equal(0, On("dwg|WALLS"));
         }
 
-        // The fault the issue lists on the import path: close handlers were added on every import.
+        // On the import path, close handlers were added on every import.
         [Fact]
         public void ImportTwice_DoesNotAddMoreCloseHandlers()
         {

@@ -7,7 +7,7 @@ using SellaNex.Data;
 using Xunit;
 
 /// <summary>
-/// The fire purposes of ITalmenexAPI (issue 16, 7-11) against the stand-in server and device.
+/// The fire purposes of ITalmenexAPI against the stand-in server and device.
 /// </summary>
 public sealed class FireCallsTests : IClassFixture<CloudFixture>, IDisposable
 {
