@@ -519,10 +519,10 @@ namespace PipeStudio
                 flex_diameter = flex_diameter == 0 ? 0.008 : flex_diameter;
 
 
-                double boo_fan_CureEPS = PipeFunction.GET_DOUBLE_INIFILE(PipeStatic.FILE_SW_SETTINGS_DIR, "DESIGNER", "EPS");
+                double convergence_eps = PipeFunction.GET_DOUBLE_INIFILE(PipeStatic.FILE_SW_SETTINGS_DIR, "DESIGNER", "EPS");
                 // A missing or zero EPS falls back to 0.01. This is the tolerance for both the
                 // step norm and the residual norm.
-                boo_fan_CureEPS = boo_fan_CureEPS == 0 ? 0.01 : boo_fan_CureEPS;
+                convergence_eps = convergence_eps == 0 ? 0.01 : convergence_eps;
 
                 double[] dp0 = new double[count_valve];
 
@@ -690,10 +690,10 @@ namespace PipeStudio
                         index = 0;
                         for (int j = 0; j < count_valve; j++)
                         {
-                            // Every unknown moves by its step scaled by learining_rate. Only the
+                            // Every unknown moves by its step scaled by learning_rate. Only the
                             // first count_valve - 1 entries feed caps directly; the last one feeds
                             // none.
-                            dp0[j] = dp0[j] + (delta[j] * _RAM_CALCOLO.learining_rate);
+                            dp0[j] = dp0[j] + (delta[j] * _RAM_CALCOLO.learning_rate);
                         }
 
                         //Calcolo i dutini di nuovo 
@@ -847,35 +847,35 @@ namespace PipeStudio
                             delta[j] = -n_avalue[j];
                         }
 
-                        double abolta_norm = 0;
-                        double bvalore_norm = 0;
+                        double step_norm = 0;
+                        double residual_norm = 0;
                         for (int j = 0; j < count_valve; j++)
                         {
-                            abolta_norm += (Math.Pow(delta[j], 2));
-                            bvalore_norm += (Math.Pow(avalue[j], 2));
+                            step_norm += (Math.Pow(delta[j], 2));
+                            residual_norm += (Math.Pow(avalue[j], 2));
                         }
 
-                        abolta_norm = Math.Sqrt(abolta_norm);
-                        bvalore_norm = Math.Sqrt(bvalore_norm);
+                        step_norm = Math.Sqrt(step_norm);
+                        residual_norm = Math.Sqrt(residual_norm);
 
                         //Convergenza
-                        if (abolta_norm < boo_fan_CureEPS & bvalore_norm < boo_fan_CureEPS)
+                        if (step_norm < convergence_eps & residual_norm < convergence_eps)
                         {
-                            String log = "CONVERGE: fn " + bvalore_norm + " ddpn" + abolta_norm + "  - " + i + "eps = " + boo_fan_CureEPS +
-                                "lambda " + _RAM_CALCOLO.force_lambda + "FIXDDP " + _RAM_CALCOLO.learining_rate;
+                            String log = "CONVERGE: fn " + residual_norm + " ddpn" + step_norm + "  - " + i + "eps = " + convergence_eps +
+                                "lambda " + _RAM_CALCOLO.force_lambda + "FIXDDP " + _RAM_CALCOLO.learning_rate;
 
                             _RAM_CALCOLO.current_Sensor.i_calc_status = 1;
                             // After success the learning rate returns to 1, so the next solve does
                             // not inherit a halved step.
-                            _RAM_CALCOLO.learining_rate = 1;
+                            _RAM_CALCOLO.learning_rate = 1;
                             return true;
                         }
 
                         
-                        String status = "NON CONVERGE iters:" + i + " | ddpn" + abolta_norm + " < eps | fn" + bvalore_norm + " < eps" + boo_fan_CureEPS;
+                        String status = "NON CONVERGE iters:" + i + " | ddpn" + step_norm + " < eps | fn" + residual_norm + " < eps" + convergence_eps;
                         // A norm above 1e5 is taken as divergence and abandons this start at once,
                         // instead of spending the remaining iterations.
-                        if (abolta_norm > 100000 || bvalore_norm > 100000)
+                        if (step_norm > 100000 || residual_norm > 100000)
                         {
                             return false;
                         }
@@ -1806,7 +1806,7 @@ namespace PipeStudio
 
                 // Interazioni sulla funzione CALCFLOW
                 this._RAM_CALCOLO.force_lambda = false;
-                this._RAM_CALCOLO.learining_rate = 1;
+                this._RAM_CALCOLO.learning_rate = 1;
                 bool result;
                 // The second outer pass repeats everything with force_lambda on, which averages
                 // the laminar and turbulent friction factors. Each pass starts again from rate 1.
@@ -1887,10 +1887,10 @@ namespace PipeStudio
                         // Halving the learning rate shortens every step dp0 += delta * rate in the
                         // next pass. This trades speed for stability when the full step
                         // oscillates.
-                        this._RAM_CALCOLO.learining_rate = this._RAM_CALCOLO.learining_rate * 0.5;
+                        this._RAM_CALCOLO.learning_rate = this._RAM_CALCOLO.learning_rate * 0.5;
                     }
 
-                    this._RAM_CALCOLO.learining_rate = 1;
+                    this._RAM_CALCOLO.learning_rate = 1;
                     this._RAM_CALCOLO.force_lambda = true;
                 }
             }

@@ -166,7 +166,7 @@ namespace PipeStudio
         /// Runs on the caller's thread and updates lbl through Invoke, so it must not be called
         /// from lbl's UI thread or the Invoke will block.
         /// </summary>
-        public void ReadSyincLog(int detectorID, System.Windows.Forms.Label lbl)
+        public void ReadSyncLog(int detectorID, System.Windows.Forms.Label lbl)
         {
             try
             {

@@ -30,7 +30,7 @@ namespace PipeStudio
         public CalcType currentAction = CalcType.Speed;
         public bool continueRun = true;
         public double kappa = 1;
-        public double learining_rate = 1;
+        public double learning_rate = 1;
         /// <summary>
         /// Diameters kept per node ID. A duplicate key makes Add throw, while the indexer
         /// overwrites the value.

@@ -190,7 +190,7 @@ namespace PipeStudio.Tests
             {
                 Assert.True(Connect(device, false).GET_PIN_VALIDATION("1111111"));
                 var old = new PipeLogger();
-                old.ReadSyincLog(0, new Label());
+                old.ReadSyncLog(0, new Label());
                 Assert.True(old.D1Logger.Sum(l => l.faults["_ALARM"].Count) >= 300);
                 old.ReadSyncEvents();
                 Assert.Equal(PipeEnum.RT_EVENTS_DETAIL.POWER_ON, old.events.Single(e => e.id == PipeEnum.RT_EVENTS_ID.EV_SYSTEM_RESTART).detail);
