@@ -23,19 +23,19 @@ static partial class EdgeBuilder
         // walked but no edge is processed.
         if (element is EdgeRecord<V>)
         {
-            edgeCount = Convert.ToUInt32((UInt32)EdgeRecord<V>.Layout.INT_CENTERS); firstOffset = Convert.ToUInt32((UInt32)EdgeRecord<V>.Layout.FIRST_CELL);
+            edgeCount = (UInt32)EdgeRecord<V>.Layout.INT_CENTERS; firstOffset = (UInt32)EdgeRecord<V>.Layout.FIRST_CELL;
         }
         else
         {
             if (element is Container<V>)
             {
-                edgeCount = Convert.ToUInt32((UInt32)Container<V>.Layout.literalElements); firstOffset = Convert.ToUInt32((UInt32)Container<V>.Layout.COUNTER);
+                edgeCount = (UInt32)Container<V>.Layout.literalElements; firstOffset = (UInt32)Container<V>.Layout.COUNTER;
             }
             else
             {
                 if (element is TriangleRecord<V>)
                 {
-                    edgeCount = Convert.ToUInt32((UInt32)TriangleRecord<V>.Layout.tet); firstOffset = Convert.ToUInt32((UInt32)TriangleRecord<V>.Layout.tet);
+                    edgeCount = (UInt32)TriangleRecord<V>.Layout.tet; firstOffset = (UInt32)TriangleRecord<V>.Layout.tet;
                 }
             }
         }

@@ -82,18 +82,15 @@ namespace PipeStudio
                 // 2) Se è numerico: Ticks, Unix ms, Unix s
                 if (v is long lv)
                 {
-                    var d = TryFromLong(lv, fallback);
-                    return d;
+                    return TryFromLong(lv, fallback);
                 }
                 if (v is int iv)
                 {
-                    var d = TryFromLong(iv, fallback);
-                    return d;
+                    return TryFromLong(iv, fallback);
                 }
                 if (v is double dv)
                 {
-                    var d = TryFromLong((long)dv, fallback);
-                    return d;
+                    return TryFromLong((long)dv, fallback);
                 }
 
                 // 3) Stringhe: prova formati noti e varie culture

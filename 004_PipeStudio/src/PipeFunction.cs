@@ -1135,7 +1135,7 @@ namespace PipeStudio
         /// <returns>Corresponding ADC value</returns>
         public static int GetADCFromVolt(double volt)
         {
-            return Convert.ToInt32((((0.97 * volt) + 0.55) * (double)19859.09090909091));
+            return Convert.ToInt32((((0.97 * volt) + 0.55) * 19859.09090909091));
         }
 
         /// <summary>

@@ -37,8 +37,7 @@ namespace PipeStudio
                 dd[i] = Convert.ToDouble(s, CultureInfo.InvariantCulture );
                 i++;
             }
-            Point3D point = new Point3D(dd[0],dd[1],dd[2]);
-            return point;
+            return new Point3D(dd[0],dd[1],dd[2]);
         }
     }
 }

@@ -82,8 +82,7 @@ namespace PipeStudio
         }
         public override double GET_NODE_LENGTH(int out_position_index)
         {
-            double ret = 0;
-            return ret;
+            return 0;
         }
         public override PipeEnum.Directions GET_NODE_DIRECTION(int out_position_index)
         {

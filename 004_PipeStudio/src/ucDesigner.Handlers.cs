@@ -86,7 +86,7 @@ namespace PipeStudio
                         {
                             T_Hole h = (T_Hole)model1.selectedNode;
                             // The menu item's Tag holds the hole diameter.
-                            double dim = (double)Convert.ToDouble(tsm.Tag);
+                            double dim = Convert.ToDouble(tsm.Tag);
                             h.r_dia = dim;
 
                             //verifico se il tappo di collaudo è cambiato 

@@ -45,8 +45,7 @@ namespace SellaNex
             // Round-trips through JSON text so the attributes above drive mapping, including the
             // private ts field.
             string s = jobject.ToString(Formatting.None);
-            ReplyHeader header = JsonConvert.DeserializeObject<ReplyHeader>(s);
-            return header;
+            return JsonConvert.DeserializeObject<ReplyHeader>(s);
         }
 
         /// <summary>

@@ -92,28 +92,28 @@ namespace devDept.Meshing
         /// </summary>
         public void Solve(string jobU, string jobV, string jobQ, int rowsA, int rowsB, int columns, ref double[] a, int aOffset, int lda, ref double[] b, int bOffset, int ldb, double tolA, double tolB, ref int k, ref int l, ref double[] u, int uOffset, int ldu, ref double[] v, int vOffset, int ldv, ref double[] q, int qOffset, int ldq, ref int[] iwork, int iworkOffset, ref double[] tau, int tauOffset, ref double[] work, int workOffset, ref int info)
         {
-            var row = (int)(0);
-            var column = (int)(0);
-            var aShift = (int)(0);
+            var row = 0;
+            var column = 0;
+            var aShift = 0;
             var wantQ = false;
-            var aColumn = (int)(0);
+            var aColumn = 0;
             var wantU = false;
-            var bShift = (int)(0);
+            var bShift = 0;
             var forward = false;
             wantQ = false;
             wantU = false;
             var wantV = false;
             row = 0;
             column = 0;
-            var bColumn = (int)(0);
+            var bColumn = 0;
             aColumn = 0;
             // The shifts make x[row + column * ld + shift] address the 1-based (row, column). With
             // lda 10 and aOffset 0, (1, 1) is a[0], (2, 1) is a[1] and (1, 2) is a[10].
             aShift = -1 - lda + aOffset;
             bShift = -1 - ldb + bOffset;
-            var uShift = (int)(-1 - ldu + uOffset);
-            var iworkShift = (int)(0);
-            var vShift = (int)(-1 - ldv + vOffset);
+            var uShift = -1 - ldu + uOffset;
+            var iworkShift = 0;
+            var vShift = -1 - ldv + vOffset;
             // iwork[row + iworkShift] is 1-based, so row 1 is iwork[iworkOffset].
             iworkShift = -1 + iworkOffset;
             // Only the first character of each job string is compared. Each string must hold at

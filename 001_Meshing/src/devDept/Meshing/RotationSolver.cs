@@ -27,13 +27,13 @@ namespace devDept.Meshing
         /// </summary>
         public void ComputeBounds(int first, int last, ref double[] z, int zOffset, int pingPong, ref double minimum, ref double minimum1, ref double minimum2, ref double lastValue, ref double lastValue1, ref double lastValue2)
         {
-            var zShift = (int)(0);
-            var j4 = (int)(0);
-            var j4p2 = (int)(0);
-            var d = (double)(0);
+            var zShift = 0;
+            var j4 = 0;
+            var j4p2 = 0;
+            var d = 0d;
             double temp;
-            double minimumE = (double)(0);
-            double safeMinimum = (double)(0);
+            double minimumE = 0d;
+            double safeMinimum = 0d;
             temp = 0d;
             zShift = -1 + zOffset;
             // With last - first of 1 or less there is no step to take, and every ref output keeps

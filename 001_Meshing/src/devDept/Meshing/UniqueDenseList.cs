@@ -59,7 +59,7 @@ namespace devDept.Meshing
             var position = begin();
             devDept.Meshing.EdgeSorter.copy<T0>(0, (uint)values.Count, values, position, this);
             devDept.Meshing.EdgeSorter.sort<T0>(position, position + count, this);
-            var index = (uint)(0);
+            var index = 0u;
             while (index < count)
             {
                 var item = getAt(position);
