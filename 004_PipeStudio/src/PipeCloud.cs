@@ -204,20 +204,20 @@ namespace PipeStudio
 
             // Il cloud restituisce NumBlocks*14, senza firma/spazio iniziale:
             // quindi numRecords = bytes.Length / 14.
-            if (bytes == null || bytes.Length < 14) return list;
+            if (bytes == null || bytes.Length < FA100Frame.LOG_SIZE) return list;
             // A length that is not a whole number of 14-byte records is rejected entirely rather
             // than parsed partially, because any offset after a misalignment would read fields
             // from the wrong record.
-            if (bytes.Length % 14 != 0) return list;
+            if (bytes.Length % FA100Frame.LOG_SIZE != 0) return list;
 
-            int numRecords = bytes.Length / 14;
+            int numRecords = bytes.Length / FA100Frame.LOG_SIZE;
 
             for (int i = 0; i < numRecords; i++)
             {
                 // Record layout, little-endian on x86: 0-3 timestamp, 4-5 status, 6-7 alarm
                 // threshold, 8 scv, 9 blue ratio, 10 contamination, 11 signed temperature, 12-13
                 // flow. Record 3 starts at byte 42.
-                int offset = i * 14;
+                int offset = i * FA100Frame.LOG_SIZE;
 
                 // BitConverter uses the machine's byte order, so this decoding assumes a
                 // little-endian host.

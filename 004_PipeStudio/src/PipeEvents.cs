@@ -128,7 +128,7 @@ namespace PipeStudio
             {
                 // The buffer holds up to 511 events; only the first x entries filled by ReadEvents
                 // are converted.
-                Events[] events = new Events[511];
+                Events[] events = new Events[FA100Frame.EVENTS_PER_BLOCK];
 
                 int x = SerialCommunication.ReadEvents(block_address, ref events);
 

@@ -466,7 +466,7 @@ namespace PipeStudio
 
         private List<EventsLog> GET_Events(uint block_address)
         {
-            Events[] events = new Events[511];
+            Events[] events = new Events[FA100Frame.EVENTS_PER_BLOCK];
 
             List<EventsLog> result = new List<EventsLog>();
 
@@ -507,7 +507,7 @@ namespace PipeStudio
         private string TimAcq_Tick(uint block_address, List<LoggerInfo> log, ref DateTime prec)
         {
             // The buffer holds up to 291 samples; only the first x are used.
-            Logs[] logs = new Logs[291];
+            Logs[] logs = new Logs[FA100Frame.LOGS_PER_BLOCK];
 
             int x = SerialCommunication.ReadDetectorLog(block_address, ref logs);
 

@@ -219,7 +219,7 @@ namespace PipeStudio
 
                 // One buffer is reused for every block. Only the first `status` entries are valid
                 // for each read.
-                Events[] event_log_array = new Events[511];
+                Events[] event_log_array = new Events[FA100Frame.EVENTS_PER_BLOCK];
                 int totalBlocks = block_status.Count;
                 int currentBlock = 0;
 
@@ -376,7 +376,7 @@ namespace PipeStudio
 
                 var block = blocks.OrderBy(b => b.ID).ToList();
 
-                Logs[] logArray = new Logs[291];
+                Logs[] logArray = new Logs[FA100Frame.LOGS_PER_BLOCK];
 
                 for (int u = 0; u < block.Count && !_stopRequested; ++u)
                 {

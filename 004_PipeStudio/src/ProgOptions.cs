@@ -1595,7 +1595,7 @@ namespace PipeStudio
                 }
 
                 // Create a buffer for the entire packet
-                byte[] packet = new byte[64];
+                byte[] packet = new byte[SOLUTION_HEADER_SIZE];
 
                 // Get the current date and time in UTC
                 DateTime currentDate = DateTime.UtcNow;
@@ -1649,7 +1649,7 @@ namespace PipeStudio
             try
             {
                 // Check if header array has correct size
-                if (header == null || header.Length != 64)
+                if (header == null || header.Length != SOLUTION_HEADER_SIZE)
                 {
                     return null;  // Returning null if the header is not of the correct size
                 }
