@@ -182,8 +182,8 @@ namespace SellaNex
             }
             // A negative alternativeTimeout selects the default Timeout in seconds; for example -1
             // gives 20 seconds, while 0 cancels the token almost at once.
-            using var rcts = CancellationTokenSource.CreateLinkedTokenSource(RESTCancellationTokenSrc.Token);
-            rcts.CancelAfter(
+            using var requestTokenSrc = CancellationTokenSource.CreateLinkedTokenSource(RESTCancellationTokenSrc.Token);
+            requestTokenSrc.CancelAfter(
                     TimeSpan.FromSeconds(alternativeTimeout < 0 ? Timeout : alternativeTimeout)
                 );
             // With no download timeout the response is returned unbuffered and stays bound to this
@@ -195,7 +195,7 @@ namespace SellaNex
                     Version = HTTP_VERSION,
                     Content = httpContent,
                 },
-                    rcts.Token)
+                    requestTokenSrc.Token)
                     .ConfigureAwait(false);
                 return response;
             }
