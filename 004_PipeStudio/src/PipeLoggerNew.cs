@@ -59,7 +59,7 @@ namespace PipeStudio
     (uint)(new DateTime(2021, 1, 1, 0, 0, 0, DateTimeKind.Utc) -
            new DateTime(1970, 1, 1, 0, 0, 0, DateTimeKind.Utc)).TotalSeconds;
         /// <summary>
-        /// Set from the UI thread by Stop, and by a failed read so that no Finish follows its
+        /// Set from the UI thread by Stop, and by RaiseDisconnect so that no Finish follows a
         /// Disconnect. Polled by the read loops between blocks, so it is volatile. Each read entry
         /// point resets it to false.
         /// </summary>
@@ -250,7 +250,6 @@ namespace PipeStudio
                     catch (Exception ex)
                     {
                         logger.Error(ex);
-                        _stopRequested = true;
                         RaiseDisconnect();
                         return EventsBlocksRaw;
                     }
@@ -290,7 +289,6 @@ namespace PipeStudio
             catch (Exception e)
             {
                 logger.Error(e);
-                _stopRequested = true;
                 RaiseDisconnect();
                 return EventsBlocksRaw;
             }
@@ -396,7 +394,6 @@ namespace PipeStudio
                     catch (Exception ex)
                     {
                         logger.Error(ex);
-                        _stopRequested = true;
                         RaiseDisconnect();
                         return logBlocksRaw;
                     }
@@ -441,7 +438,6 @@ namespace PipeStudio
             catch (Exception e)
             {
                 logger.Error(e);
-                _stopRequested = true;
                 RaiseDisconnect();
                 return (detectorId == 0) ? D1LogBlocksRaw : D2LogBlocksRaw;
             }
@@ -468,7 +464,6 @@ namespace PipeStudio
                 ulong deviceId = SerialCommunication.GetCloudDeviceId();
                 if (deviceId == 0 || !PipeCloud.Instance.HasValidToken)
                 {
-                    _stopRequested = true;
                     RaiseDisconnect();
                     return logBlocksRaw;
                 }
@@ -483,7 +478,6 @@ namespace PipeStudio
 
                 if (exportResult == null || !(bool)exportResult.Header || exportResult.Bytes == null || exportResult.Bytes.Length == 0)
                 {
-                    _stopRequested = true;
                     RaiseDisconnect();
                     return logBlocksRaw;
                 }
@@ -505,7 +499,6 @@ namespace PipeStudio
             catch (Exception e)
             {
                 logger.Error(e);
-                _stopRequested = true;
                 RaiseDisconnect();
                 return (detectorId == 0) ? D1LogBlocksRaw : D2LogBlocksRaw;
             }
@@ -1194,6 +1187,7 @@ namespace PipeStudio
         }
         private void RaiseDisconnect()
         {
+            _stopRequested = true;
             if (_syncCtx != null)
                 _syncCtx.Post(_ => Disconnect(this, EventArgs.Empty), null);
             else
