@@ -327,6 +327,14 @@ namespace SellaNex
         }
 
         /// <summary>
+        /// The header for an HTTP reply with an unsuccessful status.
+        /// </summary>
+        private static JObject MakeUnsuccessfulHeader(HttpResponseMessage response) =>
+            MakeJObjectHeader(ErrorCode.SDK_HTTPUNSUCCESSFUL,
+                "API REST EXCEPTION: Response unsuccessful. Status (" +
+                ((int)response.StatusCode) + "): " + response.ReasonPhrase);
+
+        /// <summary>
         /// Verify if reply Status has an error code.
         /// </summary>
         private bool HasError(JObject result) => (((uint)result.SelectToken("Status")) & 0xFFFF) != 0;
@@ -481,9 +489,7 @@ namespace SellaNex
                     // A 429 that runs out of attempts falls through here and is reported like any
                     // other unsuccessful status.
                     IsRESTCommunicationOk = false;
-                    resultJson = MakeJObjectHeader(ErrorCode.SDK_HTTPUNSUCCESSFUL,
-                        "API REST EXCEPTION: Response unsuccessful. Status (" +
-                        ((int)resultRest.StatusCode) + "): " + resultRest.ReasonPhrase);
+                    resultJson = MakeUnsuccessfulHeader(resultRest);
                     if (raiseException)
                         throw new RESTTalmenexAPIException(resultJson);
                 }
@@ -697,9 +703,7 @@ namespace SellaNex
                     var response = await httpClient.GetAsync(url).ConfigureAwait(false);
                     if (!response.IsSuccessStatusCode)
                     {
-                        JObject eh = MakeJObjectHeader(ErrorCode.SDK_HTTPUNSUCCESSFUL,
-                            "API REST EXCEPTION: Response unsuccessful. Status (" +
-                            ((int)response.StatusCode) + "): " + response.ReasonPhrase);
+                        JObject eh = MakeUnsuccessfulHeader(response);
                         if (raiseException)
                             throw new RESTTalmenexAPIException(eh);
                         return (JsonConvert.DeserializeObject<ReplyHeader>(eh.ToString()), null);
