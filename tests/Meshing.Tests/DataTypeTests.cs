@@ -146,7 +146,7 @@ public class DenseTextReadersAndListCopyTests
     }
 
     [Fact]
-    public void UniqueListCopiesTheRangeFromFirstToLast()
+    public void UniqueListCopiesTheRangeFromFirstToLast_AndAWholeListApart()
     {
         var source = new UniqueDenseList<uint>();
         foreach (uint x in new uint[] { 5, 6, 7, 8 }) source.push_back(x);
@@ -154,5 +154,11 @@ public class DenseTextReadersAndListCopyTests
         Assert.Equal(2u, part.size());
         Assert.Equal(6u, (uint)part.getAt(0));
         Assert.Equal(7u, (uint)part.getAt(1));
+
+        var copy = new UniqueDenseList<uint>();
+        Assert.True(copy.CopyFrom(source));
+        copy.push_back(9);
+        Assert.False(source.contains(9));
+        Assert.Equal(3u, copy.index(8));
     }
 }

@@ -39,7 +39,7 @@ namespace devDept.Meshing
                 return false;
             }
 
-            indexByValue = source.indexByValue;
+            indexByValue = new System.Collections.Generic.Dictionary<T0, uint>(source.indexByValue);
             return true;
         }
 
