@@ -28,6 +28,9 @@ public class RulesTests
         Assert.True(FSD_DetectorStatus.EXCLUDED.IsBypassed());
         Assert.False(FSD_DetectorStatus.INIT_OPTICS.HasFaults());
         Assert.True(FSD_DetectorStatus.FAULT_FLOWMETER.HasFaults());
+
+        var panel = new FirePanel { FaultCallMade = true };
+        Assert.False(panel.FaultCallFail || panel.DiallerHasFaults);
     }
 
     [Fact]

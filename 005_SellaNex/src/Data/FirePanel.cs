@@ -59,11 +59,7 @@ namespace SellaNex.Data
         public bool FaultPSTN { get { return (DiallerFaults & 0x0002) == 2; } set { DiallerFaults = value ? DiallerFaults | 0x0002 : DiallerFaults & ~0x0002; } }
         public bool FaultGPRS { get { return (DiallerFaults & 0x0004) == 4; } set { DiallerFaults = value ? DiallerFaults | 0x0004 : DiallerFaults & ~0x0004; } }
         public bool AlarmCallMade { get { return (DiallerFaults & 0x0040) == 0x0040; } set { DiallerFaults = value ? DiallerFaults | 0x0040 : DiallerFaults & ~0x0040; } }
-        /// <summary>
-        /// FaultCallMade and FaultCallFail both read and write bit 0x0800, so setting one also
-        /// changes the other.
-        /// </summary>
-        public bool FaultCallMade { get { return (DiallerFaults & 0x0800) == 0x0800; } set { DiallerFaults = value ? DiallerFaults | 0x0800 : DiallerFaults & ~0x0800; } }
+        public bool FaultCallMade { get { return (DiallerFaults & 0x0080) == 0x0080; } set { DiallerFaults = value ? DiallerFaults | 0x0080 : DiallerFaults & ~0x0080; } }
         public bool AlarmCallOk { get { return (DiallerFaults & 0x0100) == 0x0100; } set { DiallerFaults = value ? DiallerFaults | 0x0100 : DiallerFaults & ~0x0100; } }
         public bool AlarmCallFail { get { return (DiallerFaults & 0x0200) == 0x0200; } set { DiallerFaults = value ? DiallerFaults | 0x0200 : DiallerFaults & ~0x0200; } }
         public bool FaultCallOk { get { return (DiallerFaults & 0x0400) == 0x0400; } set { DiallerFaults = value ? DiallerFaults | 0x0400 : DiallerFaults & ~0x0400; } }
