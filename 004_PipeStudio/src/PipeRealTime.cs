@@ -26,6 +26,8 @@ namespace PipeStudio
         private const int MAX_NUM_DET = 2;
         public double Count { get; set; }
         public bool IsReading { get; set; }
+        // Counts the Read calls; a loop runs only while it belongs to the latest one.
+        private volatile int readRun;
         public GearedValues<DateTimePoint>[] V_IR { get; set; }
         public GearedValues<DateTimePoint>[] V_BLUE { get; set; }
         public GearedValues<DateTimePoint>[] V_CONTAM { get; set; }
@@ -126,9 +128,10 @@ namespace PipeStudio
                 file_name = PipeStatic.LOG_DOC_DIR + DateTime.Now.ToString("yyyy_MM_dd_hh_mm_ss") + ".txt";
 
                 IsReading = true;
+                int run = ++readRun;
                 Action action = () =>
                 {
-                    while (IsReading)
+                    while (IsReading && run == readRun)
                     {
                         // TimAcq_Tick returns "NODATA" when the controller read returns zero or
                         // less, or when anything in the tick throws. Either case ends this loop

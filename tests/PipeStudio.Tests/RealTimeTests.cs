@@ -110,6 +110,34 @@ namespace PipeStudio.Tests
         }
 
         [Fact]
+        public void StopAndStartAgainAtOnce_KeepsOnePollingLoop()
+        {
+            using (var device = new CloudFixture())
+            {
+                ucRealTime page = Page(device.DevicePort, INSTALLER);
+                var model = Get<PipeRealTime>(page, "_d_model");
+                int ticks = 0;
+                model.AggiornaDati += (s, e) => ticks++;
+                Press(page, "btnStart");
+                Wait(() => ticks == 1);
+                Press(page, "btnStart");
+                Press(page, "btnStart");
+                try
+                {
+                    // One loop ticks at once and again 5 s later; the stopped one must not wake.
+                    var watch = System.Diagnostics.Stopwatch.StartNew();
+                    while (watch.Elapsed < TimeSpan.FromSeconds(7))
+                        Application.DoEvents();
+                    Assert.Equal(3, ticks);
+                }
+                finally
+                {
+                    Press(page, "btnStart");
+                }
+            }
+        }
+
+        [Fact]
         public void LosingTheDevice_EndsPollingWithTheMessage_OnTheUiThread()
         {
             using (var device = new CloudFixture())
