@@ -433,6 +433,7 @@ namespace PipeStudio
                             Thread.Sleep(MILLISECCONDS);
                         }
 
+                        IsReading = false;
                         Finish.Invoke(this, new EventArgs());
                     }
                     catch (Exception e)

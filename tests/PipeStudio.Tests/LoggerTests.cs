@@ -194,6 +194,15 @@ namespace PipeStudio.Tests
                 Assert.True(old.D1Logger.Sum(l => l.faults["_ALARM"].Count) >= 300);
                 old.ReadSyncEvents();
                 Assert.Equal(PipeEnum.RT_EVENTS_DETAIL.POWER_ON, old.events.Single(e => e.id == PipeEnum.RT_EVENTS_ID.EV_SYSTEM_RESTART).detail);
+
+                // A read that ends by itself leaves the logger free for the next one.
+                int finished = 0;
+                old.Finish += (s, e) => finished++;
+                old.Read();
+                Wait(() => finished == 1);
+                old.Read();
+                Wait(() => finished == 2);
+                Assert.Equal(2, finished);
             }
         }
     }
