@@ -1919,7 +1919,7 @@ namespace PipeStudio
         #endregion
         #region Embedded mapping loading per scheme
         /// <summary>
-        /// Schemes without an entry fall back to the rev1 resource in EnsureMappingForScheme.
+        /// Schemes without an entry fall back in EnsureMappingForScheme: above 2 to rev2, else to rev1.
         /// </summary>
         static readonly Dictionary<byte, string> _schemaToMappingResource = new Dictionary<byte, string>()
         {
@@ -1933,7 +1933,7 @@ namespace PipeStudio
         {
             string resourceName;
             if (!_schemaToMappingResource.TryGetValue(schemeVersion, out resourceName))
-                resourceName = _schemaToMappingResource[1]; // default fallback to rev1 for legacy
+                resourceName = _schemaToMappingResource[schemeVersion > 2 ? (byte)2 : (byte)1]; // newer schemes keep rev2, others fall back to legacy rev1
             // Skips reloading when this resource is already active. The initial value of
             // _currentMappingResource is not a resource name, so the first call always loads.
             if (string.Equals(_currentMappingResource, resourceName, StringComparison.Ordinal))

@@ -186,6 +186,15 @@ namespace PipeStudio.Tests
                 Assert.Equal("DOOR", back.i_nac[1].s_label);
                 Assert.Equal(70, back.i_detectors[0].s_warningThr);
             }
+
+            // A device on a scheme newer than 2 keeps the rev2 layout.
+            using (var device = new FA100Device(3))
+            {
+                R_Sensor sensor = device.Sensor();
+                Assert.True(sensor.GET_ReadSensore(PIN));
+                Assert.Equal(3u, sensor.s_header_schema_version);
+                Assert.Equal("I/O 1", sensor.i_nac[0].s_label);
+            }
         }
 
         [Fact]
