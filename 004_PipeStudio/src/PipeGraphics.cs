@@ -186,15 +186,14 @@ namespace PipeStudio {
         }
 
         /// <summary>
-        /// The background is light and the text is set to WhiteSmoke as well, so the text has
-        /// little contrast until the hover colour shows.
+        /// The background is light, so the text takes the dark font colour.
         /// </summary>
         public static void SetDefaultMenuButtonStyle(Button control) {
 
             control.Cursor = Cursors.Hand;
             control.BackColor = sydatro_btn_menu_color;
             control.FlatAppearance.MouseOverBackColor = sydatro_btn_menu_color_hover;
-            control.ForeColor = sydatro_font_color_light;
+            control.ForeColor = sydatro_font_color_dark;
 
         }
 
