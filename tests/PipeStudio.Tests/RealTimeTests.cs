@@ -126,8 +126,7 @@ namespace PipeStudio.Tests
                 {
                     // One loop ticks at once and again 5 s later; the stopped one must not wake.
                     var watch = System.Diagnostics.Stopwatch.StartNew();
-                    while (watch.Elapsed < TimeSpan.FromSeconds(7))
-                        Application.DoEvents();
+                    Wait(() => watch.Elapsed >= TimeSpan.FromSeconds(7));
                     Assert.Equal(3, ticks);
                 }
                 finally
